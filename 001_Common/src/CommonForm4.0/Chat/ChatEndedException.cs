@@ -1,0 +1,20 @@
+using System.Runtime.Serialization;
+using System;
+namespace FenvaLio.SightMax.Chat
+{
+	/// <summary>
+	/// The exception that is thrown when the chat ends.
+	/// </summary>
+	[DataContract(Namespace = "FenvaLio.SightMax.Chat")]
+	public class ChatEndedException : ApplicationException
+	{
+		/// <summary>
+		/// Initializes a new instance of the ChatEndedException class with a specified error message.
+		/// </summary>
+		/// <param name="message">A message that describes the error. </param>
+		public ChatEndedException(string message) : base(message)
+		{
+	
+		}
+	}
+}

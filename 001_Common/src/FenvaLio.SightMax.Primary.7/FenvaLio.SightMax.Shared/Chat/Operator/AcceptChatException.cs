@@ -1,0 +1,20 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace FenvaLio.SightMax.Chat.Operator
+{
+    /// <summary>
+    /// Error occured acceppting chat
+    /// </summary>
+    [DataContract(Namespace = "FenvaLio.SightMax.Chat.Operator")]
+    public class AcceptChatException : ApplicationException
+    {
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        /// <param name="message">A useful human as to what went wrong</param>
+        public AcceptChatException(string message):base(message)
+        {
+        }
+    }
+}

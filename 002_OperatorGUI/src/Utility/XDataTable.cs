@@ -1,0 +1,13 @@
+using FenvaLio.SightMax.OperatorGUIv3.Result;
+using System.Data;
+
+namespace FenvaLio.SightMax.OperatorGUIv3.Utility
+{
+    internal class XDataTable : DataTable
+    {
+        protected override DataRow NewRowFromBuilder(DataRowBuilder rowBuilder)
+        {
+            return new XDataRow(rowBuilder);
+        }
+    }
+}
