@@ -814,14 +814,5 @@ namespace FenvaLio.SightMax
 	
 		}
 
-		#region OperatorQueueInfo
-
-		public struct OperatorQueueInfo
-		{
-			public int SiteID;
-			public int QueueID;
-			public bool ActiveInQueue;
-		}
-		#endregion
 
 }

@@ -2,7 +2,6 @@ using System;
 
 using FenvaLio.SightMax.Chat;
 using FenvaLio.SightMax.Chat.Visitor;
-using FenvaLio.GeneralUtility.Date;
 
 namespace FenvaLio.SightMax.Utility
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Net.NetworkInformation;
 using System.Collections.Specialized;
-using FenvaLio.SightMax.Common.Encryption;
 
 namespace FenvaLio.SightMax.Utility
 {

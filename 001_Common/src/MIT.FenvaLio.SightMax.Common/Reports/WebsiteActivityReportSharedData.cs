@@ -169,3 +169,76 @@ namespace FenvaLio.SightMax.Reports
         #endregion
     }
 }
+
+namespace FenvaLio.SightMax.Reports
+{
+    /// <summary>
+    /// Summary statistics for one website: the data of a row of the website activity report.
+    /// </summary>
+    [DataContract(Namespace = "FenvaLio.SightMax.Reports")]
+    public class WebsiteActivityReportSharedData : IComparable<WebsiteActivityReportSharedData>, IExtensibleDataObject
+    {
+        public WebsiteActivityReportSharedData(int websiteID, string websiteName,
+            WebsiteActivityReportSharedDataCollection parent)
+        {
+            WebsiteID = websiteID;
+            WebsiteName = websiteName;
+            SortParameter = parent.SortingParameter;
+        }
+
+        [DataMember]
+        public WebsiteReportSortingParameters SortParameter { get; private set; }
+
+        [DataMember(IsRequired = true)]
+        public int WebsiteID { get; private set; }
+
+        [DataMember(IsRequired = true)]
+        public string WebsiteName { get; set; }
+
+        [DataMember(IsRequired = true)]
+        public int TotalVisitors { get; set; }
+
+        [DataMember(IsRequired = true)]
+        public double AvgVisitorsPerDay { get; set; }
+
+        [DataMember(IsRequired = true)]
+        public int OfflineClicks { get; set; }
+
+        [DataMember(IsRequired = true)]
+        public int PreChatSurveys { get; set; }
+
+        [DataMember(IsRequired = true)]
+        public int SkippedSurveys { get; set; }
+
+        [DataMember(IsRequired = true)]
+        public int Chats { get; set; }
+
+        [DataMember(IsRequired = true)]
+        public TimeSpan AvgWaitTimeForChats { get; set; }
+
+        public int CompareTo(WebsiteActivityReportSharedData other)
+        {
+            switch (SortParameter)
+            {
+                case WebsiteReportSortingParameters.TotalVisitors:
+                    return TotalVisitors.CompareTo(other.TotalVisitors);
+                case WebsiteReportSortingParameters.AvgVisitorsPerDay:
+                    return AvgVisitorsPerDay.CompareTo(other.AvgVisitorsPerDay);
+                case WebsiteReportSortingParameters.OfflineClicks:
+                    return OfflineClicks.CompareTo(other.OfflineClicks);
+                case WebsiteReportSortingParameters.PreChatSurveys:
+                    return PreChatSurveys.CompareTo(other.PreChatSurveys);
+                case WebsiteReportSortingParameters.SkippedSurveys:
+                    return SkippedSurveys.CompareTo(other.SkippedSurveys);
+                case WebsiteReportSortingParameters.Chats:
+                    return Chats.CompareTo(other.Chats);
+                case WebsiteReportSortingParameters.AvgWaitTimeForChats:
+                    return AvgWaitTimeForChats.CompareTo(other.AvgWaitTimeForChats);
+            }
+            return string.Compare(WebsiteName, other.WebsiteName);
+        }
+
+        [System.ComponentModel.Browsable(false)]
+        public ExtensionDataObject ExtensionData { get; set; }
+    }
+}

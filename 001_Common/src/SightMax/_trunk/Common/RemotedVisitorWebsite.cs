@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using FenvaLio.SightMax.Queue;
 using System.Runtime.Serialization;
 using System.ServiceModel;
 

@@ -163,7 +163,7 @@ namespace FenvaLio.SightMax.License
                 string strLimits;
                 string strMode;
 
-                if (m_LicenseType == LicenseType.None)
+                if (m_LicenseType == LicenseType.SiteLimit)
                 {
                     strLimits = "Unlimited operators, " + m_SiteLimit + " web sites";
                 }

@@ -1,11 +1,8 @@
 using System;
 using System.Web;
 using System.Web.SessionState;
-using FenvaLio.SightMax.Exceptions;
 using FenvaLio.SightMax.Website;
 using System.Collections.Generic;
-using FenvaLio.SightMax.Server;
-using FenvaLio.SightMax.DBDirectAccess;
 using FenvaLio.SightMax.GeoLocator;
 using System.Net;
 using System.Runtime.Serialization;

@@ -1,0 +1,12 @@
+using System;
+
+namespace FenvaLio.SightMax
+{
+	public class SiteLimitException : ApplicationException
+	{
+		public SiteLimitException(string message)
+			: base(message)
+		{
+		}
+	}
+}
