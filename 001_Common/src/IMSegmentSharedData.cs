@@ -12,5 +12,7 @@ namespace FenvaLio.SightMax.Agent.Operator.IM
 		[EnumMember] Join = 16,
 		[EnumMember] StartedTyping = 17,
 		[EnumMember] StoppedTyping = 18,
+		StartIMConversation = Initiate, Connect = Initiate, IMMessageSent = SendSegment, NormalMessage = SendSegment,
+		AnOperatorTyped = StartedTyping, AnOperatorStoppedTyping = StoppedTyping, LastOperatorLeft = Leave, sessionEnd = Leave,
 	} 
 }

@@ -196,7 +196,10 @@ namespace FenvaLio.SightMax.Agent.Operator
 			[EnumMember]
 			LicenseViolation,
 			[EnumMember]
-			ConcurrentOperatorBucketViolation
+			ConcurrentOperatorBucketViolation,
+			[EnumMember]
+			InvalidRemotingAddress,
+			OperatorLoginFailure = Name
         }
         public LoginException(string message, LoginExceptionType type)
             : base(message)

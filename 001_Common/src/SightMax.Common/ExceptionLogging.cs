@@ -27,7 +27,11 @@ namespace FenvaLio.SightMax.Diagnostics
         TransferException,
         WebException,
         IMException,
-        LoginException
+        LoginException,
+        OperatorError,
+        ServerSynchUnhandledError = SyncError, ServerCommunicationErrorServerSyncData = SyncError, LogoutServerCommunicationError = LogoutError,
+        OCGenericError = UnknownApplicationError, Operator_Gui = UnknownApplicationError, OperatorServerCommunicationLoginError = LoginException,
+        ServerCommunicationWebExceptionTimeout = WebException, ErrorOpeningHelp = UnableToOpenDocumentation, UnableToDisplayErrorFile = UnableToOpenDocumentation
     }
     public enum SourceType
     {

@@ -13,6 +13,7 @@ namespace FenvaLio.SightMax.Remoting
         NetTcp,
         Http,
         Https,
-        Ipc
+        Ipc,
+        Tcp = NetTcp
     }
 }

@@ -52,7 +52,10 @@ namespace FenvaLio.SightMax.Agent.Operator.IM
             /// IM could not be persisted to the database
             /// </summary>
             [EnumMember]
-            PersistError
+            PersistError,
+
+            [EnumMember]
+            Unknown
 
         }
     }

@@ -74,7 +74,9 @@ namespace FenvaLio.SightMax.Chat
         [EnumMember]
         uk = 32,
         [EnumMember]
-        vi = 33
+        vi = 33,
+        [EnumMember]
+        None = 34
     }
     #region ChatSegmentType Enumeration
 
@@ -135,6 +137,11 @@ namespace FenvaLio.SightMax.Chat
         [EnumMember]
         QueueTransfer = 27,
 
+        AcceptRequest = AcceptChat, JoinAsParticipant = JoinChat, JoinAsCoach = JoinChatAsCoach, LeaveChat = OperatorLeftChat,
+        RequestTransfer = TransferRequest, AcceptTransfer = TransferAccept, RejectTransfer = TransferReject, WithdrawTransfer = TransferRequestWithdraw,
+        VisitorSaysThis = FromVisitor, OperatorSaysThis = FromOperator,
+        OwnerEndsChat = OperatorEndedChat, VisitorEndsChat = VisitorEndedChat, FatalIncidentEndsChat = SystemTimedOutChat,
+
 
     }
     #endregion
@@ -149,7 +156,10 @@ namespace FenvaLio.SightMax.Chat
         [EnumMember]
         Transferring = 1,
         [EnumMember]
-        Ended = 2
+        Ended = 2,
+        Default = Active, Chatting = Active, Waiting = Active, WaitingForVisitor = Active, Pending = Active,
+        TransferPending = Transferring, Transfer = Transferring, WaitingForTransfer = Transferring, WaitingForOperatorAction = Transferring,
+        EndedChat = Ended, Closed = Ended, ResolvedPendingChat = Ended
     }
 
     #endregion

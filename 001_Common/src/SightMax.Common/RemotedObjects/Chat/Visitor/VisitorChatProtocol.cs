@@ -18,7 +18,9 @@ namespace FenvaLio.SightMax.Chat.Visitor
         [EnumMember]
         OfflinePreview = 5,
         [EnumMember]
-        PostChatPreview = 6
+        PostChatPreview = 6,
+        PreVisitorRegistration = PreChat, PostVisitor = PostChat, APILogOn = Offline,
+        PreVisitorRegistrationNew = PreChatPreview, PostVisitorNew = PostChatPreview, APILogOnNew = OfflinePreview
     }
     #endregion
 
@@ -69,6 +71,7 @@ namespace FenvaLio.SightMax.Chat.Visitor
         BackIn5 = 2,
         [EnumMember]
         OutForLunch = 3,
+        Available = Online
     };
 
     #endregion
