@@ -120,7 +120,7 @@ namespace FenvaLio.SightMax
 								sChatDuration = FormatText.FormatTimeSpan( tsDiff, false);
 							}
 							else
-								sChatDuration = "ERROR - Chat start time is earlier than chat end time";
+								sChatDuration = "ERROR - Chat start time is not earlier than chat end time";
 						}
 							
 						ChatType ctType = (ChatType) dbTypeOfChat;

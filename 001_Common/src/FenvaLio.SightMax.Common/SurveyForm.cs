@@ -109,7 +109,7 @@ namespace FenvaLio.SightMax
 				foreach (string data in surveyItems)
 					bulkData += data;
 
-				surveyData = FormatSurveyItemsIntoHtmlTable(surveyType,bulkData);
+				surveyData += FormatSurveyItemsIntoHtmlTable(surveyType,bulkData);
 			}
 
 			return surveyData;
@@ -830,9 +830,8 @@ namespace FenvaLio.SightMax
 				{
 					lock (m_arSurveyFormItems.SyncRoot)
 					{
-						if (m_arSurveyFormItems.Count > 1)
+						foreach (object survey in m_arSurveyFormItems)
 						{
-							object survey = m_arSurveyFormItems[1];
 							if (survey is SurveyVisitorName)
 							{
 								SurveyVisitorName svn = (SurveyVisitorName)survey;

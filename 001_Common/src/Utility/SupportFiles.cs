@@ -24,7 +24,7 @@ namespace FenvaLio.SightMax.Utility
 				string sToken = "";
 				byte[] bToken= assembly.GetName().GetPublicKeyToken();
 				for (int i = 0; i < bToken.GetLength(0); i++)
-					sToken += String.Format("{0:x}", bToken[i]);
+					sToken += String.Format("{0:x2}", bToken[i]);
 				if(sToken.Length > 0)
 					sRes = sToken;
 			}

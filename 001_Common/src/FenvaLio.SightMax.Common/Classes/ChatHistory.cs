@@ -61,7 +61,7 @@ namespace FenvaLio.SightMax.Utility
 			sRenderedHtml = string.Format (CHAT_SUMMARY,
 										   historicChat.ChatName,
 										   sChatTime,
-										   startTime.ToLocalTime ().ToLongDateString () + " at " + startTime.ToLocalTime (),
+										   startTime.ToLocalTime ().ToLongDateString () + " at " + startTime.ToLocalTime ().ToLongTimeString (),
 										   startTime.ToLongTimeString (),
 										   sChatType,
 										   historicChat.HostName,

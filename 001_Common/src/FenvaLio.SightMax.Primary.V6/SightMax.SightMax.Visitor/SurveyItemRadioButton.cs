@@ -110,7 +110,11 @@ namespace FenvaLio.SightMax.Chat.Visitor
                 int indexOfThis = _parentGroup.RadioButtons.IndexOf(this);
                 _parentGroup.RadioButtons.Remove(this);
 
-                if (indexOfThis >= _parentGroup.RadioButtons.Count)
+                if (indexOfThis == 0)
+                {
+                    _parentGroup.RadioButtons.Insert(0, this);
+                }
+                else if (indexOfThis >= _parentGroup.RadioButtons.Count)
                 {
                     _parentGroup.RadioButtons.Insert(_parentGroup.RadioButtons.Count - 1, this);
                 }

@@ -175,7 +175,11 @@ namespace FenvaLio.SightMax.Chat.Visitor
                 int indexOfThis = _parent.IndexOf(this);
                 _parent.Remove(this);
 
-                if (indexOfThis >= _parent.Count)
+                if (indexOfThis == 0)
+                {
+                    _parent.Insert(0, this);
+                }
+                else if (indexOfThis >= _parent.Count)
                 {
                     _parent.Insert(_parent.Count - 1, this);
                 }

@@ -129,11 +129,11 @@ namespace FenvaLio.SightMax.Website	{
 				return "Mozilla";
 
 			// Make sense if there is other navigator
-			if(sUserAgentTemp.IndexOf(@"\/") != -1)	{
+			if(sUserAgentTemp.IndexOf(@"/") != -1)	{
 
 				// Mozilla/X.0 (compatible; BrowserName Version; platform)
-				if(sUserAgentTemp.Substring(0, sUserAgentTemp.IndexOf(@"\/")) != "mozilla")
-					return sUserAgent.Substring(0,sUserAgent.IndexOf(@"\/"));
+				if(sUserAgentTemp.Substring(0, sUserAgentTemp.IndexOf(@"/")) != "mozilla")
+					return sUserAgent.Substring(0,sUserAgent.IndexOf(@"/"));
 
 				else
 					return "Netscape";

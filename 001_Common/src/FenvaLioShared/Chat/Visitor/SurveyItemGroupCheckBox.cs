@@ -145,7 +145,9 @@ namespace FenvaLio.SightMax.Chat.Visitor
 			{
 				int nIndexOfThis = _parentGroup.CheckBoxes.IndexOf(this);
 				_parentGroup.CheckBoxes.Remove(this);
-				if (nIndexOfThis >= _parentGroup.CheckBoxes.Count) // add it before the last item
+				if (nIndexOfThis == 0)
+					_parentGroup.CheckBoxes.Insert(0, this);
+				else if (nIndexOfThis >= _parentGroup.CheckBoxes.Count) // add it before the last item
 					_parentGroup.CheckBoxes.Insert(_parentGroup.CheckBoxes.Count - 1, this);
 				else // add before item above itself
 					_parentGroup.CheckBoxes.Insert(nIndexOfThis - 1, this);

@@ -139,7 +139,11 @@ namespace FenvaLio.SightMax.Chat.Visitor
                 int currentIndex = _parent.IndexOf(this);
                 _parent.Remove(this);
 
-                if (currentIndex >= _parent.Count)
+                if (currentIndex == 0)
+                {
+                    _parent.Insert(0, this);
+                }
+                else if (currentIndex >= _parent.Count)
                 {
                     // insert before the thank you
                     _parent.Insert(_parent.Count - 1, this);

@@ -177,7 +177,7 @@ namespace FenvaLio.SightMax.Data.Referrer
                         string sEncoded = m_sReferrer.Substring(0, m_nStartKeywordIndex);
                         sEncoded += HttpUtility.UrlEncode(m_sSearchKeywords);
 
-                        if (m_sReferrer.Length > m_nEndKeywordIndex + 1)
+                        if (m_sReferrer.Length > m_nEndKeywordIndex)
                         {
                             sEncoded += m_sReferrer.Substring(m_nEndKeywordIndex, m_sReferrer.Length - m_nEndKeywordIndex);
                         }
@@ -275,7 +275,7 @@ namespace FenvaLio.SightMax.Data.Referrer
                     int nEnd = -1;
                     foreach (char endChar in new char[] { (char)'?', (char)'&' })
                     {
-                        nEnd = sReferrer.IndexOf(endChar, nStartIndex);
+                        nEnd = sReferrer.IndexOfAny(new char[] { '?', '&' }, nStartIndex);
                         if (-1 != nEnd)
                         {
                             break;

@@ -69,6 +69,9 @@ namespace FenvaLio.SightMax
 
 			System.Diagnostics.Trace.WriteLine( "LOADING CHAT STYLE ON QUEUE ID:" + nQueueID + "\r\n" + sChatStyle);
 			m_sChatStyle				= sChatStyle;
+
+			_onOperatorAvailabilityChangedDelegate = new FenvaLio.SightMax.Operator.OperatorAvailabilityChangedEventHandler( OnOperatorAvailabilityChanged );
+			_onActiveQueueStatusChangedDelegate = new FenvaLio.SightMax.Operator.ActiveQueueStatusChangedEventHandler( OnActiveQueueStatusChanged );
 		}
 
 		public override string ToString()
@@ -123,8 +126,7 @@ namespace FenvaLio.SightMax
 
 			OperatorAvailability lastAvailability = op.Availability;
 
-			if(		OperatorAvailability.Online == lastAvailability
-				&&	op.IsActiveInQueue(siteID, m_nQueueID) )
+			if(		op.IsActiveInQueue(siteID, m_nQueueID) )
 			{
 				switch( lastAvailability )
 				{

@@ -55,7 +55,7 @@ namespace FenvaLio.SightMax.Utility
 
             if (pointInTime1._tickCount < pointInTime2._tickCount)
             {
-                differenceInMilliseconds = (pointInTime1._tickCount + (uint.MaxValue - pointInTime2._tickCount));
+                differenceInMilliseconds = (pointInTime1._tickCount + (uint.MaxValue - pointInTime2._tickCount) + 1);
             }
             else
             {

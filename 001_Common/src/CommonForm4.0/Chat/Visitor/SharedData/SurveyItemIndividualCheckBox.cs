@@ -139,7 +139,11 @@ namespace FenvaLio.SightMax.Chat.Visitor
 				_parent.Remove(this);
 				// This handles the case if the item was the last one in the collection.
 				// When this is the case we insert it before the new last item.
-				if (index >= _parent.Count)
+				if (index == 0)
+				{
+					_parent.Insert(0, this);
+				}
+				else if (index >= _parent.Count)
 				{
 					_parent.Insert(_parent.Count - 1, this);
 				}

@@ -385,7 +385,7 @@ namespace FenvaLio.SightMax.License
         [DataMember(IsRequired = true)]
         public bool InExpiringLicenseMode
         {
-            get { return (!(m_TimeoutType == LicenseTimeoutType.None)); }
+            get { return (m_TimeoutType == LicenseTimeoutType.ExpiringLicense); }
             private set { _inExpiringLicenseMode = value; }
         }
 

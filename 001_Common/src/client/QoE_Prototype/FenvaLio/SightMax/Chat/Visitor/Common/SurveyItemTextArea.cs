@@ -113,7 +113,9 @@ namespace FenvaLio.SightMax.Chat.Visitor
                 int index = _parent.IndexOf(this);
                 _parent.Remove(this);
 
-                if (index >= _parent.Count)
+                if (index == 0)
+                    _parent.Insert(0, this);
+                else if (index >= _parent.Count)
                     _parent.Insert(_parent.Count - 1, this);
                 else
                     _parent.Insert(index - 1, this);
