@@ -1,3 +1,5 @@
+using FenvaLio.SightMax.OperatorGUIv3.AV;
+using FenvaLio.SightMax.OperatorGUIv3.AV.TaskBarNotifier;
 using System;
 using System.Drawing;
 using System.Diagnostics;
@@ -7,17 +9,12 @@ using System.ServiceModel;
 using System.Windows.Forms;
 
 using FenvaLio.SightMax.Chat;
-using FenvaLio.SightMax.Client;
 using FenvaLio.SightMax.OperatorGUIv3.About;
-using FenvaLio.SightMax.OperatorGUIv3.AV;
-using FenvaLio.SightMax.OperatorGUIv3.AV.TaskBarNotifier;
 using FenvaLio.SightMax.OperatorGUIv3.Chat;
 using FenvaLio.SightMax.OperatorGUIv3.Chat.Visitor;
 using FenvaLio.SightMax.OperatorGUIv3.Data;
-using FenvaLio.SightMax.OperatorGUIv3.Forms;
 using FenvaLio.SightMax.OperatorGUIv3.Options;
 
-using SightMax.SightMax.OperatorGUIv3;
 
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
@@ -39,14 +36,12 @@ using DevExpress.XtraTab;
 using Telerik.WinControls.UI;
 
 using FenvaLio.SightMax.OperatorGUIv3.Utility;
-using FenvaLio.SightMax.Common;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Operator;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Visitor;
 
 using System.Web;
 
 using System.IO.Compression;
-using FenvaLio.SightMax.OperatorGUIv3.Forms.AutoResponse;
 
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Sockets;

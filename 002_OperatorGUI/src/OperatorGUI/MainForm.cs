@@ -1,3 +1,4 @@
+using FenvaLio.SightMax.OperatorGUIv3.AV.TaskBarNotifier;
 using System;
 using System.Collections;
 using System.Diagnostics;
@@ -9,15 +10,11 @@ using FenvaLio.SightMax.Chat;
 using FenvaLio.SightMax.Chat.Visitor;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Operator;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Visitor;
-using FenvaLio.SightMax.OperatorGUIv3.AV.TaskBarNotifier;
 using FenvaLio.SightMax.OperatorGUIv3.Chat;
 using FenvaLio.SightMax.OperatorGUIv3.Chat.Visitor;
 using FenvaLio.SightMax.OperatorGUIv3.Data;
-using FenvaLio.SightMax.OperatorGUIv3.Database;
-using FenvaLio.SightMax.OperatorGUIv3.PreChat;
 using FenvaLio.SightMax.OperatorGUIv3.Utility;
 using FenvaLio.SightMax.OperatorGUIv3.Website;
-using FenvaLio.SightMax.OperatorGUIv3.Notification;
 
 using Telerik.WinControls.UI;
 

@@ -30,21 +30,11 @@ using FenvaLio.SightMax.Chat;
 using FenvaLio.SightMax.Chat.Visitor;
 using FenvaLio.SightMax.Website;
 using FenvaLio.SightMax.Agent.Operator;
-using FenvaLio.SightMax.Messages;
-using FenvaLio.SightMax.Common;
-using FenvaLio.SightMax.Data.Access;
-using FenvaLio.SightMax.Security;
 using FenvaLio.SightMax.Agent.Operator.IM;
 using FenvaLio.SightMax.Agent.Visitor;
-using FenvaLio.SightMax.Encryption;
-using FenvaLio.SightMax.Email;  
 
-using FenvaLio.SightMax.OperatorGUIv3.ManualRouting;
-using FenvaLio.SightMax.OperatorGUIv3.StuffThatShouldBeSomewhereElse;
 using FenvaLio.SightMax.OperatorGUIv3.Website;
-using FenvaLio.SightMax.OperatorGUIv3.Data.Access;
 using FenvaLio.SightMax.OperatorGUIv3.Chat;
-using FenvaLio.SightMax.OperatorGUIv3.Chat.Search;
 using FenvaLio.SightMax.OperatorGUIv3.Chat.Visitor;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Operator;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Visitor;
@@ -52,8 +42,6 @@ using FenvaLio.SightMax.OperatorGUIv3.Data;
 using FenvaLio.SightMax.OperatorGUIv3.Rules;
 
 
-using FenvaLio.SightMax.MonitorChat;
-using FenvaLio.SightMax.OperatorGUIv3.Data.Logging;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;

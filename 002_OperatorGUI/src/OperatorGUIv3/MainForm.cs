@@ -33,18 +33,11 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using FenvaLio.SightMax.OperatorGUIv3.Chat;
-using FenvaLio.SightMax.OperatorGUIv3.Popups;
 using FenvaLio.SightMax.OperatorGUIv3.Data;
-using FenvaLio.SightMax.OperatorGUIv3.Services;
 using FenvaLio.SightMax.OperatorGUIv3.Utility;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Visitor;
-using FenvaLio.SightMax.OperatorGUIv3.OCX.C1Spell;
-using FenvaLio.SightMax.OperatorGUIv3.Chat.ChatInvite;
 
 using FenvaLio.SightMax.Login;
-using FenvaLio.SightMax.Common;
-using FenvaLio.SightMax.Telerik;
-using FenvaLio.SightMax.Telerik.TelerikMenus;
 using FenvaLio.SightMax.Chat;
 using DevExpress.XtraGrid.Columns;
 

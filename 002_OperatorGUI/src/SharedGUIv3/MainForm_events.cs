@@ -1,3 +1,4 @@
+using FenvaLio.SightMax.OperatorGUIv3.BindableObjects;
 using System;
 using System.Collections;
 using System.Windows.Forms;
@@ -12,13 +13,11 @@ using DevExpress.XtraGrid.Views.Base;
 using FenvaLio.SightMax.Chat.Visitor;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Operator;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Visitor;
-using FenvaLio.SightMax.OperatorGUIv3.BindableObjects;
 using FenvaLio.SightMax.OperatorGUIv3.Utility;
 using FenvaLio.SightMax.OperatorGUIv3.Chat.Visitor;
 using FenvaLio.SightMax.OperatorGUIv3.Website;
 using FenvaLio.SightMax.OperatorGUIv3.Chat;
 using FenvaLio.SightMax.OperatorGUIv3.Options;
-using FenvaLio.SightMax.OperatorGUIv3.Chat.CustomChatUI;
 using FenvaLio.SightMax.OperatorGUIv3.Data;
 using FenvaLio.SightMax.Data.Referrer;
 

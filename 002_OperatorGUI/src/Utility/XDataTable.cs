@@ -1,4 +1,3 @@
-using FenvaLio.SightMax.OperatorGUIv3.Result;
 using System.Data;
 
 namespace FenvaLio.SightMax.OperatorGUIv3.Utility

@@ -1,3 +1,4 @@
+using FenvaLio.SightMax.OperatorGUIv3.BindableObjects;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -17,20 +18,14 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.Utils;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Visitor;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Operator;
-using FenvaLio.SightMax.SharedData;
 using FenvaLio.SightMax.Agent.Visitor;
 using DevExpress.Utils.Menu;
-using FenvaLio.SightMax.OperatorGUIv3.Option;
-using FenvaLio.SightMax.Agent.Visitor.Request;
 using DevExpress.LookAndFeel;
-using FenvaLio.SightMax.OperatorGUIv3.BindableObjects;
-using FenvaLio.SightMax.OperatorGUIlib.Common.Utility;
 using System.Text.RegularExpressions;
 using FenvaLio.SightMax.OperatorGUIv3.Options;
 using DevExpress.XtraEditors;
 using DevExpress.Skins;
 using System.Drawing;
-using FenvaLio.SightMax.OperatorGUIv3.EnterpriseTraffic;
 using DevExpress.Utils.Drawing;
 
 using System.Threading.Tasks;

@@ -15,7 +15,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Filtering;
 
 using FenvaLio.SightMax.Utility;
-using FenvaLio.SightMax.Common;
 using FenvaLio.SightMax.Chat;
 using FenvaLio.SightMax.Agent;
 using FenvaLio.SightMax.Agent.Visitor;
@@ -24,10 +23,7 @@ using FenvaLio.SightMax.Agent.Operator.IM;
 using FenvaLio.SightMax.OperatorGUIv3;
 using FenvaLio.SightMax.OperatorGUIv3.Beta;
 using FenvaLio.SightMax.OperatorGUIv3.Data;
-using FenvaLio.SightMax.OperatorGUIv3.Global;
 using FenvaLio.SightMax.OperatorGUIv3.Options;
-using FenvaLio.SightMax.OperatorGUIv3.Account;
-using FenvaLio.SightMax.OperatorGUIv3.Statistics;
 using FenvaLio.SightMax.OperatorGUIv3.Chat.Visitor;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Operator.IM;
 

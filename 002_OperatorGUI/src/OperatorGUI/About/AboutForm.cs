@@ -6,9 +6,9 @@ using System.Reflection;
 using System.IO;
 using System.Net;
 
-using FenvaLio.VelroRen.Utility;
+using FenvaLio.SightMax.Utility;
 
-namespace FenvaLio.VelroRen.OperatorGUIv3.About
+namespace FenvaLio.SightMax.OperatorGUIv3.About
 {
 	public class AboutForm : DevExpress.XtraEditors.XtraForm
 	{

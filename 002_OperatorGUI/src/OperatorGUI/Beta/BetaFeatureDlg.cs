@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 
-namespace FenvaLio.VelroRen.OperatorGUIv3.Beta
+namespace FenvaLio.SightMax.OperatorGUIv3.Beta
 {
 	public class BetaFeatureDlg : DevExpress.XtraEditors.XtraForm
 	{

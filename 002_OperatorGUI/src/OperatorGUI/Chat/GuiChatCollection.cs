@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 
-namespace FenvaLio.VelroRen.OperatorGUIv3.Chat
+namespace FenvaLio.SightMax.OperatorGUIv3.Chat
 {
 	/// <summary>
 	/// Collection of GuiChat keyed by chat ID.

@@ -1,8 +1,8 @@
 using System;
-using FenvaLio.VelroRen.Chat;
-using FenvaLio.VelroRen.Utility;
+using FenvaLio.SightMax.Chat;
+using FenvaLio.SightMax.Utility;
 
-namespace FenvaLio.VelroRen.OperatorGUIv3.Chat
+namespace FenvaLio.SightMax.OperatorGUIv3.Chat
 {
 	/// <summary>
 	/// Sorts canned responses: shortcuts first, then by response sequence.

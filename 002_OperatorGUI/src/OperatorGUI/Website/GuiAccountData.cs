@@ -125,7 +125,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Website
 		{
 			ArrayList guiOperatorAgents = new ArrayList();
 
-			FenvaLio.SightMax.Agent.Operator.OperatorAgentPermissions opPermissions;
+			FenvaLio.SightMax.Agent.Operator.OperatorAgentPermissionsSharedData opPermissions;
 			FenvaLio.SightMax.Agent.Operator.CallQueuePermission cqPermission;
 			foreach(GuiOperatorAgent op in m_Operators.Values)
 			{

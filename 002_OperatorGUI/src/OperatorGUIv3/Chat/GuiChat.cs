@@ -10,7 +10,6 @@ using FenvaLio.SightMax.OperatorGUIv3.Agent.Visitor;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Operator;
 using FenvaLio.SightMax.OperatorGUIv3.Website;
 using FenvaLio.SightMax.Utility;
-using FenvaLio.SightMax.Common;
 
 using Telerik.WinControls;
 using Telerik.WinControls.Data;
@@ -121,7 +120,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Chat
             ArrayList list = new ArrayList();
             foreach (GuiOperatorAgent gop in m_Session.Website.AccountData.Operators.Values)
             {
-                if (op != gop && ((byte)OperatorAgentStates.LoggedIn == (byte)gop.SharedData.Availability))
+                if (op != gop && ((byte)OperatorAgentAvailability.Online == (byte)gop.SharedData.Availability))
                 {
                     CallQueuePermission perm = gop.SharedData.Permissions.CallQueuePermissions[m_sharedData.CallQueueID];
                     if (perm != null && perm.IsSignedIn)

@@ -1,3 +1,5 @@
+using FenvaLio.SightMax.OperatorGUIv3.AV.TaskBarNotifier;
+using FenvaLio.SightMax.OperatorGUIv3.BindableObjects;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -17,29 +19,15 @@ using DevExpress.Utils;
 using Telerik.WinControls.UI;
 using C1.Win.C1Report;
 
-using FenvaLio.SightMax.Common;
 using FenvaLio.SightMax.Agent.Visitor;
 using FenvaLio.SightMax.Chat;
-using FenvaLio.SightMax.TCP;
 using FenvaLio.SightMax.Utility;
-using FenvaLio.SightMax.OperatorGUIv3.AV.TaskBarNotifier;
-using FenvaLio.SightMax.OperatorGUIv3.BindableObjects;
 using FenvaLio.SightMax.OperatorGUIv3.Chat;
 using FenvaLio.SightMax.OperatorGUIv3.Chat.Visitor;
 using FenvaLio.SightMax.OperatorGUIv3.Data;
 using FenvaLio.SightMax.OperatorGUIv3.Options;
-using FenvaLio.SightMax.OperatorGUIv3.Account;
-using FenvaLio.SightMax.OperatorGUIv3.UserControls;
-using FenvaLio.SightMax.OperatorGUIv3.UserControls.ImageListView;
-using FenvaLio.SightMax.OperatorGUIv3.UserControls.ImageListView.Renderer;
-using FenvaLio.SightMax.OperatorGUIv3.UserControls.ImageListView.Renderer.TileRenderer;
-using FenvaLio.SightMax.OperatorGUIv3.UserControls.LayoutControlStub;
-using FenvaLio.SightMax.OperatorGUIv3.Util;
 using FenvaLio.SightMax.OperatorGUIv3.Website;
-using FenvaLio.SightMax.OperatorGUIv3.Users;
-using FenvaLio.SightMax.OperatorGUIv3.Users.PopupWnd;
 
-using FenvaLio.SightMax.OperatorGUIv3.VisitorInfoPlugin;
 
 
 namespace FenvaLio.SightMax.OperatorGUIv3

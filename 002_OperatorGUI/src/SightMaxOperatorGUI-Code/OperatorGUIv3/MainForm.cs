@@ -1,3 +1,4 @@
+using FenvaLio.SightMax.OperatorGUIv3.BindableObjects;
 using System;
 using System.Diagnostics;
 
@@ -7,12 +8,9 @@ using FenvaLio.SightMax.OperatorGUIv3.Agent.Visitor;
 using FenvaLio.SightMax.OperatorGUIv3.Chat;
 using System.Xml.Serialization;
 using Telerik.WinControls.UI;
-using FenvaLio.SightMax.OperatorGUIv3.Low;
 using System.Media;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Operator;
 
-using FenvaLio.SightMax.OperatorGUIv3.Actions;
-using FenvaLio.SightMax.OperatorGUIv3.Actions.Setting;
 
 using DevExpress.XtraEditors.Controls;
 
@@ -23,34 +21,20 @@ using System.Runtime.Remoting.Messaging;
 
 using FenvaLio.SightMax.OperatorGUIv3.Utility;
 using FenvaLio.SightMax.Chat;
-using FenvaLio.SightMax.Common.Fastlane;
-using FenvaLio.SightMax.OperatorGUIv3.Common.Helpers;
-using FenvaLio.SightMax.OperatorGUIv3.Config;
-using FenvaLio.SightMax.OperatorGUIv3.BindableObjects;
-using FenvaLio.SightMax.OperatorGUIv3.Common;
 using FenvaLio.SightMax.OperatorGUIv3.Website;
 using FenvaLio.SightMax.OperatorGUIv3.Data;
-using FenvaLio.SightMax.OperatorGUIv3.Singleton;
-using FenvaLio.SightMax.OperatorGUIv3.Agent.Visitor.Business_Objects;
-using FenvaLio.SightMax.OperatorGUIv3.Common.Data.Graph;
 
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using StyleAssistant;
 using System.ServiceModel;
-using FenvaLio.SightMax.OperatorGUIv3.Email;
 using DevExpress.Utils.Menu;
-using FenvaLio.SightMax.Common;
 using FenvaLio.SightMax.Agent.Operator;
 using FenvaLio.SightMax.OperatorGUIv3.Chat.Visitor;
-using FenvaLio.SightMax.OperatorGUIv3.Common.Data;
 
 using DevExpress.XtraBars.Ribbon.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 using DevExpress.XtraBars.Ribbon;
-using FenvaLio.SightMax.OperatorGUIv3.UI;
-using FenvaLio.SightMax.OperatorGUIv3.VisitorGUI;
 using DevExpress.Utils;
 
 namespace FenvaLio.SightMax.OperatorGUIv3

@@ -1,8 +1,8 @@
 using System;
 using System.Collections;
-using FenvaLio.VelroRen.OperatorGUIv3.Chat.Visitor;
+using FenvaLio.SightMax.OperatorGUIv3.Chat.Visitor;
 
-namespace FenvaLio.VelroRen.OperatorGUIv3.Chat
+namespace FenvaLio.SightMax.OperatorGUIv3.Chat
 {
     /// <summary>
     /// Collection of GuiChatRequests

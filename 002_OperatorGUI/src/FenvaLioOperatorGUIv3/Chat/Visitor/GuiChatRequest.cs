@@ -2,6 +2,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Chat.Visitor
 {
 	using System;
     using Telerik.WinControls.UI;
+    using Utility = FenvaLio.SightMax.Utility;
 
 	internal class GuiChatRequest
     {                

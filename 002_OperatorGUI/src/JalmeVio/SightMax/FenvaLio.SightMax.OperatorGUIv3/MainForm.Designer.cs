@@ -20,13 +20,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using Telerik.WinControls.UI;
 using Telerik.WinControls;
 
-using FenvaLio.SightMax.Utilities;
-using FenvaLio.SightMax.DataContracts;
-using FenvaLio.SightMax.ClientCommon;
 
-using OperatorGUI.Properties;
-using OperatorGUI.DataClasses;
-using OperatorGUI.Forms;
 using C1.Win.C1Report;
 
 

@@ -1,8 +1,8 @@
 using System;
 using System.Collections;
-using FenvaLio.VelroRen.Utility;
+using FenvaLio.SightMax.Utility;
 
-namespace FenvaLio.VelroRen.OperatorGUIv3.Agent.Visitor
+namespace FenvaLio.SightMax.OperatorGUIv3.Agent.Visitor
 {
 	/// <summary>
 	/// Collection of the GuiPages visited in a visitor session.

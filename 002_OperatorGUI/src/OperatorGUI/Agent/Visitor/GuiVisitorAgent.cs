@@ -1,12 +1,12 @@
 using System;
 using System.Collections;
-using FenvaLio.VelroRen.Agent.Visitor;
-using FenvaLio.VelroRen.Chat;
-using FenvaLio.VelroRen.Utility;
-using FenvaLio.VelroRen.OperatorGUIv3.Chat;
-using FenvaLio.VelroRen.OperatorGUIv3.Website;
+using FenvaLio.SightMax.Agent.Visitor;
+using FenvaLio.SightMax.Chat;
+using FenvaLio.SightMax.Utility;
+using FenvaLio.SightMax.OperatorGUIv3.Chat;
+using FenvaLio.SightMax.OperatorGUIv3.Website;
 
-namespace FenvaLio.VelroRen.OperatorGUIv3.Agent.Visitor
+namespace FenvaLio.SightMax.OperatorGUIv3.Agent.Visitor
 {
 	/// <summary>
 	/// Represents a visitor in the operator GUI.

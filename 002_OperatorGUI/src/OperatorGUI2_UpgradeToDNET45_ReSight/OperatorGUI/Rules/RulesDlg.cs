@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 
-using FenvaLio.CWChat;
 using FenvaLio.SightMax.OperatorGUIv3.Data;
 using FenvaLio.SightMax.Chat.Visitor;
 using FenvaLio.SightMax.Website;

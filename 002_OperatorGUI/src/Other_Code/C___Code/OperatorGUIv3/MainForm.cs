@@ -1,3 +1,4 @@
+using FenvaLio.SightMax.OperatorGUIv3.BindableObjects;
 using System;
 using System.Reflection;
 using System.Diagnostics;
@@ -41,20 +42,14 @@ using C1.Win.C1Report;
 using Telerik.WinControls;
 //
 using FenvaLio.SightMax.Data.SearchEngine;
-using FenvaLio.SightMax.Data.DataTransferObject;
 using FenvaLio.SightMax.Utility;
-using FenvaLio.SightMax.Network;
-using FenvaLio.SightMax.Cryptology;
 //
 using CommonOp = FenvaLio.SightMax.Agent.Operator;
 using TreeNodeExtra = FenvaLio.SightMax.ExtendedClasses.TreeNodeExtra;
 //
-using FenvaLio.SightMax.Network.Gateway.Client;
-using FenvaLio.SightMax.Network.Gateway.Client.OperatorService;
 //
 //
 using FenvaLio.SightMax.OperatorGUIv3.Chat;
-using FenvaLio.SightMax.OperatorGUIv3.BindableObjects;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Operator;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Visitor;
 using FenvaLio.SightMax.OperatorGUIv3.Data;

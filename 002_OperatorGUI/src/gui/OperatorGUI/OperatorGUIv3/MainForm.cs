@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.ServiceModel;
 using Telerik.WinControls.UI;
-using FenvaLio.OperatorGUIv3.Properties;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraBars;

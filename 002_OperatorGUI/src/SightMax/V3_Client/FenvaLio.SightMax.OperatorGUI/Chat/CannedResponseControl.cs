@@ -7,7 +7,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using FenvaLio.SightMax.Utility;
 using FenvaLio.SightMax.Chat;
-using FenvaLio.SightMax.Configuration;
 using FenvaLio.SightMax.OperatorGUIv3.Data;
 using C1.Win.C1Spell;
 using Diag=System.Diagnostics;
