@@ -1,5 +1,6 @@
 // Stands in for the SightMax chat server (not in this repository): the console program. Usage:
-//   mono SightMaxServer.exe [port (8731)] [data file (SightMaxServer.xml beside the program)]
+//   mono SightMaxServer.exe [port (8731)] [data file (SightMaxServer.xml beside the program)] [--remoting]
+// --remoting also offers the operator service over .NET Remoting to the IIS bridge (ServerChannel, tcp port 5).
 // Website visitors are simulated by the commands typed on its console; what operators send them is printed there.
 using System;
 using System.Linq;
@@ -22,9 +23,16 @@ namespace SightMaxServer
 
         public static int Main(string[] args)
         {
+            bool remoting = args.Contains("--remoting");
+            args = args.Where(a => a != "--remoting").ToArray();
             int port = args.Length > 0 ? int.Parse(args[0]) : ServerHost.DefaultPort;
             var host = ServerHost.Start(port, args.Length > 1 ? args[1] : null);
             Console.WriteLine($"SightMax stand-in server: {host.BaseAddress} + Operator, AcctAdmin, SiteAdmin");
+            if (remoting)
+            {
+                host.OfferRemoting();
+                Console.WriteLine("and tcp://localhost:5/IisToWindowsServiceBridge for OperatorAgent.smrem");
+            }
             Console.WriteLine(host.Describe());
             Console.WriteLine(Usage);
             string line;

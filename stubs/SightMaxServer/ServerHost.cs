@@ -1,10 +1,12 @@
 // Stands in for the SightMax chat server (not in this repository): hosts its WCF services on 127.0.0.1 and serves
 // Cookie.xml and CustomLang.xml beside them; the visitor simulation is public so that tests can drive it in-process.
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.Remoting;
 using System.ServiceModel;
 using System.ServiceModel.Description;
 using System.Text;
@@ -12,6 +14,7 @@ using System.Threading;
 using System.Xml;
 using FenvaLio.SightMax.Agent.Operator;
 using FenvaLio.SightMax.Chat.Visitor;
+using FenvaLio.SightMax.Remoting;
 
 namespace SightMaxServer
 {
@@ -69,6 +72,14 @@ namespace SightMaxServer
             host.Open();
             ServeFiles();
             expiry = new Timer(_ => state.ExpireLogins(TimeSpan.FromSeconds(SightMaxService.TimeoutSeconds)), null, 10000, 10000);
+        }
+
+        // The .NET Remoting path (once per process): the IIS bridge's ServerChannel on port 5 (the port that
+        // ServerChannelHttpHandler calls) offers the operator service as OperatorAgent.smrem.
+        public void OfferRemoting()
+        {
+            new ServerChannel(new Hashtable { { "port", "5" } }, null);
+            RemotingServices.Marshal(Service, "OperatorAgent.smrem", typeof(IRemotedOperator));
         }
 
         void ServeFiles()

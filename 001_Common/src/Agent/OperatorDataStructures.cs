@@ -7,6 +7,7 @@ using FenvaLio.SightMax.Chat;
 namespace FenvaLio.SightMax.Agent.Operator
 {
     [DataContract(Namespace = "FenvaLio.SightMax.Agent.Operator")]
+    [Serializable]
     public class KnownSite : IExtensibleDataObject
     {
         [DataMember]
@@ -19,6 +20,7 @@ namespace FenvaLio.SightMax.Agent.Operator
         public int SiteID {get; set;}
 
         [System.ComponentModel.Browsable(false)]
+        [field: NonSerialized]
         public ExtensionDataObject ExtensionData { get; set; }
     }
 
@@ -34,6 +36,7 @@ namespace FenvaLio.SightMax.Agent.Operator
     /// encompasses all info about the operator that needs to be revealed.
     /// </summary>
     [DataContract(Namespace = "FenvaLio.SightMax.Agent.Operator")]
+    [Serializable]
     public class OperatorAgentSharedData : IExtensibleDataObject
     {
         int m_nAccountDataBaseID;
@@ -174,6 +177,7 @@ namespace FenvaLio.SightMax.Agent.Operator
         }
 
         [System.ComponentModel.Browsable(false)]
+        [field: NonSerialized]
         public ExtensionDataObject ExtensionData { get; set; }
     }
 

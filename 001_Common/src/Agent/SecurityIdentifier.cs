@@ -7,6 +7,7 @@ namespace FenvaLio.SightMax.Agent.Operator
     /// Identifies a logged in agent to the server: the account, the agent and the login session.
     /// </summary>
     [DataContract(Namespace = "FenvaLio.SightMax.Agent.Operator")]
+    [Serializable]
     public class SecurityIdentifier : IExtensibleDataObject
     {
         public SecurityIdentifier(int accountDataBaseID, int agentDataBaseID, Guid agentLoginID)
@@ -26,6 +27,7 @@ namespace FenvaLio.SightMax.Agent.Operator
         public Guid AgentLoginID { get; private set; }
 
         [System.ComponentModel.Browsable(false)]
+        [field: NonSerialized]
         public ExtensionDataObject ExtensionData { get; set; }
     }
 }

@@ -12,6 +12,7 @@ namespace FenvaLio.SightMax.Chat
 	/// A live chat between a visitor and the operators that take part in it.
 	/// </summary>
 	[DataContract(Namespace = "FenvaLio.SightMax.Chat")]
+	[Serializable]
 	public class ChatSharedData : IExtensibleDataObject
 	{
 		public ChatSharedData( int acceptingOperatorID, string acceptingOperatorName, int chatID, DateTime startTime, DateTime endTime, ChatType type, ChatState state, string name, int callQueueID, Guid visitorAgentID, Guid sessionID, Survey preChatSurvey, Survey postChatSurvey, bool isVisitorTyping )
@@ -104,6 +105,7 @@ namespace FenvaLio.SightMax.Chat
 		}
 
 		[System.ComponentModel.Browsable( false )]
+		[field: NonSerialized]
 		public ExtensionDataObject ExtensionData { get; set; }
 	}
 }

@@ -11,6 +11,7 @@ namespace FenvaLio.SightMax.Chat
     /// or defaulting to English.
     /// </summary>
     [DataContract(Namespace = "FenvaLio.SightMax.Chat")]
+    [Serializable]
     public class InternationalOp : IExtensibleDataObject
     {
         string m_begWelcomeMess;
@@ -195,6 +196,7 @@ namespace FenvaLio.SightMax.Chat
         }
 
         [System.ComponentModel.Browsable(false)]
+        [field: NonSerialized]
         public ExtensionDataObject ExtensionData { get; set; }
     };
 }

@@ -164,6 +164,7 @@ namespace FenvaLio.SightMax.Chat
     }
 
     [DataContractAttribute(Namespace = "FenvaLio.SightMax.Chat")]
+    [Serializable]
     public class ChatSegmentSharedData : IExtensibleDataObject
     {
         #region Member variables...
@@ -377,10 +378,12 @@ namespace FenvaLio.SightMax.Chat
 
 
         [Browsable(false)]
+        [field: NonSerialized]
         public ExtensionDataObject ExtensionData { get; set; }
     }
 
     [DataContractAttribute(Namespace = "FenvaLio.SightMax.Chat")]
+    [Serializable]
     public class CannedResponseSharedData : IComparable<CannedResponseSharedData>, IExtensibleDataObject
     {
         #region Member Functions
@@ -522,6 +525,7 @@ namespace FenvaLio.SightMax.Chat
 
 
         [Browsable(false)]
+        [field: NonSerialized]
         public ExtensionDataObject ExtensionData { get; set; }
     }
 

@@ -11,6 +11,7 @@ using FenvaLio.SightMax.Chat.Visitor;
 namespace FenvaLio.SightMax.Agent.Operator
 {
     [DataContractAttribute(Namespace="FenvaLio.SightMax.Agent.Operator")]
+    [Serializable]
     public class OperatorAgentPermissionsSharedData : IExtensibleDataObject
     {
         #region Members...
@@ -233,6 +234,7 @@ namespace FenvaLio.SightMax.Agent.Operator
         #endregion
 
         [Browsable(false)]
+        [field: NonSerialized]
         public ExtensionDataObject ExtensionData { get; set; }
     }
 }

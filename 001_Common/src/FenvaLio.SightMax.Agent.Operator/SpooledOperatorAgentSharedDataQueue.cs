@@ -5,6 +5,7 @@ using System.Runtime.Serialization;
 namespace FenvaLio.SightMax.Agent.Operator
 {
     [CollectionDataContract(Namespace = "FenvaLio.SightMax.Agent.Operator")]
+    [System.Serializable]
     public class SpooledOperatorAgentSharedDataQueue : ICollection<OperatorAgentSharedData>
     {
         private Queue<OperatorAgentSharedData> _innerQueue;

@@ -14,6 +14,7 @@ namespace FenvaLio.SightMax.Chat.Visitor
     /// serverside, we                         will need more than this)
     /// </summary>
     [DataContract(Namespace = "FenvaLio.SightMax.Chat.Visitor")]
+    [System.Serializable]
     public class CallQueueSharedData : IExtensibleDataObject
     {
         private int _websiteID;
@@ -121,6 +122,7 @@ namespace FenvaLio.SightMax.Chat.Visitor
         #region IExtensibleDataObject Members
 
         [Browsable(false)]
+        [field: System.NonSerialized]
         public ExtensionDataObject ExtensionData { get; set; }
 
         #endregion

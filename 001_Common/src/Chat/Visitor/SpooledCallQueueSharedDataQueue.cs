@@ -10,6 +10,7 @@ namespace FenvaLio.SightMax.Chat.Visitor
 	/// A queue of call queue shared data that does not permit duplicates.
 	/// </summary>
 	[CollectionDataContract( Namespace = "FenvaLio.SightMax.Chat.Visitor" )]
+	[Serializable]
 	public class SpooledCallQueueSharedDataQueue : ICollection<CallQueueSharedData>
 	{
 		Queue<CallQueueSharedData> _innerQueue;

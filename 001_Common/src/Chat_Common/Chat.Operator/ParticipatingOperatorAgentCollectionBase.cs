@@ -6,6 +6,7 @@ using System.Text;
 namespace FenvaLio.SightMax.Chat.Operator
 {
     [CollectionDataContract(Namespace = "FenvaLio.SightMax.Chat.Operator")]
+    [Serializable]
     public class ParticipatingOperatorAgentCollectionBase : IDictionary<int, ParticipatingOperatorAgentSharedData>
     {
         private Dictionary<int, ParticipatingOperatorAgentSharedData> _currentParticipants;

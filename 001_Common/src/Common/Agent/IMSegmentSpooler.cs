@@ -7,6 +7,7 @@ using FenvaLio.SightMax.Website;
 namespace FenvaLio.SightMax.Agent.Operator.IM
 {
     [CollectionDataContract(Namespace = "FenvaLio.SightMax.Agent.Operator.IM")]
+    [Serializable]
     public class SpooledIMSegmentDataQueue : ICollection<IMSegmentSharedData>
     {
         public SpooledIMSegmentDataQueue()

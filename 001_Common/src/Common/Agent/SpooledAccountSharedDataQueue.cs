@@ -7,6 +7,7 @@ using FenvaLio.SightMax.Website;
 namespace FenvaLio.SightMax.Agent.Operator
 {
     [CollectionDataContract(Namespace = "FenvaLio.SightMax.Agent.Operator")]
+    [Serializable]
     public class SpooledAccountSharedDataQueue : ICollection<AccountSharedData>
     {
         public SpooledAccountSharedDataQueue()

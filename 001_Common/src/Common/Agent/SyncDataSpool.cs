@@ -12,6 +12,7 @@ namespace FenvaLio.SightMax.Agent.Operator
     /// Everything the server has spooled for an agent since the version it last synchronized with.
     /// </summary>
     [DataContract(Namespace = "FenvaLio.SightMax.Agent.Operator")]
+    [System.Serializable]
     public class SyncDataSpool : IExtensibleDataObject
     {
         public SyncDataSpool()
@@ -85,6 +86,7 @@ namespace FenvaLio.SightMax.Agent.Operator
         public SpooledSystemAdministorSharedDataQueue SystemAdministrators { get; private set; }
 
         [System.ComponentModel.Browsable(false)]
+        [field: System.NonSerialized]
         public ExtensionDataObject ExtensionData { get; set; }
     }
 }

@@ -10,6 +10,7 @@ namespace FenvaLio.SightMax.Website
 	/// that need to be passed along.
 	/// </summary>
     [DataContract(Namespace = "FenvaLio.SightMax.Website")]
+    [Serializable]
     public class BrowserCapabilities : IExtensibleDataObject
 	{
 		public BrowserCapabilities(
@@ -100,6 +101,7 @@ namespace FenvaLio.SightMax.Website
         }
 
         [Browsable(false)]
+        [field: NonSerialized]
         public ExtensionDataObject ExtensionData { get; set; }
 
         private bool _aol;

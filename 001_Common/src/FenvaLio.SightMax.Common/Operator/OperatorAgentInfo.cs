@@ -8,6 +8,7 @@ namespace FenvaLio.SightMax.Agent.Operator
 	/// state of an Operator
 	/// </summary>
 	[DataContract(Namespace = "FenvaLio.SightMax.Agent.Operator")]
+	[System.Serializable]
 	public class OperatorAgentAvailabilityChangedSharedData : IExtensibleDataObject
 	{
 		private int _dataBaseID;
@@ -33,6 +34,7 @@ namespace FenvaLio.SightMax.Agent.Operator
 		}
 
 		[System.ComponentModel.Browsable( false )]
+		[field: System.NonSerialized]
 		public ExtensionDataObject ExtensionData { get; set; }
 	}
 }

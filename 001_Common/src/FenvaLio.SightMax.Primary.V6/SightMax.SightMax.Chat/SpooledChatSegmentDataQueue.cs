@@ -8,6 +8,7 @@ namespace FenvaLio.SightMax.Chat
     /// A collection of chat segments spooled on the Operator agents computer awaiting a connection to the server for relaying.
     /// </summary>
     [CollectionDataContract(Namespace = "FenvaLio.SightMax.Chat")]
+    [Serializable]
     public class SpooledChatSegmentDataQueue : ICollection<ChatSegmentSharedData>, IEnumerable<ChatSegmentSharedData>
     {
         // the inner queue that holds the chat segments.

@@ -8,6 +8,7 @@ using System.Runtime.Serialization;
 namespace FenvaLio.SightMax.Chat.Visitor
 {
     [DataContract(Namespace = "FenvaLio.SightMax.Chat.Visitor")]
+    [Serializable]
     public class SurveyItemRadioButton : SurveyItemBase, IExtensibleDataObject
     {
         private bool _isChecked;
@@ -131,6 +132,7 @@ namespace FenvaLio.SightMax.Chat.Visitor
 
 
         [System.ComponentModel.Browsable(false)]
+        [field: NonSerialized]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData
         {
             get;

@@ -8,6 +8,7 @@ using System.Runtime.Serialization;
 namespace FenvaLio.SightMax.Chat.Visitor
 {
     [DataContract(Namespace = "FenvaLio.SightMax.Chat.Visitor")]
+    [Serializable]
     public class SurveyItemTextBox : SurveyItemBase, IExtensibleDataObject
     {
         #region Class Properties and Fields
@@ -195,6 +196,7 @@ namespace FenvaLio.SightMax.Chat.Visitor
         }
 
         [System.ComponentModel.Browsable(false)]
+        [field: NonSerialized]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData
         {
             get;

@@ -9,6 +9,7 @@ using System.Xml;
 namespace FenvaLio.SightMax.Chat.Visitor
 {
     [DataContract(Namespace = "FenvaLio.SightMax.Chat.Visitor")]
+    [Serializable]
     public class SurveyItemVisitorEmailAddress : SurveyItemTextBox
     {
         [DataMember]

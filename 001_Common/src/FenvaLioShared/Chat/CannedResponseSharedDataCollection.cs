@@ -6,6 +6,7 @@ using System.Runtime.Serialization;
 namespace FenvaLio.SightMax.Chat
 {
     [CollectionDataContract(Namespace = "FenvaLio.SightMax.Chat")]
+    [Serializable]
     public class CannedResponseSharedDataCollection : IDictionary<int, CannedResponseSharedData>
     {
         #region Fields

@@ -7,6 +7,7 @@ using FenvaLio.SightMax.Chat.Visitor;
 namespace FenvaLio.SightMax.Chat
 {
 	[CollectionDataContract(Namespace = "FenvaLio.SightMax.Chat")]
+	[Serializable]
 	public class SpooledChatRequests : IList<ChatRequestSharedData>
 	{
 		private List<ChatRequestSharedData> _innerList;

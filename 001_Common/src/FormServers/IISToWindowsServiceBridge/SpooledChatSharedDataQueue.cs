@@ -8,6 +8,7 @@ namespace FenvaLio.SightMax.Chat
 	/// Represents a typed read-only queue collection of ChatSharedData objects. The primary purpose of this class is to support "spawned" scenarios through Remoting.
 	/// </summary>
 	[CollectionDataContract(Namespace = "FenvaLio.SightMax.Chat")]
+	[Serializable]
 	public class SpooledChatSharedDataQueue : ICollection<ChatSharedData>
 	{
 		Queue<ChatSharedData> _innerQueue;

@@ -8,6 +8,7 @@ using nn=FenvaLio.SightMax.GeoLocator;
 namespace FenvaLio.SightMax.GeoLocator
 {
     [DataContract(Namespace = "FenvaLio.SightMax.GeoLocator")]
+    [Serializable]
     public class GeoLocation : IExtensibleDataObject
     {
         #region Declarations
@@ -128,6 +129,7 @@ namespace FenvaLio.SightMax.GeoLocator
         }
 
         [Browsable(false)]
+        [field: NonSerialized]
         public ExtensionDataObject ExtensionData
         {
             get;

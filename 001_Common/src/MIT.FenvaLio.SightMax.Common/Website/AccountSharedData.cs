@@ -4,6 +4,7 @@ using System.ComponentModel;
 namespace FenvaLio.SightMax.Website
 {
     [DataContract(Namespace = "FenvaLio.SightMax.Website")]
+    [System.Serializable]
     public class AccountSharedData : IExtensibleDataObject
     {
         public AccountSharedData(int dataBaseID, string name)
@@ -19,6 +20,7 @@ namespace FenvaLio.SightMax.Website
         public string Name { get; set; }
 
         [Browsable(false)]
+        [field: System.NonSerialized]
         public ExtensionDataObject ExtensionData { get; set; }
     }
 }

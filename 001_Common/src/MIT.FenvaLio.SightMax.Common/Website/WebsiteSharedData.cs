@@ -5,6 +5,7 @@ using System.ComponentModel;
 namespace FenvaLio.SightMax.Website
 {
     [DataContract(Namespace = "FenvaLio.SightMax.Website")]
+    [System.Serializable]
     public class WebsiteSharedData  : IExtensibleDataObject
     {
         #region Private Declarations
@@ -113,6 +114,7 @@ namespace FenvaLio.SightMax.Website
             set { forceChat = value; }
         }
         [Browsable(false)]
+        [field: System.NonSerialized]
         public ExtensionDataObject ExtensionData
         {
             get;

@@ -9,6 +9,7 @@ namespace FenvaLio.SightMax.Agent.Operator
     /// The primary purpose of this class is to support "spawned" scenarios through Remoting.
 	/// </summary>
 	[CollectionDataContract(Namespace = "FenvaLio.SightMax.Agent.Operator")]
+	[Serializable]
 	public class SpooledOperatorAgentAvailabilityChangedSharedDataQueue : ICollection<OperatorAgentAvailabilityChangedSharedData>
 	{
 		Queue<OperatorAgentAvailabilityChangedSharedData> _innerQueue;

@@ -5,6 +5,7 @@ using System.Runtime.Serialization;
 namespace FenvaLio.SightMax.Agent.SystemAdministrator
 {
     [CollectionDataContract(Namespace = "FenvaLio.SightMax.Agent.SystemAdministrator")]
+    [Serializable]
     public class SpooledSystemAdministorSharedDataQueue : ICollection<SystemAdministratorSharedData>
     {
         private Queue<SystemAdministratorSharedData> _innerQueue;

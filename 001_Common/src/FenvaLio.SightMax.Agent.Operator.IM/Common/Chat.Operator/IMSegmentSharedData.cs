@@ -5,6 +5,7 @@ using System.ComponentModel;
 namespace FenvaLio.SightMax.Agent.Operator.IM
 {
     [DataContract(Namespace = "FenvaLio.SightMax.Agent.Operator.IM")]
+    [Serializable]
     public class IMSegmentSharedData : IExtensibleDataObject
     {
         private int _toOperatorID;
@@ -69,6 +70,7 @@ namespace FenvaLio.SightMax.Agent.Operator.IM
         }
 
         [Browsable(false)]
+        [field: NonSerialized]
         public ExtensionDataObject ExtensionData { get; set; }
     }
 }

@@ -7,6 +7,7 @@ namespace FenvaLio.SightMax.Agent.Visitor
 	/// A page that a visitor's session has viewed.
 	/// </summary>
 	[DataContract(Namespace = "FenvaLio.SightMax.Agent.Visitor")]
+	[Serializable]
 	public class PageSharedData : IExtensibleDataObject
 	{
 		public PageSharedData( Guid browserSessionID, Guid parentSessionID, string title, string target, string referrer, string queryString )
@@ -46,6 +47,7 @@ namespace FenvaLio.SightMax.Agent.Visitor
 		public long TicksSinceLastWebActivity { get; set; }
 
 		[System.ComponentModel.Browsable(false)]
+		[field: NonSerialized]
 		public ExtensionDataObject ExtensionData { get; set; }
 		#endregion
 	}

@@ -8,6 +8,7 @@ using System.Collections;
 namespace FenvaLio.SightMax.Agent.Visitor
 {
 	[CollectionDataContract(Namespace = "FenvaLio.SightMax.Agent.Visitor")]
+	[Serializable]
 	public class SpooledVisitorAgentSessionSharedDataQueue : ICollection<VisitorAgentSessionSharedData>
 	{
 		Queue<VisitorAgentSessionSharedData> _innerQueue;

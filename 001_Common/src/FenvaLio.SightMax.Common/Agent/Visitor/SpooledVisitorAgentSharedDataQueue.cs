@@ -7,6 +7,7 @@ using System.Collections;
 namespace FenvaLio.SightMax.Agent.Visitor
 {
 	[CollectionDataContract(Namespace = "FenvaLio.SightMax.Agent.Visitor")]
+	[Serializable]
 	public class SpooledVisitorAgentSharedDataQueue : ICollection<VisitorAgentSharedData>
 	{
 		private Queue<VisitorAgentSharedData> _innerQueue;

@@ -6,6 +6,7 @@ using System.ServiceModel;
 namespace FenvaLio.SightMax.Agent.Visitor
 {
 	[DataContract(Namespace = "FenvaLio.SightMax.Agent.Visitor")]
+	[Serializable]
 	public class VisitorAgentSessionSharedData : IExtensibleDataObject
 	{
 		[DataContract(Namespace = "FenvaLio.SightMax.Agent.Visitor")]
@@ -178,6 +179,7 @@ namespace FenvaLio.SightMax.Agent.Visitor
 		}
 		#endregion
 		[System.ComponentModel.Browsable(false)]
+		[field: NonSerialized]
 		public ExtensionDataObject ExtensionData { get; set; }
 
 	}

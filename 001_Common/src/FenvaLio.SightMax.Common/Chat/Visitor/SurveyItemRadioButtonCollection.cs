@@ -10,6 +10,7 @@ namespace FenvaLio.SightMax.Chat.Visitor
 	/// A survey item made up of a labelled group of radio buttons
 	/// </summary>
 	[DataContract( Namespace = "FenvaLio.SightMax.Chat.Visitor" )]
+	[Serializable]
 	public class SurveyItemRadioButtonGroup : SurveyItemBase, IExtensibleDataObject
 	{
 		private bool _isRequired;
@@ -150,6 +151,7 @@ namespace FenvaLio.SightMax.Chat.Visitor
 		}
 
 		[System.ComponentModel.Browsable( false )]
+		[field: NonSerialized]
 		public ExtensionDataObject ExtensionData { get; set; }
 	}
 }

@@ -14,6 +14,7 @@ namespace FenvaLio.SightMax.Website
     /// </summary>
 
     [DataContract(Namespace = "FenvaLio.SightMax.Website")]
+    [Serializable]
     public class RuleSharedData: IExtensibleDataObject
     {
 
@@ -275,6 +276,7 @@ namespace FenvaLio.SightMax.Website
         #endregion
 
         [System.ComponentModel.Browsable(false)]
+        [field: NonSerialized]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData
         {
             get;

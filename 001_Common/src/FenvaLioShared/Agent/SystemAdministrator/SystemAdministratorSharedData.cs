@@ -7,6 +7,7 @@ using FenvaLio.SightMax.Utility;
 namespace FenvaLio.SightMax.Agent.SystemAdministrator
 {
     [DataContract(Namespace = "FenvaLio.SightMax.Agent.SystemAdministrator")]
+    [System.Serializable]
     public class SystemAdministratorSharedData : IExtensibleDataObject
     {
         private int dataBaseID;
@@ -37,6 +38,7 @@ namespace FenvaLio.SightMax.Agent.SystemAdministrator
         }
 
         #region IExtensibleDataObject Members
+        [System.NonSerialized]
         private ExtensionDataObject extenisonDataObject;
         [Browsable(false)]
         public ExtensionDataObject ExtensionData

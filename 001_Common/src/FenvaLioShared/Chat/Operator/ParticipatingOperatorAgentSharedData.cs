@@ -6,6 +6,7 @@ using System.Runtime.Serialization;
 namespace FenvaLio.SightMax.Chat.Operator
 {
     [DataContract(Namespace = "FenvaLio.SightMax.Chat.Operator")]
+    [Serializable]
     public class ParticipatingOperatorAgentSharedData : IComparable<ParticipatingOperatorAgentSharedData>, IExtensibleDataObject
 	{
 		private int _operatorAgentID;
@@ -94,6 +95,7 @@ namespace FenvaLio.SightMax.Chat.Operator
         }
 
         #region IExtensibleDataObject Members
+        [NonSerialized]
         ExtensionDataObject _extenisonDataObject;
         [Browsable(false)]
         public ExtensionDataObject ExtensionData

@@ -10,6 +10,7 @@ namespace FenvaLio.SightMax.Chat.Visitor
     /// the collection for the checkboxes that belong in that group.
     /// </summary>
     [CollectionDataContract(Namespace = "FenvaLio.SightMax.Chat.Visitor")]
+    [Serializable]
     public class SurveyItemCheckBoxChildCollection : IList<SurveyItemGroupCheckBox>
     {
         List<SurveyItemGroupCheckBox> _innerList;

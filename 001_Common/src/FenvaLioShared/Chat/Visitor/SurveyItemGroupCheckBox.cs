@@ -18,6 +18,7 @@ namespace FenvaLio.SightMax.Chat.Visitor
     /// group parent.
     /// </summary>
     [DataContract(Namespace = "FenvaLio.SightMax.Chat.Visitor")]
+    [Serializable]
     public class SurveyItemGroupCheckBox : SurveyItemBase, IExtensibleDataObject
 	{
         bool _isChecked;
@@ -160,6 +161,7 @@ namespace FenvaLio.SightMax.Chat.Visitor
 
         // IExtensibleDataObject implementation
         #region IExtensibleDataObject Members
+        [NonSerialized]
         ExtensionDataObject _extenisonDataObject;
         [Browsable(false)]
         public ExtensionDataObject ExtensionData

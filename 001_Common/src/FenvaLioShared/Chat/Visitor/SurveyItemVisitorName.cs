@@ -18,6 +18,7 @@ namespace FenvaLio.SightMax.Chat.Visitor
     /// visitor's name.
     /// </summary>
     [DataContract(Namespace = "FenvaLio.SightMax.Chat.Visitor")]
+    [Serializable]
     public class SurveyItemVisitorName : SurveyItemTextBox
 	{
 		SurveyItemCollection _parent;

@@ -5,6 +5,7 @@ using System.Runtime.Serialization;
 namespace FenvaLio.SightMax.Agent.Operator
 {
     [CollectionDataContract(Namespace = "FenvaLio.SightMax.Agent.Operator")]
+    [Serializable]
     public class WebsitePermissionCollection : IDictionary<int, WebsitePermission>
     {
         private Dictionary<int, WebsitePermission> innerDictionary;

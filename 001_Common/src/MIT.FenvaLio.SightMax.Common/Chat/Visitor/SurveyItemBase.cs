@@ -5,6 +5,7 @@ using System.Web.UI.WebControls;
 namespace FenvaLio.SightMax.Chat.Visitor
 {
     [DataContract(Namespace = "FenvaLio.SightMax.Chat.Visitor")]
+    [Serializable]
     public abstract class SurveyItemBase
     {
         #region Declarations

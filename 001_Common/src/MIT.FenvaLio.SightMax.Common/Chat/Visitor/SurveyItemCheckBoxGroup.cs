@@ -7,6 +7,7 @@ using System.ComponentModel;
 namespace FenvaLio.SightMax.Chat.Visitor
 {
     [DataContract(Namespace = "FenvaLio.SightMax.Chat.Visitor")]
+    [Serializable]
     public class SurveyItemCheckBoxGroup  : SurveyItemBase,IExtensibleDataObject
     {
         #region Private Declarations
@@ -163,6 +164,7 @@ namespace FenvaLio.SightMax.Chat.Visitor
 
         #region IExtensibleDataObject Members
         [Browsable(false)]
+        [field: NonSerialized]
         public ExtensionDataObject ExtensionData
         {
             get;

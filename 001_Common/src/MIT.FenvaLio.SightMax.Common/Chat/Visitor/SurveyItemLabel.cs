@@ -7,6 +7,7 @@ using System.ComponentModel;
 namespace FenvaLio.SightMax.Chat.Visitor
 {
     [DataContract(Namespace = "FenvaLio.SightMax.Chat.Visitor")]
+    [Serializable]
     public class SurveyItemLabel : SurveyItemBase , IExtensibleDataObject
     {
          #region Private Declarations
@@ -109,6 +110,7 @@ namespace FenvaLio.SightMax.Chat.Visitor
         }
 
         [Browsable(false)]
+        [field: NonSerialized]
         public ExtensionDataObject ExtensionData
         {
             get;

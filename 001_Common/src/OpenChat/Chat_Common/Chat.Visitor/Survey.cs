@@ -6,6 +6,7 @@ namespace FenvaLio.SightMax.Chat.Visitor
     /// A call queue's pre-chat, post-chat or offline survey and its items.
     /// </summary>
     [DataContract(Namespace = "FenvaLio.SightMax.Chat.Visitor")]
+    [System.Serializable]
     public class Survey : IExtensibleDataObject
     {
         public Survey(int databaseID, SurveyType type, string description)
@@ -92,6 +93,7 @@ namespace FenvaLio.SightMax.Chat.Visitor
         }
 
         [System.ComponentModel.Browsable(false)]
+        [field: System.NonSerialized]
         public ExtensionDataObject ExtensionData { get; set; }
     }
 }

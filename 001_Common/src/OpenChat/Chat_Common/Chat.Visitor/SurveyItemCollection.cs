@@ -17,6 +17,7 @@ namespace FenvaLio.SightMax.Chat.Visitor
     [KnownType(typeof(SurveyItemVisitorEmailAddress))]
     [KnownType(typeof(SurveyItemLabel))]
     [CollectionDataContract(Namespace = "FenvaLio.SightMax.Chat.Visitor")]
+    [Serializable]
     public class SurveyItemCollection : IList<SurveyItemBase>
     {
         private List<SurveyItemBase> _innerList;

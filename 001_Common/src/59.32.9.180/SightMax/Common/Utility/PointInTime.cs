@@ -8,6 +8,7 @@ namespace FenvaLio.SightMax.Utility
     /// Represents an instant in time.
     /// </summary>
     [DataContract(Namespace = "FenvaLio.SightMax.Utility")]
+    [Serializable]
     public class PointInTime : IExtensibleDataObject
     {
         private uint _tickCount;
@@ -79,6 +80,7 @@ namespace FenvaLio.SightMax.Utility
         }
 
         [Browsable(false)]
+        [field: NonSerialized]
         public ExtensionDataObject ExtensionData { get; set; }
     }
 }

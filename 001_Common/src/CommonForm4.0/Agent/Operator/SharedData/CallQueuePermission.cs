@@ -7,6 +7,7 @@ namespace FenvaLio.SightMax.Agent.Operator
     /// This class holds information about the user's permission to be signed in in a specific call queue.
     /// </summary>
     [DataContract(Namespace = "FenvaLio.SightMax.Agent.Operator")]
+    [System.Serializable]
     public class CallQueuePermission : IExtensibleDataObject
     {
         private bool _isSignedIn;
@@ -55,6 +56,7 @@ namespace FenvaLio.SightMax.Agent.Operator
         /// This enables round trip support.
         /// </summary>
         [System.ComponentModel.Browsable(false)]
+        [field: System.NonSerialized]
         public ExtensionDataObject ExtensionData { get; set; }
     }
 }

@@ -7,8 +7,13 @@ namespace FenvaLio.SightMax.Agent.Operator
     /// The operator's CallQueuePermission objects, keyed by call queue database ID.
     /// </summary>
     [CollectionDataContract(Namespace = "FenvaLio.SightMax.Agent.Operator")]
+    [System.Serializable]
     public class CallQueuePermissionCollection : Dictionary<int, CallQueuePermission>
     {
+        public CallQueuePermissionCollection() { }
+
+        protected CallQueuePermissionCollection(SerializationInfo info, StreamingContext context) : base(info, context) { }
+
         public new CallQueuePermission this[int key]
         {
             get

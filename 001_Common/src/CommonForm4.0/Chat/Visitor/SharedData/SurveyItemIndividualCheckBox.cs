@@ -11,6 +11,7 @@ namespace FenvaLio.SightMax.Chat.Visitor
 {
 	
 	[DataContract(Namespace = "FenvaLio.SightMax.Chat.Visitor")]
+	[Serializable]
 	public class SurveyItemIndividualCheckBox : SurveyItemBase, IExtensibleDataObject
 	{
 		private bool _isChecked;
@@ -160,6 +161,7 @@ namespace FenvaLio.SightMax.Chat.Visitor
         }
 
         [Browsable(false)]
+        [field: NonSerialized]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData { get; set; }
 
 	}

@@ -5,6 +5,7 @@ using System.Runtime.Serialization;
 namespace FenvaLio.SightMax.Chat
 {
 	[CollectionDataContract(Namespace = "FenvaLio.SightMax.Chat")]
+	[Serializable]
 	public class SpooledCannedResponsesDataQueue : ICollection<CannedResponseSharedData>
 	{
 		private Queue<CannedResponseSharedData> _innerQueue;

@@ -7,6 +7,7 @@ using System.Runtime.Serialization;
 namespace FenvaLio.SightMax.Agent.Operator
 {
     [CollectionDataContract(Namespace = "FenvaLio.SightMax.Agent.Operator")]
+    [Serializable]
     public class SpooledRuleSharedDataQueue : ICollection<RuleSharedData>
     {
         private Queue<RuleSharedData> _innerQueue;

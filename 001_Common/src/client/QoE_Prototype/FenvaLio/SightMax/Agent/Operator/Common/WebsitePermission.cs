@@ -7,6 +7,7 @@ namespace FenvaLio.SightMax.Agent.Operator
     /// This object represents a single WebsitePermission Data Transfer Object
     /// </summary>
     [DataContract(Namespace = "FenvaLio.SightMax.Agent.Operator")]
+    [Serializable]
     public class WebsitePermission : IExtensibleDataObject
     {
         #region Member Variables
@@ -43,6 +44,7 @@ namespace FenvaLio.SightMax.Agent.Operator
         }
 
         [System.ComponentModel.Browsable(false)]
+        [field: NonSerialized]
         public ExtensionDataObject ExtensionData { get; set; }
     }
 }

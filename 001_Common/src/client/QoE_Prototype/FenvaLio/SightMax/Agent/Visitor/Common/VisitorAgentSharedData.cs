@@ -15,6 +15,7 @@ namespace FenvaLio.SightMax.Agent.Visitor
     /// subscribe to.  
     /// </summary>
     [DataContract(Namespace = "FenvaLio.SightMax.Agent.Visitor")]
+    [Serializable]
     public class VisitorAgentSharedData : IExtensibleDataObject
     {
         #region Member Variables
@@ -151,6 +152,7 @@ namespace FenvaLio.SightMax.Agent.Visitor
         #endregion
 
         [System.ComponentModel.Browsable(false)]
+        [field: NonSerialized]
         public ExtensionDataObject ExtensionData { get; set; }
     }
 }

@@ -9,6 +9,7 @@ namespace FenvaLio.SightMax.Chat.Visitor
 	/// This object contains data per Chat Request made by Visitor Client.
 	/// </summary>
 	[DataContract(Namespace = "FenvaLio.SightMax.Chat.Visitor")]
+	[Serializable]
 	public class ChatRequestSharedData : IExtensibleDataObject
 	{
 		#region Member Variables
@@ -145,6 +146,7 @@ namespace FenvaLio.SightMax.Chat.Visitor
 		#endregion
 
 		[System.ComponentModel.Browsable(false)]
+		[field: NonSerialized]
 		public ExtensionDataObject ExtensionData { get; set; }
 	}
 }

@@ -7,6 +7,7 @@ namespace FenvaLio.SightMax.Chat.Visitor
     /// This object represents a collection of SurveyItemRadioButton objects.
     /// </summary>
     [System.Runtime.Serialization.CollectionDataContract(Namespace = "FenvaLio.SightMax.Chat.Visitor")]
+    [Serializable]
     public class SurveyItemRadioButtonCollection : IList<SurveyItemRadioButton>
     {
         #region Member Variables

@@ -5,6 +5,7 @@ using System.Runtime.Serialization;
 namespace FenvaLio.SightMax.Chat.Visitor
 {
     [DataContract(Namespace = "FenvaLio.SightMax.Chat.Visitor")]
+    [Serializable]
     public class SurveyItemTextArea : SurveyItemBase, IExtensibleDataObject
     {
         #region Member Variables
@@ -157,6 +158,7 @@ namespace FenvaLio.SightMax.Chat.Visitor
         #endregion
 
         [System.ComponentModel.Browsable(false)]
+        [field: NonSerialized]
         public ExtensionDataObject ExtensionData { get; set; }
     }
 }
