@@ -558,8 +558,6 @@ using System.Net.Security;
             }
         }
 
-        private delegate void ProcessReports();
-
         private void OnReportDlg(Object sender, ItemClickEventArgs e)
         {
             this.BeginInvoke(new ProcessReports(StartReportProcess));
@@ -987,6 +985,88 @@ using System.Net.Security;
             {
                 TraceGui(ex.ToString());
             }
+        }
+
+        private bool LoggedIn
+        {
+            get { return m_GuiData.AmLoggedIn; }
+        }
+
+        private void JoinChat(GuiChat chat, bool bCoach)
+        {
+            ChatSegmentSharedData segment = m_GuiData.JoinChat(chat, bCoach);
+            ProcessChatThrottle(chat);
+            UpdateMyChatsGV();
+            if (m_ChatCtrl.Chat == chat)
+                m_ChatCtrl.JoinedChat(segment, bCoach);
+            SelectChatRequestOrChatNode(chat);
+        }
+
+        // null leaves the chat shown in the chat control
+        private void LeaveChat(GuiChat chat)
+        {
+            if (chat == null)
+                chat = m_ChatCtrl.Chat;
+            ChatSegmentSharedData segment = m_GuiData.LeaveChat(chat);
+            if (ChatState.Ended == chat.SharedData.State)
+            {
+                HandleEndedChat(chat);
+                ServerNotifiedUsOfChatEnding(chat);
+            }
+            else
+            {
+                if (m_ChatCtrl.Chat == chat)
+                    SetChatOrRequestOnChatControl(chat, false);
+                ProcessChatThrottle(chat);
+            }
+            UpdateMyChatsGV();
+            if (m_ChatCtrl.Chat == chat)
+                m_ChatCtrl.LeaveChat(segment);
+        }
+
+        private void AcceptTransfer(GuiChat chat)
+        {
+            ChatSegmentSharedData segment = m_GuiData.AcceptTransfer(chat);
+            UpdateChatView(chat, chat.ChatOwner.SharedData.DataBaseID, 10, false);
+            AddChatSegmentToViews(chat, segment, false);
+            SelectChatRequestOrChatNode(chat);
+            m_ChatCtrl.EnableOperatorInChat();
+        }
+
+        private void RejectTransfer(GuiChat chat)
+        {
+            ChatSegmentSharedData segment = m_GuiData.RejectTransfer(chat);
+            UpdateChatView(chat, chat.ChatOwner.SharedData.DataBaseID, 10, false);
+            AddChatSegmentToViews(chat, segment, false);
+        }
+
+        private void WithdrawTransferRequest(GuiChat chat)
+        {
+            ChatSegmentSharedData segment = m_GuiData.WithdrawTransferRequest(chat);
+            UpdateChatView(chat, chat.ChatOwner.SharedData.DataBaseID, 10, false);
+            AddChatSegmentToViews(chat, segment, false);
+        }
+
+        private void RequestTransferChat(GuiChat chat, GuiOperatorAgent op)
+        {
+            ChatSegmentSharedData segment = m_GuiData.RequestChatTransfer(chat, op);
+            MarkChatAsTransferring(chat);
+            AddChatSegmentToViews(chat, segment, false);
+        }
+
+        // opens (or brings up) the IM window with the operator
+        private void StartIM(GuiOperatorAgent op)
+        {
+            Agent.Operator.IM.IMDlg dlg = m_GuiData.AccountData.IMs[op.SharedData.DataBaseID];
+            if (dlg == null)
+            {
+                dlg = new Agent.Operator.IM.IMDlg(m_GuiData, m_Options, op, true, !op.Online, Icon);
+                m_GuiData.AccountData.IMs.Add(op.SharedData.DataBaseID, dlg);
+                dlg.Show();
+                dlg.AddHistoricalSegments(m_GuiData.GetIMHistory(op.SharedData.DataBaseID, DateTime.MinValue, DateTime.MaxValue));
+            }
+            dlg.Show();
+            dlg.Activate();
         }
         #endregion
 

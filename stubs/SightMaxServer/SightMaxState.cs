@@ -119,6 +119,7 @@ namespace SightMaxServer
             foreach (var o in doc.Elements("Operator"))
             {
                 var op = new Op { Data = new OperatorAgentSharedData(Account.DataBaseID, I(o, "id")) { Name = (string)o.Attribute("name") } };
+                op.Data.KnownSites = Queues.Values.Select(q => new KnownSite { QueueID = q.DataBaseID, QueueName = q.Name, SiteID = q.WebsiteDataBaseID, SiteName = Sites.First(s => s.DataBaseID == q.WebsiteDataBaseID).Name }).ToList();
                 op.Password = Encryption.Encrypt((string)o.Attribute("password"));
                 var perm = op.Data.Permissions;
                 perm.IsAccountAdmin = B(o, "accountAdmin");

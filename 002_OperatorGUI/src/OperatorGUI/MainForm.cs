@@ -176,7 +176,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
 					ServerNotifiedUsOfChatEnding( pChat );
 					if ( m_ChatCtrl.ID == pChat.SharedData.ChatID )
 					{
-						m_ChatCtrl.SetChatControl( null );
+						m_ChatCtrl.SetChatControl( (GuiChat)null );
 						m_ChatCtrl.SetChatControl( pChat );
 					}
 				}
@@ -465,6 +465,122 @@ namespace FenvaLio.SightMax.OperatorGUIv3
 			{
 				TraceGui(ee.ToString());
 			}
+		}
+
+		// a waiting request enables the Next buttons and is offered in the Next button's menu of specific chats
+		private void HandleNewChatRequest( GuiChatRequest request )
+		{
+			RemoveSpecificChatCTX( request.SharedData.ChatRequestID );
+
+			DevExpress.XtraBars.BarButtonItem item = new DevExpress.XtraBars.BarButtonItem();
+			item.Caption = request.SharedData.Name + " (" + request.CallQueue.SharedData.Name + ")";
+			item.Tag = request;
+			item.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler( OnAcceptSpecificChat );
+			ribbonControl1.Items.Add( item );
+			m_SpecificChatbtnCTX.ItemLinks.Add( item );
+
+			m_btnAcceptNextChat.Enabled = m_btnAcceptNextChatTB.Enabled = true;
+		}
+
+		// the request left: out of the Next menu and the chat control, recorded as an ended chat of its session
+		private void HandleChatRequestEndedBeforeAnswering( GuiChatRequest request )
+		{
+			RemoveSpecificChatCTX( request.SharedData.ChatRequestID );
+			if ( !request.Session.RuntimeChatIDsEndedAfterILoggedIn.Contains( request.SharedData.ChatRequestID ) )
+			{
+				request.Session.RuntimeChatIDsEndedAfterILoggedIn.Add( request.SharedData.ChatRequestID );
+			}
+			if ( m_ChatCtrl.ID == request.SharedData.ChatRequestID )
+			{
+				SetChatOrRequestOnChatControl( null, false );
+			}
+		}
+
+		// the chat is recorded as an ended chat of its session (count and history), its responses dropped and its buttons updated
+		private void HandleEndedChat( GuiChat chat )
+		{
+			GuiVisitorAgentSession session = chat.Session;
+			if ( !session.RuntimeChatIDsEndedAfterILoggedIn.Contains( chat.SharedData.ChatID ) )
+			{
+				session.RuntimeChatIDsEndedAfterILoggedIn.Add( chat.SharedData.ChatID );
+				session.RuntimeEndedChatsAfterILoggedIn.Add( new HistoricalChatSharedData( chat.SharedData.ChatID,
+					chat.ChatOwner == null ? -1 : chat.ChatOwner.SharedData.DataBaseID, chat.StartTime, chat.EndTime, chat.SharedData.Type,
+					chat.SharedData.Name, session.Website.SharedData.DataBaseID, chat.CallQueue.SharedData.DataBaseID, session.SharedData.DataBaseID,
+					session.Visitor.SharedData.HostName, session.Visitor.SharedData.IPAddress, chat.Segments, chat.SharedData.PreChatSurvey, chat.SharedData.PostChatSurvey ) );
+			}
+			foreach ( XDataRow row in m_SessionsDT.Rows )
+			{
+				if ( row.Tag == session )
+				{
+					row[S_NUM_PREV_CHATS] = session.GetEndedChatCount( session.Website.SharedData.DataBaseID );
+				}
+			}
+			RemoveChatResponsesFromButton( chat );
+			if ( m_ChatCtrl.Chat == chat )
+			{
+				SetChatOrRequestOnChatControl( chat, false );
+			}
+		}
+
+		// the request became a chat of mine: it leaves the Next menu, its row and list entry show the chat (bShow: in the chat control too)
+		private void HandleAcceptedChatRequest( GuiChat chat, bool bShow )
+		{
+			RemoveSpecificChatCTX( chat.SharedData.ChatID );
+			lock ( m_myChatList )
+			{
+				m_myChatList.Remove( new BindableObjects.BindableGuiChatOrRequest( chat ) );
+			}
+			CreateChatNodeForNewChatOnLogin( chat );
+			ProcessChatThrottle( chat );
+			UpdateChatRequestAndChatCountDisplays();
+			UpdateFilteredChatList();
+			UpdateMyChatsGV();
+			if ( bShow )
+			{
+				SetFocusedRows( chat );
+			}
+		}
+
+		// the chat control shows the segment when it shows the chat; otherwise a visitor's words in one of my chats wait on the Respond button
+		private void AddChatSegmentToViews( GuiChat chat, ChatSegmentSharedData segment, bool bLoggingIn )
+		{
+			if ( m_ChatCtrl.Chat == chat )
+			{
+				m_ChatCtrl.AddSegmentToChat( segment );
+				return;
+			}
+			if ( bLoggingIn || FenvaLio.SightMax.Chat.ChatSegmentType.FromVisitor != segment.ChatSegmentType || !chat.IsParticipating( m_GuiData.AccountData.Me ) )
+			{
+				return;
+			}
+			foreach ( DevExpress.XtraBars.BarItemLink link in m_RespondCTX.ItemLinks )
+			{
+				if ( link.Item.Tag == chat )
+				{
+					return;
+				}
+			}
+			DevExpress.XtraBars.BarButtonItem item = new DevExpress.XtraBars.BarButtonItem();
+			item.Caption = "Respond to " + chat.FullyFormattedName;
+			item.Tag = chat;
+			item.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler( OnGotoChat );
+			ribbonControl1.Items.Add( item );
+			m_RespondCTX.ItemLinks.Add( item );
+			m_btnRespondToSegment.Enabled = true;
+			foreach ( XDataRow row in m_SessionsDT.Rows )
+			{
+				if ( row.Tag == chat.Session )
+				{
+					UIFormatting.SessionQueueSegments( (int)UIFormatting.SQS.Pending, row );
+				}
+			}
+		}
+
+		private void GotoSession( GuiVisitorAgentSession session )
+		{
+			SetFocusedRows( session );
+			UpdatePagesViews( session, true, null );
+			ConditionalBrowse( session );
 		}
 
 		private void OperatorAdminStatusChanged( ArrayList arOpTNs, GuiOperatorAgent op, FenvaLio.SightMax.Agent.Operator.OperatorAgentSharedData dataOld )

@@ -221,15 +221,6 @@ namespace FenvaLio.SightMax.OperatorGUIv3
 
         #region ExitProgram() and shutdown handler
 
-        private enum ReasonForClose
-        {
-            TaskManagerEndTask,
-            CallInCode,
-            SystemShutdown,
-            TitleBarXClick,
-            SystemMenuOrTaskBarClose,
-            Unknown,
-        };
 
         
 
@@ -369,7 +360,13 @@ namespace FenvaLio.SightMax.OperatorGUIv3
 			OperatorCallQueueSignInStatus,
 			CallQueueStatus,
 			SystemMessage,
-			AlertOperator
+			AlertOperator,
+			WaitingChatEnded = ChatRequestEndedBeforeAnswer,
+			NewIMInitiated = OperatorIM,
+			OperatorChatLimitReached = OperatorCallQueueSignInStatus,
+			CallQueueStateChange = CallQueueStatus,
+			CallQueueSignIn = OperatorCallQueueSignInStatus,
+			NewWebsiteSessionAppeared = NewVisitor
 		};
 		#endregion
 

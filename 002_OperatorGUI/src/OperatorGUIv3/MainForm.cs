@@ -474,6 +474,19 @@ namespace FenvaLio.SightMax.OperatorGUIv3
             }
         }
 
+        // raised on a worker thread when the session's chat history arrived: stored, and shown if the session is still selected
+        private void m_GuiData_DoneGettingHistory(GuiVisitorAgentSession session, HistoricalChatSharedDataCollection visitorsPersistedChats, HistoricalChatSharedDataCollection sessionsRuntimeEndedChatsBeforeILoggedIn)
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new GuiData.LoadingChathistoryFinished(m_GuiData_DoneGettingHistory), session, visitorsPersistedChats, sessionsRuntimeEndedChatsBeforeILoggedIn);
+                return;
+            }
+            m_GuiData.EndLoadChatHistoryOnSess(session, visitorsPersistedChats, sessionsRuntimeEndedChatsBeforeILoggedIn);
+            if (null != SelectedXDataRow && SelectedXDataRow.Tag == session)
+                LoadBrowserHTML(m_ChatHistory, session.HistorialChatsAsHtml ?? "");
+        }
+
         private void OnServerSyncTimeout(object sender, GuiData.ServerSyncTimeoutEventArgs e)
         {
             lock (m_ServerSyncTimeoutObject)

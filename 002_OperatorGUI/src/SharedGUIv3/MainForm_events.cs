@@ -10,6 +10,7 @@ using DevExpress.XtraLayout;
 using Telerik.WinControls.UI;
 using FenvaLio.SightMax.Utility;
 using DevExpress.XtraGrid.Views.Base;
+using FenvaLio.SightMax.Chat;
 using FenvaLio.SightMax.Chat.Visitor;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Operator;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Visitor;

@@ -645,8 +645,8 @@ namespace FenvaLio.SightMax.OperatorGUIv3
                 {
                     delivery = 1;       // push
                 }
+                m_GuiData.PushSession(session, url.FullUrl);
             }
-            m_GuiData.PushSession(session, url.FullUrl);
         }
 
 

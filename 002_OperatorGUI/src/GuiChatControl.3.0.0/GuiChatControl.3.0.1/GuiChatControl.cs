@@ -463,9 +463,9 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Chat
 			_id = request.SharedData.ChatRequestID;
 
 			string type; 
-			if(ChatType.OperatorInviteChat == request.SharedData.Type)
+			if(FenvaLio.SightMax.Chat.ChatType.OperatorInvited == request.SharedData.Type)
 				type = "Operator Invite";
-			else if(ChatType.OperatorForcedChat == request.SharedData.Type)
+			else if(FenvaLio.SightMax.Chat.ChatType.OperatorForced == request.SharedData.Type)
 				type = "Operator Forced";
 			else
 				type = null;
@@ -528,9 +528,9 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Chat
 						chat.IsParticipating(m_GuiData.AccountData.Me);
 
 					string type;
-					if(ChatType.OperatorInviteChat == chat.SharedData.Type)
+					if(FenvaLio.SightMax.Chat.ChatType.OperatorInvited == chat.SharedData.Type)
 						type = "Operator Invite";
-					else if(ChatType.OperatorForcedChat == chat.SharedData.Type)
+					else if(FenvaLio.SightMax.Chat.ChatType.OperatorForced == chat.SharedData.Type)
 						type = "Operator Forced";
 					else
 						type = null;
@@ -946,7 +946,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Chat
 
 		private void WriteStringToWin(WebBrowser browser, string sText, ScrollType scroll)
 		{
-			if(null != browser)
+			if(null != browser && null != browser.Document)
 			{
 				HtmlDocument htmlDoc = browser.Document;
 
@@ -991,6 +991,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Chat
 		{
 			// Setup the environment/document
 			HtmlDocument htmlDoc = Helpers.ClearBrowserAndSetStyles(SurveyOrIMHistory, m_Options.CssURL);
+			if(null == htmlDoc) { return; }
 
 			HtmlElement newHtmlElement = htmlDoc.CreateElement("Div");
 			newHtmlElement.InnerHtml = sHTML;

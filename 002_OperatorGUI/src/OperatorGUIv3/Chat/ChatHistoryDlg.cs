@@ -1164,11 +1164,11 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Chat
 					foreach(ChatSummarySharedData data in sharedData)
 					{
 						string sChatType;
-						if(ChatType.OperatorInvite == data.ChatType)
+						if(FenvaLio.SightMax.Chat.ChatType.OperatorInvited == data.ChatType)
 						{
 							sChatType = "Operator Invite";
 						}
-						else if(ChatType.OperatorForced == data.ChatType)
+						else if(FenvaLio.SightMax.Chat.ChatType.OperatorForced == data.ChatType)
 						{
 							sChatType = "Operator Forced";
 						}
@@ -1184,7 +1184,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Chat
 						item.SubItems.Add(sChatType);
 						item.SubItems.Add(sharedData.Websites[data.WebsiteID]);
 						item.SubItems.Add(sharedData.CallQueues[data.CallQueueID]);
-						item.SubItems.Add(sharedData.Operators[data.AcceptingOperatorID]);
+						item.SubItems.Add(sharedData.Operators.ContainsKey(data.AcceptingOperatorID) ? sharedData.Operators[data.AcceptingOperatorID] : DISPLAY_NULL);
 						item.SubItems.Add(data.StartTime.ToLocalTime().ToString());
 						item.SubItems.Add(data.EndTime.ToLocalTime().ToString());
 						item.SubItems.Add(data.HasVisitorSegments ? "Y" : "N");
@@ -1507,7 +1507,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Chat
 				else if (m_chkVisitorInitiated.Checked && !m_chkOperatorInvited.Checked)
 				{
 					// visitor initiated
-					sbWhere.Append(FormatWhereClauseItem("ChatType = " + (byte)ChatType.VisitorInitiative));
+					sbWhere.Append(FormatWhereClauseItem("ChatType = " + (byte)FenvaLio.SightMax.Chat.ChatType.VisitorInitiated));
 				}
 				else if (m_chkOperatorInvited.Checked && !m_chkVisitorInitiated.Checked)
 				{

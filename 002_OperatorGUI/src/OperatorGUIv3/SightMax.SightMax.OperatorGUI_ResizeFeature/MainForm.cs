@@ -36,8 +36,6 @@ namespace FenvaLio.SightMax.OperatorGUIv3
     {
         #region P/Invoke Declarations
 
-        [DllImport("User32.dll", CharSet = CharSet.Auto, CallingConvention = CallingConvention.StdCall)]
-        static extern bool FlashWindow(IntPtr hWnd, bool bInvert);
 
         #endregion // P/Invoke Declarations
 

@@ -465,7 +465,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Reports
                                                 report[i].TargetPage,
                                                 display,
                                                 report[i].ReferrelURL,
-                                                FormatText.EliipseIfNeeded(report[i].ReferrelURL, 35),
+                                                FenvaLio.SightMax.Utility.FormatText.EliipseIfNeeded(report[i].ReferrelURL, 35),
                                                 report[i].TotalClicks});
                 total += report[i].TotalClicks;
             }

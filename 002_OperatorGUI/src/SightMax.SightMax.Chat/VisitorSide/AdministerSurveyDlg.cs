@@ -134,7 +134,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Chat.Visitor
 							icb.IsChecked? "Checked" : "Unchecked", icb.ToolTip, 
 							false, new SurveyItemInfo(false, false, item)));
 						break;
-					case SurveyItemType.RadioButtonGroupOld:
+					case SurveyItemType.RadioButtonGroup:
 						SurveyItemRadioButtonGroup itemRBGroup = (SurveyItemRadioButtonGroup)item;
 						lv.Items.Add(CreateListViewItem(((SurveyItemType)itemRBGroup.Type).ToString(), itemRBGroup.Label,
 							itemRBGroup.IsRequired, null, itemRBGroup.ToolTip, 
@@ -390,7 +390,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Chat.Visitor
 							InsertCreatedItemIntoListView(lvItem, dialog.CreatedItemInsertType);
 							break;
 						}
-						case SurveyItemType.RadioButtonGroup:
+						case SurveyItemType.RadioButton:
 						{
 							SurveyItemBase radioButtonParent = null;
 							if (isSubCategory)
@@ -424,7 +424,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Chat.Visitor
 							InsertCreatedItemIntoListView(lvItem, dialog.CreatedItemInsertType);
 							break;
 						}
-						case SurveyItemType.RadioButtonGroupOld:
+						case SurveyItemType.RadioButtonGroup:
 						{
 							indexNumber = GetIndexNumber(dialog, lvSelectedItemInfo);
 							newItem = new SurveyItemRadioButtonGroup(m_tempSurvey.SurveyItems, -1, 
@@ -785,7 +785,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Chat.Visitor
 							selectedItem.SubItems[1].Text = newItem.Label;
 							break;
 						}
-						case SurveyItemType.RadioButtonGroup:
+						case SurveyItemType.RadioButton:
 						{
 							SurveyItemRadioButton newItem = (SurveyItemRadioButton)surveyItem;
 							newItem.Label = dialog.CreatedItemRadioButtonLabel;
@@ -796,7 +796,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Chat.Visitor
 								(newItem.IsChecked? "Checked" : "Unchecked");
 							break;
 						}
-						case SurveyItemType.RadioButtonGroupOld:
+						case SurveyItemType.RadioButtonGroup:
 						{
 							SurveyItemRadioButtonGroup newItem = (SurveyItemRadioButtonGroup)surveyItem;
 							newItem.Label = dialog.CreatedItemStandardLabel;

@@ -133,7 +133,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
 
                             NotifyOperatorDelegate notifyOperator = new NotifyOperatorDelegate(NotifyOperator);
                             Invoke(notifyOperator, SightMaxNotifications.NotSignedIntoQueues,
-                                "You are NOT signed into these queues:", reducedSet, true, 300000);
+                                "You are NOT signed into these queues:", reducedSet, true, 300000, new object[0]);
                         }
 
                         m_GuiData.LoginFinished(mySettings.UpdateFrequency);
@@ -211,8 +211,10 @@ namespace FenvaLio.SightMax.OperatorGUIv3
 
         private bool Logout()
         {
+            if (!Logout(true, true, null))
+                return false;
             SetRibbonButtonsEnabled(false);
-            return Logout(true, true, null);
+            return true;
         }
 
         //------------------------------------------------------------------------------------------------------------------
@@ -446,7 +448,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
             }
             else
             {
-                m_ChatCtrl.SetChatControl(null);
+                m_ChatCtrl.SetChatControl((GuiChat)null);
                 sChatControlPaneCaption = "Chat:";
                 m_btnJoinChatTB.Enabled = m_btnJoinChatAsCoachTB.Enabled = m_btnTransferChatTB.Enabled = m_btnEndChatTB.Enabled = false;
             }
@@ -478,6 +480,73 @@ namespace FenvaLio.SightMax.OperatorGUIv3
                 item.Dispose();
             }
             barItems.Clear();
+        }
+
+        private void LoadBrowserHTML(WebBrowser browser, string sHTML)
+        {
+            HtmlDocument doc = Helpers.ClearBrowserAndSetStyles(browser, m_Options.CssURL);
+            if (null != doc && null != doc.Body)
+            {
+                doc.Body.InnerHtml = sHTML;
+            }
+        }
+
+        // empties the page details and the chat history of the previously selected session
+        private void ClearSessionDetails(object reason)
+        {
+            m_PageDetailsTable.Rows.Clear();
+            LoadChatHistory(null);
+        }
+
+        // the Visitor Info panel: geo location (when location is one), IP, session and browser details, the first page's referrer
+        private void UpdateVisitorInfo(string sTimeOnSite, string sIdleTime, string sCurrentPage, string sPagesVisited, string sScreenResolution,
+            string sSite, string sHostName, string sChat, string sPreviousChats, string sChatInvites, string sIPAddress, string sOS,
+            string sBrowser, string sUserAgent, string sPreviousVisits, object location)
+        {
+            FenvaLio.SightMax.GeoLocator.GeoLocation geo = location as FenvaLio.SightMax.GeoLocator.GeoLocation;
+            object[] geoValues = (null == geo) ? new object[9]
+                : new object[] { geo.City, geo.Region, geo.Country, geo.PostalCode, geo.Longitude, geo.Latitude, geo.AreaCode, geo.Organization, geo.ISP };
+            GuiVisitorAgentSession session = (null == SelectedXDataRow) ? null : SelectedXDataRow.Tag as GuiVisitorAgentSession;
+            FenvaLio.SightMax.Data.Referrer.HttpReferrerDetails referrer = (null == session || null == session.FirstPage) ? null
+                : new FenvaLio.SightMax.Data.Referrer.HttpReferrerDetails(m_KnownSearchEngines, session.FirstPage.SharedData.Referrer ?? "");
+            object[] values = {
+                geoValues[0], geoValues[1], geoValues[2], geoValues[3], geoValues[4], geoValues[5], geoValues[6], geoValues[7],
+                sHostName, sIPAddress, geoValues[8], sSite, sTimeOnSite, sIdleTime, sPreviousVisits, sCurrentPage, sPagesVisited,
+                sChat, sPreviousChats, sChatInvites, sOS, sBrowser, sUserAgent, sScreenResolution,
+                (null != referrer && referrer.ImageIndex > -1) ? "Logo" : "No Logo Available",
+                (null == referrer) ? null : referrer.Referrer,
+                (null == referrer) ? null : referrer.SearchKeywords,
+                (null == referrer) ? null : referrer.QueryString,
+                (null == referrer || null == referrer.QueryString) ? null : referrer.QueryString.Replace("&", ", ") };
+
+            System.Data.DataTable dt = (System.Data.DataTable)grdCntlVisitorInfo.Tag;
+            for (int i = 0; i < values.Length; i++)
+            {
+                string sValue = (null == values[i]) ? "" : values[i].ToString();
+                if (sValue != dt.Rows[i][2].ToString())
+                {
+                    dt.Rows[i][2] = sValue;
+                }
+            }
+        }
+
+        // the chat's responses are read: its entries leave the Respond button's menu
+        private void RemoveChatResponsesFromButton(GuiChat chat)
+        {
+            List<BarItemLink> links = new List<BarItemLink>();
+            foreach (BarItemLink link in m_RespondCTX.ItemLinks)
+            {
+                if (link.Item.Tag == chat)
+                {
+                    links.Add(link);
+                }
+            }
+            foreach (BarItemLink link in links)
+            {
+                m_RespondCTX.RemoveLink(link);
+                link.Item.Dispose();
+            }
+            m_btnRespondToSegment.Enabled = m_RespondCTX.ItemLinks.Count > 0;
         }
 
         //------------------------------------------------------------------------------------------------------------------

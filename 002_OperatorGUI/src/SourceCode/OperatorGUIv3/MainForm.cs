@@ -622,5 +622,62 @@ namespace FenvaLio.SightMax.OperatorGUIv3
 				this.TraceGui(e.ToString());
 			}
 		}
+
+		// the chats panel caption, the Next buttons and their menu of waiting requests, and the arrows through my chats
+		private void UpdateChatRequestAndChatCountDisplays() {
+			ArrayList gone = new ArrayList();
+			foreach (DevExpress.XtraBars.BarItemLink link in this.m_SpecificChatbtnCTX.ItemLinks) {
+				Chat.Visitor.GuiChatRequest request = (Chat.Visitor.GuiChatRequest)link.Item.Tag;
+				if (request.Session.ChatRequest != request) {
+					gone.Add(request.SharedData.ChatRequestID);
+				}
+			}
+			foreach (int id in gone) {
+				this.RemoveSpecificChatCTX(id);
+			}
+
+			int nWaiting = this.m_GuiData.TotalChatRequestCount;
+			this.m_ChatDockPanel.Text = String.Format("Chats: {0} Waiting / {1} Accepted", nWaiting, this.m_GuiData.TotalActiveChatCount);
+			this.m_btnAcceptNextChat.Enabled = this.m_btnAcceptNextChatTB.Enabled = nWaiting > 0;
+			this.m_btnPrevChat.Enabled = this.m_btnNextChat.Enabled = this.m_GuiData.GetActiveChatCount(this.m_GuiData.AccountData.Me) > 1;
+		}
+
+		private void UpdateSessionCountDisplay() {
+			this.m_SiteDockPanel.Text = String.Format("Site List: {0} Visitors", this.m_SessionsDT.Rows.Count);
+		}
+
+		private void UpdateNotificationIconToolTip() {
+			this.m_SysTrayIcon.Text = this.LoggedIn
+				? String.Format("SightMax - {0} Visitors, {1} Waiting Chats", this.m_GuiData.TotalSessionCount, this.m_GuiData.TotalChatRequestCount)
+				: "SightMax Operator Console";
+		}
+
+		// a new visitor grid row for the session (not yet added to the table)
+		private XDataRow CreateSessionForLV(GuiVisitorAgentSession session) {
+			XDataRow xdr = (XDataRow)this.m_SessionsDT.NewRow();
+			xdr.Tag = session;
+			xdr[S_SITE_NAME] = session.ReferredVisitor ? "Referred: " + session.Website.SharedData.Name : session.Website.SharedData.Name;
+			UIFormatting.SessionsListViewHostname(xdr, session);
+			xdr[S_BROWSER] = session.Visitor.SharedData.BrowserCapabilities.Browser;
+			xdr[S_CURRENT_CHAT] = "";
+			xdr[S_CURRENT_TARGET] = session.CurrentTarget;
+			xdr[S_NUM_PAGES] = session.Pages.Count;
+			xdr[S_NUM_PREV_CHATS] = session.GetEndedChatCount(session.Website.SharedData.DataBaseID);
+			xdr[S_NUM_PREV_VISITS] = session.SharedData.PreviousVisits;
+			xdr[S_PendingSegs] = false;
+			this.UpdateSessionTimesOnListViewItem(xdr);
+			return xdr;
+		}
+
+		private void RemoveSession(GuiVisitorAgentSession session) {
+			foreach (XDataRow xdr in this.m_SessionsDT.Rows) {
+				if (xdr.Tag == session) {
+					this.m_VisitorGridView.BeginDataUpdate();
+					this.m_SessionsDT.Rows.Remove(xdr);
+					this.m_VisitorGridView.EndDataUpdate();
+					break;
+				}
+			}
+		}
 	}
 }

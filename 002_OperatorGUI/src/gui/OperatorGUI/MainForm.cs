@@ -363,7 +363,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
                 if (e.Item == m_changeOpStatusBI)
                 {
                     if ((byte)((FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability)e.Item.Tag) == (byte)FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Available)
-                        m_changeOpStatusBI.Tag = FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Offline;
+                        m_changeOpStatusBI.Tag = FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Away;
                     else
                         m_changeOpStatusBI.Tag = FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Available;
                 }
@@ -378,7 +378,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
                     m_OpStatusLunchBC.Checked = false;
                     m_OpStatusOnlineBC.Checked = true;
                 }
-                else if (newAvailability == FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Offline)
+                else if (newAvailability == FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Away)
                 {
                     m_OpStatusOnlineBC.Checked = false;
                     m_OpStatusLunchBC.Checked = false;
@@ -759,6 +759,71 @@ namespace FenvaLio.SightMax.OperatorGUIv3
                 m_PageDetailsTable.Rows.Add(pv + " " + passedpage.SharedData.Title, "Current Referrer", passedpage.SharedData.Referrer);
                 m_PageDetailsTable.Rows.Add(pv + " " + passedpage.SharedData.Title, "Query String", passedpage.SharedData.QueryString);
             }
+        }
+        // an operator opens the IM window with them, a chat or chat request is shown in the chat control
+        private void HandleDoubleClickedTreeNode(RadTreeNode tn)
+        {
+            if (tn == null)
+                return;
+            FenvaLio.SightMax.OperatorGUIv3.Agent.Operator.GuiOperatorAgent op = tn.Tag as FenvaLio.SightMax.OperatorGUIv3.Agent.Operator.GuiOperatorAgent;
+            if (op != null && op != m_GuiData.LoggedInOperator)
+                StartIM(op);
+            else if (tn.Tag is GuiChat || tn.Tag is GuiChatRequest)
+                SelectChatRequestOrChatNode(tn.Tag);
+        }
+        private void RemoveEndedChatsUnderTN(RadTreeNode tn)
+        {
+            ArrayList nodes = new ArrayList();
+            MenuHelper.GetChatNodes(tn, true, ref nodes);
+            foreach (RadTreeNode node in nodes)
+            {
+                GuiChat chat = (GuiChat)node.Tag;
+                node.Remove();
+                chat.SetChatNode(null);
+                lock (m_myChatList)
+                {
+                    m_myChatList.Remove(new BindableObjects.BindableGuiChatOrRequest(chat));
+                }
+            }
+        }
+        // bTimeout: set by the away timeout, which sets the operator available again on the next user action
+        private void ChangeOperatorAvailability(FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability availability, bool bTimeout)
+        {
+            m_GuiData.ChangeOperatorAvailability(availability, this);
+            m_bAwaySetByTimeout = bTimeout;
+            m_changeOpStatusBI.Tag = availability;
+            m_OpStatusOnlineBC.Checked = FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Available == availability;
+            m_OpStatusAwayBC.Checked = FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Away == availability;
+            m_OpStatusBack5BC.Checked = FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Break == availability;
+            m_OpStatusLunchBC.Checked = FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Lunch == availability;
+            foreach (RadTreeNode tn in GetOperatorTNs(m_GuiData.LoggedInOperator))
+            {
+                FenvaLio.SightMax.OperatorGUIv3.Data.Helpers.UpdateOperatorTextTN(tn);
+                FenvaLio.SightMax.OperatorGUIv3.Data.Helpers.UpdateOperatorIconTN(tn, true, false);
+            }
+        }
+        // the details panes follow the session of the request just accepted when it is the selected one
+        private void UpdateSameSessionSelection(GuiChatRequest request)
+        {
+            if (request != null && SelectedXDataRow != null && SelectedXDataRow.Tag == request.Session)
+            {
+                UpdatePagesViews(request.Session, true, null);
+                ConditionalBrowse(request.Session);
+            }
+        }
+        private void CoBrowseToPage(GuiPage page)
+        {
+            m_CoBrowser.Navigate(page == null ? "about:blank" : page.SharedData.Target);
+        }
+        // the session's earlier chats in the Chat History panel, fetched from the server the first time (null clears it)
+        private void LoadChatHistory(GuiVisitorAgentSession session)
+        {
+            if (session == null)
+                LoadBrowserHTML(m_ChatHistory, "");
+            else if (session.NeedToGetEndedChatsFromServer)
+                m_GuiData.BeginLoadChatHistoryOnSess(session);
+            else
+                LoadBrowserHTML(m_ChatHistory, session.HistorialChatsAsHtml ?? "");
         }
         #endregion
     }

@@ -19,7 +19,8 @@ namespace FenvaLio.SightMax.Reports
         [EnumMember]
         Chats = 6,
         [EnumMember]
-        AvgWaitTimeForChats = 7
+        AvgWaitTimeForChats = 7,
+        AvgWaitingTime = AvgWaitTimeForChats
     }
     [DataContract(Namespace = "FenvaLio.SightMax.Reports")]
     public enum VisitorReportSortingParameters
@@ -37,7 +38,8 @@ namespace FenvaLio.SightMax.Reports
         [EnumMember]
         TotalChats = 5,
         [EnumMember]
-        AvgTime = 6
+        AvgTime = 6,
+        Host = HostName, Chat = TotalChats, Pages = TotalPages, TotalTime = AvgTime, Sessions = TotalVisits
     }
     [DataContract(Namespace = "FenvaLio.SightMax.Reports")]
     public enum ChatReportSortingParameters
@@ -63,7 +65,9 @@ namespace FenvaLio.SightMax.Reports
         [EnumMember]
         AvgOperatorResponseTime = 9,
         [EnumMember]
-        AvgVisitorResponseTime = 10
+        AvgVisitorResponseTime = 10,
+        CallQueue = CallQueueName, OperatorMessages = OperatorSegments, VisitorMessages = VisitorSegments, WaitingTime = ChatWaitingTime,
+        ResponseTime = AvgOperatorResponseTime, VisitorResponseTime = AvgVisitorResponseTime
     }
     [DataContract(Namespace = "FenvaLio.SightMax.Reports")]
     public enum KeywordReportSortingParameters
@@ -91,6 +95,7 @@ namespace FenvaLio.SightMax.Reports
         [EnumMember]
         TotalIMsInitiated = 3,
         [EnumMember]
-        PercentageOfChats = 4
+        PercentageOfChats = 4,
+        Operator = OperatorName, AcceptedChats = TotalChatsAccepted, InvitedChats = TotalChatsInvited, IMsInitiated = TotalIMsInitiated, Percentage = PercentageOfChats
     }
 }

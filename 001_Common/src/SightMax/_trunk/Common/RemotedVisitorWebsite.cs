@@ -95,6 +95,7 @@ namespace FenvaLio.SightMax.Website
         Site = 1,
         [EnumMember]
         Queue = 2,
+        ACCOUNT = Account, WEBSITE = Site, QUEUE = Queue
     }
 
     [DataContract(Namespace = "FenvaLio.SightMax.Website")]

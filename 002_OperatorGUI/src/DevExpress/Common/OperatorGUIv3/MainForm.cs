@@ -44,10 +44,8 @@ using FenvaLio.SightMax.OperatorGUIv3.Options;
 using FenvaLio.SightMax.OperatorGUIv3.Utility;
 using FenvaLio.SightMax.OperatorGUIv3.Chat.Visitor;
 
-using GuiOperatorAgentSession = FenvaLio.SightMax.OperatorGUIv3.Agent.Operator.GuiOperatorAgentSession;
 using ParticipatingOperatorAgentSharedData = FenvaLio.SightMax.Chat.Operator.ParticipatingOperatorAgentSharedData;
 using OperatorAgentAvailability = FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability;
-using InvitationControllerState = FenvaLio.SightMax.Chat.Visitor.InvitationControllerState;
 
 namespace FenvaLio.SightMax.OperatorGUIv3
 {
@@ -350,7 +348,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
 
             if (op.SharedData.Permissions.IsAccountAdmin)
             {
-                tnOperator = Helpers.CreateOperatorTN(TreeViewType.Operator, op);
+                tnOperator = Helpers.CreateOperatorTN(TreeViewType.Operators, op);
                 Helpers.InsertTreeNode(m_tvOperators.Nodes, tnOperator, bEnsureVisible, bSelect);
             }
             else
@@ -363,7 +361,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
 
                         if (websites.Contains(website.SharedData.DataBaseID))
                         {
-                            tnOperator = Helpers.CreateOperatorTN(TreeViewType.Operator, op, website);
+                            tnOperator = Helpers.CreateOperatorTN(TreeViewType.Operators, op, website);
                             Helpers.InsertTreeNode(tnWebsite.Nodes, tnOperator, bEnsureVisible, bSelect);
                         }
                     }
@@ -381,7 +379,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
 
                         if (callQueues.Contains(callQueue.SharedData.DataBaseID))
                         {
-                            tnOperator = Helpers.CreateOperatorTN(TreeViewType.CallQueueOperator, op, callQueue);
+                            tnOperator = Helpers.CreateOperatorTN(TreeViewType.CallQueues, op, callQueue);
                             Helpers.InsertTreeNode(tnCallQueue.Nodes, tnOperator, bEnsureVisible, bSelect);
                         }
                     }
@@ -826,6 +824,26 @@ namespace FenvaLio.SightMax.OperatorGUIv3
 
                 if (UpdateSessionTimesOnListViewItem(lvi))
                     nInTimeoutCount++;
+            }
+        }
+
+        // the row's time on site (idle time); true when the session has timed out
+        private bool UpdateSessionTimesOnListViewItem(XDataRow lvi)
+        {
+            GuiVisitorAgentSession session = (GuiVisitorAgentSession)lvi.Tag;
+            string sTimes = FormatText.FormatTimeSpan(session.SecondsSinceStart, true) + " (" + FormatText.FormatTimeSpan(session.SecondsSinceLastActivity, true) + ")";
+            if (lvi[S_TIME_ON_SITE].ToString() != sTimes)
+                lvi[S_TIME_ON_SITE] = sTimes;
+            return session.SharedData.IsTimedOut;
+        }
+
+        // rings again for the longest waiting request while requests wait unanswered in my queues
+        private void CheckForActivateRingback()
+        {
+            if (m_Options.UseRingback && m_NewChatRing.GetTimeSpan() >= m_tsRingback && m_GuiData.AmSignedIntoCallQueueWithChatRequest)
+            {
+                PlayOurSound(SightMaxNotifications.NewChatRequest, m_GuiData.GetLongestWaitingChatRequest());
+                m_NewChatRing.ResetTimeSpan();
             }
         }
 

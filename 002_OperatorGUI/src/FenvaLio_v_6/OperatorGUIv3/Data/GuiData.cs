@@ -2134,6 +2134,17 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Data
     #endregion
 
     #region
+    internal void BeginLoadChatHistoryOnSess(GuiVisitorAgentSession session)
+    {
+      int[] persistedIDs;
+      if (null == session.Visitor.SharedData.PersistedChatIDs ||
+        !session.Visitor.SharedData.PersistedChatIDs.TryGetValue(session.Website.SharedData.DataBaseID, out persistedIDs))
+        persistedIDs = new int[0];
+      ClientOperator client = new ClientOperator(ChannelFactoryOperator);
+      ThreadPool.QueueUserWorkItem(GetHistoryWorker, new object[] { m_AccountData.SID, session.SharedData.EndedRuntimedChatIDs,
+        persistedIDs, new LoadingChatHistory(client.IOperator.GetChatHistory), session, client });
+    }
+
     private void GetHistoryWorker(object state)
     {
       object[] data = (object[])state;

@@ -55,28 +55,28 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Rules {
         }
 
         private void PopululateTriggerCB() {
-            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>((RuleTrigger.NONE)));
-            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.PAGE_RESOLVED_TO_DOMAIN));
-            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.PAGE_RESOLVED_TO_STATE_OR_PROVINCE));
-            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.PAGE_RESOLVED_TO_ZIPCODE));
-            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VISITOR_USES_LANGUAGE));
-            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VISITOR_LANDS_ON_PAGE, "Visitor Lands on Page Address"));
-            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VISITOR_IS_IDLE_ON_PAGE, "Visitor Idle on Page (in seconds)"));
-            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VISITOR_REFERRER_CONTAINS, "Page Referrer Contains"));
-            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VISITOR_REQUESTED_CHAT_CONTAINS));
-            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VISITOR_REQUESTED_EMAIL_CONTAINS));
-            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VISITOR_REQUESTED_CALL_CONTAINS));
-            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VISITOR_IS_LINGERING_ON_PAGE));
-            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VISITOR_IS_ON_PAGE_AGENT_AVAILABLE));
-            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VISITOR_IS_1ST_TIME_VISITOR));
-            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VISITOR_IS_IDLE_IN_CHAT, "Visitor Idle in Chat (in seconds)"));
-            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VISITOR_IS_RETURNING_VISITOR));
-            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VISITOR_RESOLVED_TO_COUNTRY));
-            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VISITOR_RESOLVED_TO_STATE_OR_PROVINCE, "Vistor State Or Province Contains"));
-            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VISITOR_RESOLVED_TO_ZIPCODE, "Visitor ZIP Code Contains"));
-            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VISITOR_USES_BROWSER));
-            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VISITOR_USES_CITY, "Host Name Or IP Address Contains"));
-            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.PAGE_WAIT_TIME_REACHES_CALL));
+            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>((RuleTrigger.VisitorEntersSite)));
+            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VisitorStartsChat));
+            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VisitorCityContains));
+            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.QueryStringContains));
+            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VisitorHasPreviousChat));
+            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VisitorEntersPageAddress, "Visitor Lands on Page Address"));
+            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VisitorIdleOnPage, "Visitor Idle on Page (in seconds)"));
+            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VisitorReferrerContains, "Page Referrer Contains"));
+            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VisitorChatSegmentContains));
+            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VisitorEndsChat));
+            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.ChatRequestTimedOut));
+            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.NumberOfPagesVisited));
+            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VisitorDeclinesInvite));
+            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.NumberOfVisits));
+            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VisitorIdleInChat, "Visitor Idle in Chat (in seconds)"));
+            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.ReturningVisitor));
+            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VisitorCountryContains));
+            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VisitorStateOrProvince, "Vistor State Or Province Contains"));
+            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VisitorZipCode, "Visitor ZIP Code Contains"));
+            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VisitorBrowser));
+            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VisitorHostName, "Host Name Or IP Address Contains"));
+            m_TriggerCB.Properties.Items.Add(new EnumBindingObject<RuleTrigger>(RuleTrigger.VisitorChangesPage));
         }
 
         /// <summary>
@@ -189,13 +189,13 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Rules {
         private void EnableDisableControls() {
             switch (SelectedTrigger) {
                 case -1:
-                case (int)RuleTrigger.NONE:
-                case (int)RuleTrigger.VISITOR_USES_LANGUAGE:
-                case (int)RuleTrigger.VISITOR_IS_ON_PAGE_AGENT_AVAILABLE:
-                case (int)RuleTrigger.PAGE_RESOLVED_TO_DOMAIN:
-                case (int)RuleTrigger.VISITOR_REQUESTED_EMAIL_CONTAINS:
-                case (int)RuleTrigger.VISITOR_REQUESTED_CALL_CONTAINS:
-                case (int)RuleTrigger.VISITOR_IS_RETURNING_VISITOR:
+                case (int)RuleTrigger.VisitorEntersSite:
+                case (int)RuleTrigger.VisitorHasPreviousChat:
+                case (int)RuleTrigger.VisitorDeclinesInvite:
+                case (int)RuleTrigger.VisitorStartsChat:
+                case (int)RuleTrigger.VisitorEndsChat:
+                case (int)RuleTrigger.ChatRequestTimedOut:
+                case (int)RuleTrigger.ReturningVisitor:
                     m_TriggerValue.Enabled = false;
                     break;
                 default:
@@ -205,13 +205,13 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Rules {
 
             switch (SelectedAction) {
                 case -1:
-                case (int)RuleAction.NONE:
-                case (int)RuleAction.REQUIRE_PRECHAT_SURVEY:
-                case (int)RuleAction.ALERT_BEEP:
+                case (int)RuleAction.InviteVisitor:
+                case (int)RuleAction.EndChat:
+                case (int)RuleAction.BanVisitor:
                     m_ActionValue.Enabled = false;
                     m_EmailGroup.Enabled = false;
                     break;
-                case (int)RuleAction.RESPOND_WITH_EMAIL:
+                case (int)RuleAction.SendEmail:
                     m_ActionValue.Enabled = false;
                     m_EmailGroup.Enabled = true;
                     break;
@@ -273,7 +273,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Rules {
                 return;
             }
 
-            if (SelectedAction == (int)RuleAction.RESPOND_WITH_EMAIL) {
+            if (SelectedAction == (int)RuleAction.SendEmail) {
                 if (m_MailFrom.Text.Trim().Length < 1
                     || m_RcptTo.Text.Trim().Length < 1
                     || m_Subject.Text.Trim().Length < 1
@@ -380,7 +380,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Rules {
                     break;
             }
             string actionValue = "";
-            if(SelectedAction == (int)RuleAction.RESPOND_WITH_EMAIL) {
+            if(SelectedAction == (int)RuleAction.SendEmail) {
                 actionValue += m_MailFrom.Text.Trim() + "%%";
                 actionValue += m_RcptTo.Text.Trim() + "%%";
                 actionValue += m_Subject.Text.Trim() + "%%";
@@ -415,7 +415,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Rules {
                     break;
             }
             string actionValue = "";
-            if (SelectedAction == (int)RuleAction.RESPOND_WITH_EMAIL) {
+            if (SelectedAction == (int)RuleAction.SendEmail) {
                 actionValue += m_MailFrom.Text.Trim() + "%%";
                 actionValue += m_RcptTo.Text.Trim() + "%%";
                 actionValue += m_Subject.Text.Trim() + "%%";
@@ -455,7 +455,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Rules {
                     OnLevelChange(null, null);
                 }
                 
-                if( rule.SharedData.Action == RuleAction.RESPOND_WITH_EMAIL ) {
+                if( rule.SharedData.Action == RuleAction.SendEmail ) {
                     // We need to bust apart our emails here.
                     string[] emails = rule.SharedData.PredicateActionValue.Split(new[] { "%%" }, StringSplitOptions.RemoveEmptyEntries);
                     string mailFrom = emails[0];

@@ -45,7 +45,6 @@ using FenvaLio.SightMax.Data.SearchEngine;
 using FenvaLio.SightMax.Utility;
 //
 using CommonOp = FenvaLio.SightMax.Agent.Operator;
-using TreeNodeExtra = FenvaLio.SightMax.ExtendedClasses.TreeNodeExtra;
 //
 //
 //
@@ -523,6 +522,22 @@ namespace FenvaLio.SightMax.OperatorGUIv3
             this.m_ChatHistory.Navigate("about:blank");
 
             LoadChatHistory(null);
+		}
+
+		// sends what the operator typed in the chat control and shows the segment the server made of it
+		private void OnSendChatSegment(object sender, GuiChatControl.ChatEventArgs e)
+		{
+			try
+			{
+				SendSegAsyc send = new SendSegAsyc(m_GuiData.SendChatSegment);
+				FenvaLio.SightMax.Chat.ChatSegmentSharedData segment = send(e.Chat, e.Message, e.Private, e.Translate, e.TranslateTo);
+				if (m_ChatCtrl.Chat == e.Chat)
+					m_ChatCtrl.AddSegmentToChat(segment);
+			}
+			catch (Exception ex)
+			{
+				TraceGui(ex.ToString());
+			}
 		}
 
 		private void OnProcessNewDataFromServer (object sender, GuiData.NewDataFromServerEventArgs e)

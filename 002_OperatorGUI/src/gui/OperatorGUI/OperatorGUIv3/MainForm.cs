@@ -460,7 +460,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
 
 				if ( site != null )
 				{
-					if ( GetSiteIDContextOfSelectedChatTVNode() != site.SharedData.DataBaseID )
+					if ( GetSelectedChatTVNodeSiteIDContext() != site.SharedData.DataBaseID )
 					{
 						foreach ( RadTreeNode node in m_tvChats.Nodes[ 0 ].Nodes )
 						{
@@ -622,7 +622,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
 			foreach ( RadTreeNode node in nodes )
 			{
 				if ( node.Tag as Agent.Operator.GuiOperatorAgent != null
-					&& ( ( Agent.Operator.GuiOperatorAgent )node.Tag ).SharedData.Availability != Agent.OperatorAgentSharedData.AgentAvailibility.None
+					&& ( ( Agent.Operator.GuiOperatorAgent )node.Tag ).SharedData.Availability != FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Available
 					&& ( Agent.Operator.GuiOperatorAgent )node.Tag != m_GuiData.AccountData.Me )
 				{
 					removeNodes.Add( node );
@@ -647,7 +647,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
 			//rebuilding up front is more efficient than searching the whole tree for available nodes
 			foreach ( Agent.Operator.GuiOperatorAgent op in m_GuiData.AccountData.Operators.Values )
 			{
-				if ( op.SharedData.Availability != Agent.OperatorAgentSharedData.AgentAvailibility.None && op.Online == true )
+				if ( op.SharedData.Availability != FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Available && op.Online == true )
 				{
 					InsertOperatorTN( op, false, false );
 				}

@@ -54,7 +54,8 @@ namespace FenvaLio.SightMax.Chat.Visitor
         [EnumMember]
         VisitorEmailAddress = 11,
         [EnumMember]
-        RadioButton = 12
+        RadioButton = 12,
+        None = NullItem, IndividualCheckBox = CheckBox, VisitorNameTextBox = VisitorName, VisitorEmailAddressTextBox = VisitorEmailAddress
     };
     #endregion
 

@@ -95,7 +95,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Agent.Operator.IM {
 					sSegment = FormatChatSegment.System(segment.Text);
 					m_Segments.Clear();
 				} else {
-					sSegment = FormatChatSegment.Segment(fromOperator.SharedData.Name, segment.Text, SegmentFormat.Normal, segment.ServerTimestamp);
+					sSegment = FormatChatSegment.Segment(fromOperator.SharedData.Name, segment.Text, FenvaLio.SightMax.Utility.SegmentFormat.Visitor, segment.ServerTimestamp, "");
 				}
 
 				if (null == m_sInitialSegments) {
@@ -120,7 +120,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Agent.Operator.IM {
 		}
 
 		internal void SegmentFromMe(IMSegmentSharedData segment) {
-			string sSegment = FormatChatSegment.Segment(m_GuiData.AccountData.Me.SharedData.Name, segment.Text, SegmentFormat.ToMe, segment.ServerTimestamp);
+			string sSegment = FormatChatSegment.Segment(m_GuiData.AccountData.Me.SharedData.Name, segment.Text, FenvaLio.SightMax.Utility.SegmentFormat.Operator, segment.ServerTimestamp, "");
 			m_ChatCtrl.AddStringToIMWnd(sSegment);
 			m_Segments.Add(segment);
 		}
@@ -137,9 +137,9 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Agent.Operator.IM {
 					string fromOperatorName = (null == fromOperator) ? "Unknown Operator" : fromOperator.SharedData.Name;
 
 					if (segment.FromOperatorID == iMyOperatorID || segment.ToOperatorID == iMyOperatorID) {
-						sSegment = FormatChatSegment.Segment(fromOperatorName, segment.Text, SegmentFormat.ToMe, segment.ServerTimestamp);
+						sSegment = FormatChatSegment.Segment(fromOperatorName, segment.Text, FenvaLio.SightMax.Utility.SegmentFormat.Operator, segment.ServerTimestamp, "");
 					} else {
-						sSegment = FormatChatSegment.Segment(fromOperatorName, segment.Text, SegmentFormat.Normal, segment.ServerTimestamp);
+						sSegment = FormatChatSegment.Segment(fromOperatorName, segment.Text, FenvaLio.SightMax.Utility.SegmentFormat.Visitor, segment.ServerTimestamp, "");
 					}
 				} else if (IMSegmentAction.Connect == segment.ActionType) {
 					GuiOperatorAgent fromOperator = m_GuiData.AccountData.Operators[segment.FromOperatorID];
@@ -147,9 +147,9 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Agent.Operator.IM {
 
 					sSegment = FormatChatSegment.System(String.Format("{0} Started an IM session at {1} (GMT)", fromOperatorName, segment.ServerTimestamp.ToString()));
 					if (segment.FromOperatorID == iMyOperatorID) {
-						sSegment += FormatChatSegment.Segment(fromOperatorName, segment.Text, SegmentFormat.ToMe, segment.ServerTimestamp);
+						sSegment += FormatChatSegment.Segment(fromOperatorName, segment.Text, FenvaLio.SightMax.Utility.SegmentFormat.Operator, segment.ServerTimestamp, "");
 					} else {
-						sSegment += FormatChatSegment.Segment(fromOperatorName, segment.Text, SegmentFormat.Normal, segment.ServerTimestamp);
+						sSegment += FormatChatSegment.Segment(fromOperatorName, segment.Text, FenvaLio.SightMax.Utility.SegmentFormat.Visitor, segment.ServerTimestamp, "");
 					}
 
 					if (first) {

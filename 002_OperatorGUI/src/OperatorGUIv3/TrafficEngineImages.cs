@@ -1,0 +1,28 @@
+namespace FenvaLio.SightMax.OperatorGUIv3
+{
+	/// <summary>
+	/// Search engine logos: indexes into MainForm's 16x16 image list (the order Init16x16ImageList adds them), -1 for none.
+	/// </summary>
+	internal static class TrafficEngineImages
+	{
+		internal const int
+			TEI_SEARCH_ENGINE_NONE = -1,
+			TEI_SEARCH_ENGINE_ALTAVISTA = 39,
+			TEI_SEARCH_ENGINE_AOL = 40,
+			TEI_SEARCH_ENGINE_ASK_JEEVES = 41,
+			TEI_SEARCH_ENGINE_ESPOTTING = 42,
+			TEI_SEARCH_ENGINE_EXCITE = 43,
+			TEI_SEARCH_ENGINE_GOOGLE = 44,
+			TEI_SEARCH_ENGINE_HOTBOT = 45,
+			TEI_SEARCH_ENGINE_LOOKSMART = 46,
+			TEI_SEARCH_ENGINE_LYCOS = 47,
+			TEI_SEARCH_ENGINE_METACRAWLER = 48,
+			TEI_SEARCH_ENGINE_MSN = 49,
+			TEI_SEARCH_ENGINE_NETSCAPE = 50,
+			TEI_SEARCH_ENGINE_OVERTURE = 51,
+			TEI_SEARCH_ENGINE_SIGHTMAX = 52,
+			TEI_SEARCH_ENGINE_TISCALI = 53,
+			TEI_SEARCH_ENGINE_YAHOO = 54,
+			TEI_SEARCH_ENGINE_WEBCRAWLER = 55;
+	}
+}
