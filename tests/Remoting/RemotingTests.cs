@@ -22,6 +22,7 @@ namespace SightMax.Tests.Remoting
         public readonly string Url = "http://127.0.0.1:" + ServerHost.FreePort() + "/";
         readonly string web = Path.Combine(Path.GetTempPath(), "smrem-" + Guid.NewGuid());
         readonly WebHost host;
+        readonly AppDomain launcher = AppDomain.CreateDomain("web launcher", null, AppDomain.CurrentDomain.SetupInformation);
 
         public RemotingFixture()
         {
@@ -35,15 +36,27 @@ namespace SightMax.Tests.Remoting
             foreach (string file in new[] { "web.config", "Global.asax", "bin/FenvaLio.SightMax.Common.dll" })
                 File.Copy(Path.Combine(source, file), Path.Combine(web, file));
             File.Copy(typeof(WebHost).Assembly.Location, Path.Combine(web, "bin", Path.GetFileName(typeof(WebHost).Assembly.Location)));
-            host = (WebHost)ApplicationHost.CreateApplicationHost(typeof(WebHost), "/SightMaxWebServices", web);
-            host.Start(Url + "SightMaxWebServices/");
+            // launched from a domain of its own: ASP.NET takes over the configuration of the domain that starts it,
+            // and the GUI's tests read their client endpoints from this domain's configuration
+            host = ((WebLauncher)launcher.CreateInstanceAndUnwrap(typeof(WebLauncher).Assembly.FullName, typeof(WebLauncher).FullName)).Launch(web, Url + "SightMaxWebServices/");
         }
 
         public void Dispose()
         {
             host.Stop();
+            AppDomain.Unload(launcher);
             Server.Stop();
             Directory.Delete(web, true);
+        }
+    }
+
+    public class WebLauncher : MarshalByRefObject
+    {
+        public WebHost Launch(string web, string prefix)
+        {
+            WebHost host = (WebHost)ApplicationHost.CreateApplicationHost(typeof(WebHost), "/SightMaxWebServices", web);
+            host.Start(prefix);
+            return host;
         }
     }
 
