@@ -443,7 +443,7 @@ namespace DevExpress.XtraGrid.Views.Base
         void CheckFocus()
         {
             int f = FocusedRowHandle;
-            if (f == lastFocused || refreshing) return;
+            if (f == lastFocused || refreshing || (f == GridControl.InvalidRowHandle && rows.Count > 0)) return;
             lastFocused = f;
             FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(f));
         }

@@ -450,6 +450,7 @@ namespace SightMaxServer
         {
             int q = url.IndexOf('?');
             string target = q < 0 ? url : url.Substring(0, q), query = q < 0 ? "" : url.Substring(q + 1);
+            if (!target.Contains("://")) target = "http://" + Sites.First(w => w.DataBaseID == s.Site).Name + (target.StartsWith("/") ? "" : "/") + target;
             var page = new PageSharedData(s.Visitor.Data.BrowserID, s.Data.SessionID, target, target, referrer ?? "", query);
             s.Pages.Add(new Page { Data = page, At = DateTime.UtcNow });
             Spool(page, o => SeesSite(o, s.Site));

@@ -66,7 +66,7 @@ namespace SightMax.GuiTests
                 int visitor;
                 GuiChatRequest request = RequestChat(op, "Jane", out visitor);
                 Assert.Equal("Jane", request.SharedData.Name);
-                Assert.Equal("/products", request.Session.Pages[0].SharedData.Target);
+                Assert.Equal("http://www.demo-shop.example/products", request.Session.Pages[0].SharedData.Target);
                 Assert.Same(request, op.Data.GetLongestWaitingChatRequest());
             }
         }

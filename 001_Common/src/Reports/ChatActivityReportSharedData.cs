@@ -39,7 +39,7 @@ namespace FenvaLio.SightMax.Reports
 		}
 
 		[DataMember]
-		public ChatReportSortingParameters SortParameter { get; private set; }
+		public ChatReportSortingParameters SortParameter { get; internal set; }
 
 		
 		[DataMember(IsRequired=true)]

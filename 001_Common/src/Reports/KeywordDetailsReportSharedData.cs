@@ -38,7 +38,7 @@ namespace FenvaLio.SightMax.Reports
 		}
 
 		[DataMember]
-		public KeywordReportSortingParameters SortParameter { get; private set; }
+		public KeywordReportSortingParameters SortParameter { get; internal set; }
 
 		[DataMember(IsRequired=true)]
 		public int ID

@@ -58,7 +58,7 @@ namespace FenvaLio.SightMax.Reports
         }
 
         [DataMember]
-        public VisitorReportSortingParameters SortParameter { get; private set; }
+        public VisitorReportSortingParameters SortParameter { get; internal set; }
 
         /// <summary>
         /// Visitor database identification number.

@@ -19,7 +19,7 @@ namespace FenvaLio.SightMax.Reports
         }
 
         [DataMember]
-        public OperatorReportSortingParameters SortParameter { get; private set; }
+        public OperatorReportSortingParameters SortParameter { get; internal set; }
 
         [DataMember(IsRequired = true)]
         public int OperatorDataBaseID { get; private set; }

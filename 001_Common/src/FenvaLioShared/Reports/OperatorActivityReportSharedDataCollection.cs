@@ -47,7 +47,7 @@ namespace FenvaLio.SightMax.Reports
 			}
 		}
 
-        public OperatorReportSortingParameters SortingParameter { get { return m_SortingParameter; } set { m_SortingParameter = value; } }
+        public OperatorReportSortingParameters SortingParameter { get { return m_SortingParameter; } set { m_SortingParameter = value; foreach (var row in _inner.Values) row.SortParameter = value; } }
 		#region IDictionary<string,OperatorActivityReportSharedData> Members
 
         public void Add(int key, OperatorActivityReportSharedData value)

@@ -71,7 +71,7 @@ namespace FenvaLio.SightMax.Reports
             }
             set
             {
-                m_SortingParameter = value;
+                m_SortingParameter = value; foreach (var row in _inner.Values) row.SortParameter = value;
             }
         }
 

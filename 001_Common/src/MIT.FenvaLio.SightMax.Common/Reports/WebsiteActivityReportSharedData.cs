@@ -69,7 +69,7 @@ namespace FenvaLio.SightMax.Reports
             }
             set
             {
-                m_SortingParameter = value;
+                m_SortingParameter = value; foreach (var row in _inner.Values) row.SortParameter = value;
             }
         }
 
@@ -187,7 +187,7 @@ namespace FenvaLio.SightMax.Reports
         }
 
         [DataMember]
-        public WebsiteReportSortingParameters SortParameter { get; private set; }
+        public WebsiteReportSortingParameters SortParameter { get; internal set; }
 
         [DataMember(IsRequired = true)]
         public int WebsiteID { get; private set; }

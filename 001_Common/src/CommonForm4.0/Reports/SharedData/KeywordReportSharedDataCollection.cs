@@ -34,7 +34,7 @@ namespace FenvaLio.SightMax.Reports
 		public KeywordReportSortingParameters SortingParameter
 		{
 			get { return m_SortingParameter; }
-			set { m_SortingParameter = value; }
+			set { m_SortingParameter = value; foreach (var row in _inner.Values) row.SortParameter = value; }
 		}
 		#endregion
 

@@ -55,7 +55,7 @@ namespace FenvaLio.SightMax.Chat.Visitor
         VisitorEmailAddress = 11,
         [EnumMember]
         RadioButton = 12,
-        None = NullItem, IndividualCheckBox = CheckBox, VisitorNameTextBox = VisitorName, VisitorEmailAddressTextBox = VisitorEmailAddress
+        VisitorNameTextBox = VisitorName, VisitorEmailAddressTextBox = VisitorEmailAddress, None = NullItem, IndividualCheckBox = CheckBox
     };
     #endregion
 
