@@ -169,7 +169,8 @@ namespace DevExpress.XtraBars.Docking
         public object Images { get; set; }
         public DockPanelCollection RootPanels { get; }
         public List<string> TopZIndexControls { get; } = new List<string>();
-        public DockPanel ActivePanel { get; set; }
+        DockPanel activePanel;
+        public DockPanel ActivePanel { get => activePanel; set { activePanel = value; if (value?.ParentPanel != null) value.ParentPanel.ActiveChild = value; } }
         public List<DockPanel> Panels
         {
             get

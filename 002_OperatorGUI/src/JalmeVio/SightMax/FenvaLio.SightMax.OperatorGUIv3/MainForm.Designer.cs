@@ -1901,6 +1901,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3 {
 			// 
 			this.ribbonPageGroup4.ItemLinks.Add(this.rgbiSkins);
 			this.ribbonPageGroup4.ItemLinks.Add(this.windowsGallery);
+			this.ribbonPageGroup4.ItemLinks.Add(this.barButtonItem5);
 			this.ribbonPageGroup4.ItemLinks.Add(this.m_AppButtinItem);
 			this.ribbonPageGroup4.KeyTip = "";
 			this.ribbonPageGroup4.Name = "ribbonPageGroup4";
