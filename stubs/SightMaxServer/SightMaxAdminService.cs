@@ -308,8 +308,7 @@ namespace SightMaxServer
                 var clicks = from s in SessionsIn(inTime, onSite)
                              from p in s.Pages
                              let uri = Uri.TryCreate(p.Data.Referrer, UriKind.Absolute, out var u) ? u : null
-                             let words = uri == null ? null : System.Web.HttpUtility.ParseQueryString(uri.Query)
-                             let keywords = words == null ? null : new[] { "q", "p", "query", "text", "search" }.Select(k => words[k]).FirstOrDefault(k => !string.IsNullOrEmpty(k))
+                             let keywords = uri == null ? null : new[] { "q", "p", "query", "text", "search" }.Select(k => Uri.UnescapeDataString(Regex.Match(uri.Query, "[?&]" + k + "=([^&]*)").Groups[1].Value.Replace('+', ' '))).FirstOrDefault(k => k != "")
                              where keywords != null
                              group p by new { uri.Host, Keywords = keywords, p.Data.Target, Site = s.Site, Url = p.Data.Referrer };
                 foreach (var g in clicks)

@@ -75,6 +75,8 @@ namespace FenvaLio.SightMax.OperatorGUIv3
         [UserScopedSetting, DefaultSettingValue("True")]
         public bool ChatReqAccptWnd { get { return (bool)this["ChatReqAccptWnd"]; } set { this["ChatReqAccptWnd"] = value; } }
         [UserScopedSetting, DefaultSettingValue("True")]
+        public bool ChatReqAccptFlash { get { return (bool)this["ChatReqAccptFlash"]; } set { this["ChatReqAccptFlash"] = value; } }
+        [UserScopedSetting, DefaultSettingValue("True")]
         public bool ChatSegmentSound { get { return (bool)this["ChatSegmentSound"]; } set { this["ChatSegmentSound"] = value; } }
         [UserScopedSetting, DefaultSettingValue("True")]
         public bool ChatSegmentWnd { get { return (bool)this["ChatSegmentWnd"]; } set { this["ChatSegmentWnd"] = value; } }

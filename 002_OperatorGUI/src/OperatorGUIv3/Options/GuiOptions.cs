@@ -303,7 +303,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Options
 
 			m_mySettings.ChatReqAccptSound = ((Notification)m_arNotifications[2])[NotificationOptionsSubGroup.Sound];
 			m_mySettings.ChatReqAccptWnd = ((Notification)m_arNotifications[2])[NotificationOptionsSubGroup.NotifyWnd];
-            m_mySettings.ChatSegmentFlash = ((Notification)m_arNotifications[2])[NotificationOptionsSubGroup.Flash];
+            m_mySettings.ChatReqAccptFlash = ((Notification)m_arNotifications[2])[NotificationOptionsSubGroup.Flash];
 
 			m_mySettings.ChatSegmentSound = ((Notification)m_arNotifications[3])[NotificationOptionsSubGroup.Sound];
 			m_mySettings.ChatSegmentWnd = ((Notification)m_arNotifications[3])[NotificationOptionsSubGroup.NotifyWnd];
@@ -383,7 +383,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Options
 
 			((Notification)m_arNotifications[2]).SetNotification(NotificationOptionsSubGroup.Sound, m_mySettings.ChatReqAccptSound);
 			((Notification)m_arNotifications[2]).SetNotification(NotificationOptionsSubGroup.NotifyWnd, m_mySettings.ChatReqAccptWnd);
-			((Notification)m_arNotifications[2]).SetNotification(NotificationOptionsSubGroup.Flash, m_mySettings.ChatSegmentFlash);
+			((Notification)m_arNotifications[2]).SetNotification(NotificationOptionsSubGroup.Flash, m_mySettings.ChatReqAccptFlash);
 
 			((Notification)m_arNotifications[3]).SetNotification(NotificationOptionsSubGroup.Sound, m_mySettings.ChatSegmentSound);
 			((Notification)m_arNotifications[3]).SetNotification(NotificationOptionsSubGroup.NotifyWnd, m_mySettings.ChatSegmentWnd);
