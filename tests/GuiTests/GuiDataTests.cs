@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
+using System.Threading;
 using FenvaLio.SightMax.Agent.Operator;
 using FenvaLio.SightMax.Agent.Operator.IM;
 using FenvaLio.SightMax.Chat;
@@ -187,6 +188,35 @@ namespace SightMax.GuiTests
                 Assert.Equal(0, left);
                 HistoricalChatSharedData historical = admin.Data.GetChatFromSummary(summary);
                 Assert.Contains(historical.Segments, s => s.Text == "Thanks, bye");
+            }
+        }
+
+        [Fact]
+        public void ASessionsEarlierChatsLoadInTheBackground()
+        {
+            int visitor;
+            using (OperatorSession admin = LogIn("admin"))
+            {
+                GuiChat chat = admin.Data.AcceptChatRequest(RequestChat(admin, "Dora", out visitor));
+                server.Host.VisitorSays(visitor, "See you");
+                server.Host.VisitorEndsChat(visitor);
+                admin.SyncUntil(() => ChatState.Ended == chat.SharedData.State);
+            }
+            using (OperatorSession later = LogIn("siteadmin"))
+            {
+                GuiVisitorAgentSession session = null;
+                later.SyncUntil(() => null != (session = later.Data.AccountData.Visitors.Values.Cast<GuiVisitorAgent>()
+                    .SelectMany(v => v.Sessions.Values.Cast<GuiVisitorAgentSession>()).FirstOrDefault(s => s.SharedData.EndedRuntimedChatIDs.Count > 0)));
+                HistoricalChatSharedDataCollection earlier = null;
+                ManualResetEvent done = new ManualResetEvent(false);
+                later.Data.DoneGettingHistory += delegate(GuiVisitorAgentSession s, HistoricalChatSharedDataCollection persisted, HistoricalChatSharedDataCollection runtime)
+                {
+                    earlier = runtime;
+                    done.Set();
+                };
+                later.Data.BeginLoadChatHistoryOnSess(session);
+                Assert.True(done.WaitOne(20000));
+                Assert.Contains(earlier.SelectMany(c => c.Segments), s => s.Text == "See you");
             }
         }
 
