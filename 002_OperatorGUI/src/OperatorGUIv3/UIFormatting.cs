@@ -1,4 +1,3 @@
-using System;
 using FenvaLio.SightMax.Agent.Visitor;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Visitor;
 using FenvaLio.SightMax.OperatorGUIv3.Utility;
@@ -23,12 +22,10 @@ namespace FenvaLio.SightMax.OperatorGUIv3
 				return DisplayedHostName(session, null);
 			}
 
-			// the host name, after the name the visitor gave in an earlier chat, and the inviting operator if given
+			// the visitor's name from an earlier chat (else the host name), and the inviting operator if given
 			internal static string DisplayedHostName(GuiVisitorAgentSession session, string sOperatorName)
 			{
-				string sName = session.Visitor.SharedData.HostName;
-				if (!String.IsNullOrEmpty(session.Visitor.SharedData.PreviousChatName))
-					sName = session.Visitor.SharedData.PreviousChatName + " (" + sName + ")";
+				string sName = session.Visitor.HostName;
 				return (null == sOperatorName) ? sName : sName + " by " + sOperatorName;
 			}
 
