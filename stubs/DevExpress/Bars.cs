@@ -148,10 +148,19 @@ namespace DevExpress.XtraBars
             ToolStripDropDownItem t;
             if (menu) t = new ToolStripMenuItem();
             else if (ActAsDropDown) t = new ToolStripDropDownButton();
-            else { var s = new ToolStripSplitButton(); s.ButtonClick += (o, e) => OnClick(link); t = s; }
+            else { var s = new SplitButton(); s.ButtonClick += (o, e) => OnClick(link); t = s; }
             t.DropDownItems.Add(new ToolStripMenuItem());
             t.DropDownOpening += (o, e) => DropDownControl.Fill(t.DropDownItems);
             return t;
+        }
+    }
+
+    // Mono looks for a split button's arrow in the strip's first row only (its DropDownButtonBounds has Y 0): the arrow opens wherever the item sits
+    class SplitButton : ToolStripSplitButton
+    {
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            if (e.X >= Bounds.Right - DropDownButtonWidth && !DropDown.Visible) ShowDropDown(); else base.OnMouseDown(e);
         }
     }
 

@@ -111,6 +111,7 @@ namespace DevExpress.XtraBars.Docking
         {
             base.OnControlAdded(e);
             if (e.Control is ControlContainer) e.Control.BringToFront();
+            else if (ControlContainer != null && e.Control != tabs && !(e.Control is DockPanel)) ControlContainer.Controls.Add(e.Control);   // as DevExpress: a plain control goes into the container
             if (e.Control is DockPanel) { if (activeChild == null) activeChild = (DockPanel)e.Control; Sync(); }
         }
 
@@ -203,6 +204,7 @@ namespace DevExpress.XtraBars.Docking
                 var e = (XmlElement)root.AppendChild(doc.CreateElement("Panel"));
                 e.SetAttribute("ID", p.ID.ToString());
                 e.SetAttribute("Visibility", p.Visibility.ToString());
+                e.SetAttribute("Dock", p.Dock.ToString());
                 e.SetAttribute("Width", p.Width.ToString());
                 e.SetAttribute("Height", p.Height.ToString());
                 if (p.ActiveChild != null) e.SetAttribute("ActiveChild", p.ActiveChild.ID.ToString());
@@ -215,10 +217,11 @@ namespace DevExpress.XtraBars.Docking
             var doc = new XmlDocument();
             doc.Load(path);
             var panels = Panels;
-            foreach (XmlElement e in doc.DocumentElement.ChildNodes.OfType<XmlElement>())
+            foreach (XmlElement e in doc.DocumentElement.ChildNodes.OfType<XmlElement>().Reverse())   // children first: a shown tab makes itself its parent's active one
             {
                 var p = panels.FirstOrDefault(x => x.ID.ToString() == e.GetAttribute("ID"));
                 if (p == null) continue;
+                p.Dock = (DockingStyle)Enum.Parse(typeof(DockingStyle), e.GetAttribute("Dock"));
                 p.Size = new Size(int.Parse(e.GetAttribute("Width")), int.Parse(e.GetAttribute("Height")));
                 p.Visibility = (DockVisibility)Enum.Parse(typeof(DockVisibility), e.GetAttribute("Visibility"));
                 var a = panels.FirstOrDefault(x => x.ID.ToString() == e.GetAttribute("ActiveChild"));

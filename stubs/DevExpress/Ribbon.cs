@@ -17,10 +17,13 @@ namespace DevExpress.XtraBars.Ribbon
         public RibbonStatusBar StatusBar { get; set; }
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            var item = Ribbon?.Items.FirstOrDefault(i => i.ItemShortcut != null && i.ItemShortcut.Key == keyData && i.Enabled && i.Visibility != BarItemVisibility.Never);
+            var item = Ribbon == null ? null : Linked(Ribbon.Items).FirstOrDefault(i => i.ItemShortcut != null && i.ItemShortcut.Key == keyData && i.Enabled && i.Visibility != BarItemVisibility.Never);
             if (item != null) { item.PerformClick(); return true; }
             return base.ProcessCmdKey(ref msg, keyData);
         }
+        // the items and those reached through their links (a sub-item's shortcut items)
+        static IEnumerable<BarItem> Linked(IEnumerable<BarItem> items) =>
+            items.SelectMany(i => new[] { i }.Concat(i is BarSubItem s ? Linked(s.ItemLinks.Cast<BarItemLink>().Select(l => l.Item)) : new BarItem[0]));
     }
 
     public class RibbonBarManager : BarManager { }

@@ -988,6 +988,8 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Reports
             saveDlg.FileName = report1.ReportName;
             FileFormatEnum ff = FileFormatEnum.PDF;
             saveDlg.OverwritePrompt = false;//Allows us to colect the filter index before the file gets saved to the desired format
+            Invoke((InvokeDelegate)delegate   // the save dialog and the file it opens belong to the dialog's own thread
+            {
             try
             {
                 if (DialogResult.OK == saveDlg.ShowDialog(this) )
@@ -1017,6 +1019,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Reports
                                  MessageBoxButtons.RetryCancel, MessageBoxIcon.Error);
                 Trace.WriteLine(w.ToString());
             }
+            });
         }
 
         /// <summary>
@@ -1272,6 +1275,8 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Reports
             FileFormatEnum ff = FileFormatEnum.PDF;
             saveDlg.OverwritePrompt = false;// Allows us to colect the filter index before the file gets saved to the desired format
 
+            Invoke((InvokeDelegate)delegate   // the save dialog and the file it opens belong to the dialog's own thread
+            {
             try
             {
                 if (DialogResult.OK == saveDlg.ShowDialog(this))
@@ -1305,6 +1310,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Reports
             {
                 Trace.WriteLine(e.ToString());
             }
+            });
         }
         #endregion
     }

@@ -363,7 +363,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
                 if (e.Item == m_changeOpStatusBI)
                 {
                     if ((byte)((FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability)e.Item.Tag) == (byte)FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Available)
-                        m_changeOpStatusBI.Tag = FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Away;
+                        m_changeOpStatusBI.Tag = FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Offline;
                     else
                         m_changeOpStatusBI.Tag = FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Available;
                 }
@@ -378,7 +378,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
                     m_OpStatusLunchBC.Checked = false;
                     m_OpStatusOnlineBC.Checked = true;
                 }
-                else if (newAvailability == FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Away)
+                else if (newAvailability == FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Offline)
                 {
                     m_OpStatusOnlineBC.Checked = false;
                     m_OpStatusLunchBC.Checked = false;
@@ -786,10 +786,11 @@ namespace FenvaLio.SightMax.OperatorGUIv3
                 }
             }
         }
-        // bTimeout: set by the away timeout, which sets the operator available again on the next user action
+        // bTimeout: set by the away timeout, which sets the operator available again on the next user action.
+        // The Status toggle's Offline shows as Away (OnChangeOperatorAvailability) and GuiData refuses Offline: the server is told Away.
         private void ChangeOperatorAvailability(FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability availability, bool bTimeout)
         {
-            m_GuiData.ChangeOperatorAvailability(availability, this);
+            m_GuiData.ChangeOperatorAvailability(FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Offline == availability ? FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Away : availability, this);
             m_bAwaySetByTimeout = bTimeout;
             m_changeOpStatusBI.Tag = availability;
             m_OpStatusOnlineBC.Checked = FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Available == availability;

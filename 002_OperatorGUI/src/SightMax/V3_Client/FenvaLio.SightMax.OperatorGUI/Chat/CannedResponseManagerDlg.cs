@@ -40,7 +40,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Chat
             TabControl tabs = new TabControl { Dock = DockStyle.Fill };
             AddPage(tabs, "Operator Canned Responses", guiData, true);
             AddPage(tabs, "Account Canned Responses", guiData, false);
-            Panel bottom = new Panel { Dock = DockStyle.Bottom, Height = 36 };
+            Panel bottom = new Panel { Dock = DockStyle.Bottom, Size = new Size(565, 36) };
             Button btnClose = new Button { Text = "Close", Anchor = AnchorStyles.Top | AnchorStyles.Right, Location = new Point(480, 6), DialogResult = DialogResult.Cancel };
             bottom.Controls.Add(btnClose);
             Controls.Add(tabs);
