@@ -380,7 +380,10 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Reports
             r.WebsiteIndex = comboBoxWebsiteSelector.SelectedIndex;
             r.WebsiteItem = comboBoxWebsiteSelector.SelectedItem;
 
+            // the worker reports its progress and its end on this thread (Program.Main leaves the WinForms context uninstalled)
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             reportBackGroundWorker.RunWorkerAsync(r);
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
         }
 
         /// <summary>
