@@ -30,11 +30,11 @@ namespace SightMax.Tests
         [Fact]
         public void SearchKeywordsOfAKnownEngineAreFoundAndEncoded()
         {
-            HttpReferrerDetails d = new HttpReferrerDetails(Engines, "http://www.google.com/search?hl=en&q=red+shoes");
+            HttpReferrerDetails d = new HttpReferrerDetails(Engines, "http://www.google.de/search?hl=de&aq=f&oq=&q=rote+schuhe");
             Assert.Equal("Google", d.DisplayName);
             Assert.Equal(3, d.ImageIndex);
-            Assert.Equal("red shoes", d.SearchKeywords);
-            Assert.Equal("http://www.google.com/search?hl=en&q=red%2bshoes", d.EncodedReferrer);
+            Assert.Equal("rote schuhe", d.SearchKeywords);   // q, not the q of aq
+            Assert.Equal("http://www.google.de/search?hl=de&aq=f&oq=&q=rote%2bschuhe", d.EncodedReferrer);
 
             HttpReferrerDetails plain = new HttpReferrerDetails(Engines, "ftp://files.example.com/x");
             Assert.False(plain.HttpProtocol);
@@ -44,7 +44,7 @@ namespace SightMax.Tests
         [Fact]
         public void UnknownEngineKeywordsEndAtTheFirstAmpersandOrQuestionMark()
         {
-            HttpReferrerDetails d = new HttpReferrerDetails(Engines, "http://search.example.com/find?q=abc&u=http://x.com/?a");
+            HttpReferrerDetails d = new HttpReferrerDetails(Engines, "http://search.example.com/find?aq=f&q=abc&u=http://x.com/?a");
             Assert.Equal("search.example.com", d.DisplayName);
             Assert.Equal("abc", d.SearchKeywords);
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Text.RegularExpressions;
 using FenvaLio.SightMax.Data.SearchEngine;
 using System.Web;
 
@@ -225,7 +226,8 @@ namespace FenvaLio.SightMax.Data.Referrer
                 foreach (string token in tokens)
                 {
                     string ss = token + "=";
-                    nSearchKeywordIndex = sReferrer.IndexOf(ss, nEndDomainIndex);
+                    Match m = new Regex("[?&]" + Regex.Escape(ss)).Match(sReferrer, nEndDomainIndex);   // the whole parameter name
+                    nSearchKeywordIndex = m.Success ? m.Index + 1 : -1;
                     if (-1 != nSearchKeywordIndex)
                     {
                         nSearchKeywordIndex = nSearchKeywordIndex + ss.Length;
@@ -257,7 +259,8 @@ namespace FenvaLio.SightMax.Data.Referrer
             string[] tokens = { "q=", "query=", "keywords=", "search=" };
             foreach (string token in tokens)
             {
-                nStartIndex = sReferrer.IndexOf(token);
+                Match m = new Regex("[?&]" + Regex.Escape(token)).Match(sReferrer);   // the whole parameter name
+                nStartIndex = m.Success ? m.Index + 1 : -1;
                 if (-1 != nStartIndex)
                 {
                     nStartIndex = nStartIndex + token.Length;

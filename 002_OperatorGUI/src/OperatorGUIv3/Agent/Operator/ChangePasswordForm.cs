@@ -11,7 +11,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Agent.Operator
     internal class ChangePasswordForm : Form
     {
         private GuiData m_GuiData;
-        private TextBox m_txtCurrent, m_txtNew, m_txtConfirm;
+        private TextBox m_txtCurrent, m_txtNew;
         private Label m_lblError;
 
         internal ChangePasswordForm(GuiData guiData, Icon icon)
@@ -24,11 +24,6 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Agent.Operator
 
         private void OnOK(object sender, EventArgs e)
         {
-            if (m_txtNew.Text != m_txtConfirm.Text)
-            {
-                m_lblError.Text = "The new password and its confirmation differ.";
-                return;
-            }
             try
             {
                 m_GuiData.ChangePassword(Encryption.Encrypt(m_txtCurrent.Text), Encryption.Encrypt(m_txtNew.Text));
@@ -54,15 +49,14 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Agent.Operator
             SuspendLayout();
             m_txtCurrent = AddField("Current password:", 12);
             m_txtNew = AddField("New password:", 40);
-            m_txtConfirm = AddField("Confirm new password:", 68);
-            m_lblError = new Label { Name = "m_lblError", Location = new Point(12, 96), Size = new Size(328, 32), ForeColor = Color.Red };
-            Button btnOK = new Button { Name = "m_btnOK", Text = "OK", Location = new Point(184, 132), TabIndex = 20 };
+            m_lblError = new Label { Name = "m_lblError", Location = new Point(12, 68), Size = new Size(328, 32), ForeColor = Color.Red };
+            Button btnOK = new Button { Name = "m_btnOK", Text = "OK", Location = new Point(184, 104), TabIndex = 20 };
             btnOK.Click += new EventHandler(OnOK);
-            Button btnCancel = new Button { Text = "Cancel", Location = new Point(265, 132), DialogResult = DialogResult.Cancel, TabIndex = 21 };
+            Button btnCancel = new Button { Text = "Cancel", Location = new Point(265, 104), DialogResult = DialogResult.Cancel, TabIndex = 21 };
             Controls.AddRange(new Control[] { m_lblError, btnOK, btnCancel });
             AcceptButton = btnOK;
             CancelButton = btnCancel;
-            ClientSize = new Size(352, 166);
+            ClientSize = new Size(352, 138);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = MinimizeBox = false;
             StartPosition = FormStartPosition.CenterParent;
