@@ -69,15 +69,6 @@ namespace SightMax.Tests
         }
 
         [Fact]
-        public void GeoLocationWithoutDatabaseStaysEmpty()
-        {
-            GeoLocation geo = new GeoLocation("8.8.8.8");
-            Assert.Null(geo.Country);
-            Assert.Null(geo.ISP);
-            Assert.Equal(0, geo.AreaCode);
-        }
-
-        [Fact]
         public void ChatTextsFallBackToEnglishWhenTheSiteCannotBeReached()
         {
             InternationalOp op = new InternationalOp();

@@ -1,14 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
+using DevExpress.XtraGrid.Menu;
 using FenvaLio.SightMax.Agent.Operator;
 using FenvaLio.SightMax.Chat;
 using FenvaLio.SightMax.Agent.Operator.IM;
 using FenvaLio.SightMax.OperatorGUIv3;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Operator.IM;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Visitor;
+using FenvaLio.SightMax.OperatorGUIv3.AV.TaskBarNotifier;
 using FenvaLio.SightMax.OperatorGUIv3.Chat;
 using FenvaLio.SightMax.OperatorGUIv3.Data;
 using FenvaLio.SightMax.OperatorGUIv3.Options;
@@ -19,47 +22,9 @@ namespace SightMax.GuiTests
 {
     /// <summary>The main window's jobs: MainForm shown under Xvfb, logged in through its LoginForm, against the stand-in server.</summary>
     [Collection("Server")]
-    public class MainFormTests : IClassFixture<ServerFixture>, IDisposable
+    public class MainFormTests : GuiTest
     {
-        readonly ServerFixture server;
-        readonly List<string> printed = new List<string>();
-        readonly List<int> visitors = new List<int>();
-
-        public MainFormTests(ServerFixture server)
-        {
-            this.server = server;
-            server.Host.State.Printed += delegate(string line) { lock (printed) printed.Add(line); };
-        }
-
-        public void Dispose()
-        {
-            foreach (int v in visitors) server.Host.VisitorLeaves(v);
-        }
-
-        bool Printed(string text) { lock (printed) return printed.Any(l => l.Contains(text)); }
-
-        int Arrive(string ip, int site = 1)
-        {
-            int v = server.Host.VisitorArrives(site, ip, site == 1 ? "Firefox" : "Opera", "/", null);
-            visitors.Add(v);
-            return v;
-        }
-
-        /// <summary>A visitor who requests a chat in a queue (1 Sales, 3 General on site 2); the window waits for it in its Next menu.</summary>
-        int Request(MainWindow w, string ip, string name, int queue = 1)
-        {
-            int v = Arrive(ip, 3 == queue ? 2 : 1);
-            server.Host.VisitorRequestsChat(v, queue, name);
-            w.Until(() => Links(w, "m_SpecificChatbtnCTX").Any(c => c.StartsWith(name + " ")));
-            return v;
-        }
-
-        static List<string> Links(MainWindow w, string popup)
-        {
-            return w.Get<PopupMenu>(popup).ItemLinks.Cast<BarItemLink>().Select(l => l.Item.Caption).ToList();
-        }
-
-        static bool Enabled(MainWindow w, string item) { return w.Get<BarItem>(item).Enabled; }
+        public MainFormTests(ServerFixture server) : base(server) { }
 
         static GuiChatControl ChatControl(MainWindow w) { return w.Get<GuiChatControl>("m_ChatCtrl"); }
 
@@ -79,8 +44,7 @@ namespace SightMax.GuiTests
                 w.Until(() => w.Row("10.0.1.2") != null);
                 Assert.Equal(new object[] { "blog.demo-shop.example", "10.0.1.2", "Opera", "", "http://blog.demo-shop.example/" }, w.Row("10.0.1.2").ItemArray.Take(5));
                 Assert.Equal("Site List: " + w.Sessions.Rows.Count + " Visitors", w.Get<Control>("m_SiteDockPanel").Text);
-                server.Host.VisitorLeaves(v);
-                visitors.Remove(v);
+                Leave(v);
                 w.Until(() => w.Row("10.0.1.2") == null);
             }
         }
@@ -154,19 +118,46 @@ namespace SightMax.GuiTests
         }
 
         [Fact]
-        public void TextTypedInTheChatControlReachesTheVisitor()
+        public void TextTypedInTheChatPanelReachesTheVisitorPrivateTextStaysAndAPageIsPushed()
         {
             using (MainWindow w = new MainWindow(server.Url, "admin"))
             {
-                int v = Request(w, "10.0.5.1", "Cleo");
-                w.Click("m_btnAcceptNextChatTB");
+                int v = Accepted(w, "10.0.5.1", "Cleo");
                 GuiChatControl chat = ChatControl(w);
+                Button send = F<Button>(chat, "m_btnSend");
+                Assert.Same(send, w.Hit(send));   // shown in the Chat panel, on top
                 chat.ChatTxtBox.Text = "How can I help you";
-                w.ShowTab("m_ChatDockItemContainerItem");
-                ((Button)chat.Controls.Find("m_btnSend", true)[0]).PerformClick();
+                Click(send);
                 Assert.True(Printed("[visitor " + v + "] admin: How can I help you"));
                 Assert.Contains(chat.Chat.Segments.Cast<ChatSegmentSharedData>(), s => s.Text == "How can I help you");
                 Assert.Equal("", chat.ChatTxtBox.Text);
+
+                chat.ChatTxtBox.Text = "Note the customer";
+                Click(chat, "m_btnSendPrivate");
+                Assert.Contains(chat.Chat.Segments.Cast<ChatSegmentSharedData>(), s => s.Private && s.Text == "Note the customer");
+                Assert.False(Printed("Note the customer"));
+
+                Answering(() => Click(chat, "m_btnPushUrl"), f =>
+                {
+                    Type(f, "m_cbUrl", "http://www.demo-shop.example/sale");
+                    F<CheckBox>(f, "m_cbPush").Checked = true;
+                    f.DialogResult = DialogResult.OK;
+                }, Reply(DialogResult.Cancel));   // not kept as a canned response
+                Assert.True(Printed("[visitor " + v + "] admin pushes the page http://www.demo-shop.example/sale"));
+            }
+        }
+
+        [Fact]
+        public void ShortcutKeysPutTheCannedResponsesInTheMessageBox()
+        {
+            using (MainWindow w = new MainWindow(server.Url, "operator"))
+            {
+                Accepted(w, "10.0.5.2", "Dan");
+                TextBox box = ChatControl(w).ChatTxtBox;
+                w.Press(Keys.Control | Keys.D1);   // the account's first shortcut response
+                Assert.Equal("Hello, how may I help you?", box.Text);
+                w.Press(Keys.Control | Keys.Shift | Keys.D1);   // the operator's own first one
+                Assert.Equal("Hello, how may I help you?Thank you for contacting us!", box.Text);
             }
         }
 
@@ -192,21 +183,13 @@ namespace SightMax.GuiTests
             }
         }
 
-        static GuiChat Theirs(OperatorSession op, string name)
-        {
-            return op.Data.AccountData.Visitors.Values.Cast<GuiVisitorAgent>().SelectMany(v => v.Sessions.Values.Cast<GuiVisitorAgentSession>())
-                .Select(s => s.Chat).FirstOrDefault(c => c != null && c.SharedData.Name == name);
-        }
-
         [Fact]
         public void AnotherOperatorsChatIsCoachedAndMineIsTransferredToHim()
         {
             using (MainWindow w = new MainWindow(server.Url, "admin"))
-            using (OperatorSession op = new OperatorSession(server.Url, "operator", "operator"))
+            using (MainWindow o = new MainWindow(server.Url, "operator"))
             {
-                server.Host.VisitorRequestsChat(Arrive("10.0.9.1"), 1, "Gus");
-                op.SyncUntil(() => op.Data.GetLongestWaitingChatRequest() != null);
-                op.Data.AcceptChatRequest(op.Data.GetLongestWaitingChatRequest());
+                Accepted(o, "10.0.9.1", "Gus");
                 w.Until(() => w.Row("10.0.9.1") != null && "In Chat: Gus (operator)" == (string)w.Row("10.0.9.1")[3]);
                 w.Select("10.0.9.1");
                 GuiChat gus = ChatControl(w).Chat;
@@ -218,37 +201,40 @@ namespace SightMax.GuiTests
                 Assert.False(gus.IsParticipating(w.Me));
                 Assert.Equal(ChatState.Active, gus.SharedData.State);
 
-                Request(w, "10.0.9.2", "Hal");
-                w.Click("m_btnAcceptNextChatTB");
+                Accepted(w, "10.0.9.2", "Hal");
                 GuiChat hal = ChatControl(w).Chat;
                 BarSubItem targets = (BarSubItem)w.Get<PopupMenu>("m_DDMTransfer").ItemLinks[0].Item;
                 MainWindow.Click(targets.ItemLinks.Cast<BarItemLink>().Single(l => l.Item.Caption == "operator").Item);
-                GuiChat theirs = null;
-                op.SyncUntil(() => null != (theirs = Theirs(op, "Hal")) && theirs.CanAcceptTransferRequest(op.Data.AccountData.Me));
-                op.Data.AcceptTransfer(theirs);
+                o.Until(() => true == o.Chat("Hal")?.CanAcceptTransferRequest(o.Me));
+                o.RightClickRow("10.0.9.2");
+                MainWindow.Click(o.Get<GridViewMenu>("m_ctxSessionLV").Items.Single(i => i.Caption == "Accept Transfer Request From admin"));
                 w.Until(() => "In Chat: Hal (operator)" == (string)w.Row("10.0.9.2")[3]);
                 Assert.False(hal.IsParticipating(w.Me));
             }
         }
 
         [Fact]
-        public void AnIMOpensItsWindowAndTheOperatorsTreeMenuOpensItAgain()
+        public void AnIMGoesToTheOtherOperatorsWindowWhichTheTreeMenuOpensAgain()
         {
             using (MainWindow w = new MainWindow(server.Url, "admin"))
-            using (OperatorSession op = new OperatorSession(server.Url, "operator", "operator"))
-            using (IMDlg to = new IMDlg(op.Data, new GuiOptions(new FormSettings()), op.Data.AccountData.Operators[1], true, false, System.Drawing.SystemIcons.Application))
+            using (MainWindow o = new MainWindow(server.Url, "operator"))
             {
-                op.Data.SendIMSegment(to, IMSegmentAction.StartIMConversation, "Lunch?");
+                o.ShowTab("m_OperatorDockPanel");
+                o.RightClick("m_tvOperators", "OnMouseUpOperatorsTV", n => n.Text == "admin");
+                MainWindow.Click(o.Get<PopupMenu>("m_OperatorTreeCTX").ItemLinks[0].Item);   // Send an IM to admin
+                IMDlg mine = o.Data.AccountData.IMs[1];
+                GuiChatControl control = F<GuiChatControl>(mine, "m_ChatCtrl");
+                control.ChatTxtBox.Text = "hello";
+                Click(control, "m_btnSend");
                 GuiIMCollection ims = w.Data.AccountData.IMs;
-                w.Until(() => ims[3] != null);
+                w.Until(() => ims[3] != null && 1 == ims[3].SegmentCount);
                 Assert.True(ims[3].Visible);
-                Assert.Equal(1, ims[3].SegmentCount);
+                mine.Close();   // says goodbye
+                w.Until(() => 0 == ims[3].SegmentCount);
                 ims[3].Close();
                 Assert.Null(ims[3]);
-                RadTreeView tree = w.Get<RadTreeView>("m_tvOperators");
                 w.ShowTab("m_OperatorDockPanel");
-                RadTreeNode node = tree.Nodes.Cast<RadTreeNode>().SelectMany(n => n.Nodes.Cast<RadTreeNode>()).First(n => n.Text == "operator");
-                w.Call("OnMouseUpOperatorsTV", tree, new MouseEventArgs(MouseButtons.Right, 1, node.Bounds.X + 2, node.Bounds.Y + 2, 0));
+                w.RightClick("m_tvOperators", "OnMouseUpOperatorsTV", n => n.Text == "operator");
                 MainWindow.Click(w.Get<PopupMenu>("m_OperatorTreeCTX").ItemLinks[0].Item);   // Send an IM to operator
                 Assert.True(ims[3].Visible);
                 ims[3].Close();
@@ -293,6 +279,82 @@ namespace SightMax.GuiTests
                 w.Click("m_ReleaseBanButton");
                 Assert.True(Printed("[visitor " + v + "] released from the ban by admin"));
                 Assert.Equal("10.0.8.1", w.Row("10.0.8.1")[1]);
+            }
+        }
+
+        [Fact]
+        public void ATextInviteReachesTheSelectedVisitor()
+        {
+            using (MainWindow w = new MainWindow(server.Url, "admin"))
+            {
+                int v = Arrive("10.0.8.2");
+                w.Until(() => w.Row("10.0.8.2") != null);
+                w.Select("10.0.8.2");
+                Answering(() => w.Click("m_TextInviteBtn"), f =>
+                {
+                    Type(f, "m_txtInvite", "Need a hand?");
+                    f.DialogResult = DialogResult.OK;
+                });
+                Assert.True(Printed("[visitor " + v + "] text invitation from admin: Need a hand?"));
+                Assert.Equal("Inviting: 10.0.8.2 by admin", w.Row("10.0.8.2")[1]);
+            }
+        }
+
+        [Fact]
+        public void TheDetailsPanesFollowTheSelectedVisitorsPages()
+        {
+            using (MainWindow w = new MainWindow(server.Url, "admin"))
+            {
+                int v = Arrive("10.0.8.3", 1, "/shoes", "http://www.google.com/search?q=red+shoes");
+                w.Until(() => w.Row("10.0.8.3") != null);
+                w.Select("10.0.8.3");
+                DataTable pages = w.Get<DataTable>("m_PageDetailsTable");
+                DataTable details = (DataTable)w.Get<Control>("grdCntlVisitorInfo").Tag;
+                Func<string, object> detail = name => details.Rows.Cast<DataRow>().Single(r => name == (string)r[1])[2];
+                Assert.Equal("http://www.demo-shop.example/shoes", pages.Rows[0][2]);
+                w.Until(() => "red shoes" == (string)detail("Keywords"));   // the panel follows on the window's timer
+                server.Host.VisitorMovesTo(v, "/hats");
+                w.Until(() => 6 == pages.Rows.Count);
+                Assert.Equal("http://www.demo-shop.example/hats", pages.Rows[3][2]);
+                w.Until(() => "http://www.demo-shop.example/hats" == (string)detail("Current Page"));
+            }
+        }
+
+        [Fact]
+        public void ANewChatRequestRingsAndShowsItsToast()
+        {
+            using (MainWindow w = new MainWindow(server.Url, "admin"))
+            {
+                TaskbarNotifier toast = null;
+                string played = NativeStandardError(() =>
+                {
+                    Request(w, "10.0.7.1", "Ida");
+                    w.Until(() => null != (toast = Application.OpenForms.OfType<TaskbarNotifier>().FirstOrDefault(t => F<string>(t, "m_sContent").StartsWith("Ida is waiting"))));
+                });
+                Assert.Contains("NewChatRequest.wav", played);
+                Assert.Equal("New Chat Request", F<string>(toast, "m_sTitle"));
+            }
+        }
+
+        [Fact]
+        public void TheChatHistoryPanelGetsTheSelectedVisitorsEarlierChats()
+        {
+            int v;
+            using (MainWindow w = new MainWindow(server.Url, "admin"))
+            {
+                v = Accepted(w, "10.0.8.4", "Dora");
+                server.Host.VisitorSays(v, "See you");
+                server.Host.VisitorEndsChat(v);
+                w.Until(() => "Ended Chat: Dora (Ended)" == (string)w.Row("10.0.8.4")[3]);
+            }
+            using (MainWindow later = new MainWindow(server.Url, "siteadmin"))
+            {
+                later.Until(() => later.Row("10.0.8.4") != null);
+                later.ShowTab("m_ChatHistoryPanel");
+                later.Select("10.0.8.4");
+                GuiVisitorAgentSession session = later.Data.AccountData.Visitors.Values.Cast<GuiVisitorAgent>().Single(a => "10.0.8.4" == a.SharedData.IPAddress)
+                    .Sessions.Values.Cast<GuiVisitorAgentSession>().Single();
+                later.Until(() => (session.HistorialChatsAsHtml ?? "").Contains("See you"));   // what the panel's browser is handed
             }
         }
 

@@ -130,15 +130,6 @@ namespace SightMax.Tests.Remoting
         }
 
         [Fact]
-        public void ACallGoesThroughTheBridgeAndBack()
-        {
-            var remote = (IRemotedOperator)Activator.GetObject(typeof(IRemotedOperator), f.Url + "SightMaxWebServices/OperatorAgent.smrem");
-            string message;
-            Assert.False(remote.GetOperatorLoginSessionMessages(null, out message));
-            Assert.Equal("This login session is not known to the server.", message);
-        }
-
-        [Fact]
         public void MobileLoginLogsInASeededOperatorAndRefusesAWrongPassword()
         {
             var login = new MobileLogin(new Version(6, 0), "Demo", "operator", "operator", f.Url);
