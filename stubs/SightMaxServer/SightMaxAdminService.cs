@@ -171,9 +171,12 @@ namespace SightMaxServer
                 RequireSiteAdmin(op, websiteID);
                 var copy = survey.CreateCopyOfSurvey();
                 copy.DatabaseID = id = S.NextId++;
-                S.Surveys[SightMaxState.SurveyKey(websiteID, callQueueID, survey.Type)] = copy;
-                S.Print($"operator {op.Name} replaces the {survey.Type} survey of queue {callQueueID}");
-                return true;
+                string key = SightMaxState.SurveyKey(websiteID, callQueueID, survey.Type);
+                // the old survey is deleted when asked, unless chats hold visitors' answers to it; else it is kept
+                bool deleted = deleteOldSurveyIfPossible && S.Surveys.TryGetValue(key, out var old) && !S.Chats.Any(c => c.Request.PreChatSurvey?.DatabaseID == old.DatabaseID);
+                S.Surveys[key] = copy;
+                S.Print($"operator {op.Name} replaces the {survey.Type} survey of queue {callQueueID}; the old one is {(deleted ? "deleted" : "kept")}");
+                return deleted;
             });
             newSurveyID = id;
             return done;

@@ -92,7 +92,7 @@ namespace SightMaxServer
                 S.UpdateQueueStates();
                 initialDataSpool = S.InitialSpool(op);
                 sid = new SecurityIdentifier(S.Account.DataBaseID, op.Id, login.Id);
-                serverVersion = guiVersion ?? new Version(6, 0);
+                serverVersion = typeof(IRemotedOperator).Assembly.GetName().Version;   // that of the FenvaLio.SightMax.Common it runs with
                 accountCannedResponses = new CannedResponseSharedDataCollection(S.Account.DataBaseID);
                 foreach (var c in S.AccountCanned)
                     accountCannedResponses.Add(SightMaxState.Clone(c));
@@ -307,6 +307,8 @@ namespace SightMaxServer
             string cannedResponseName, string url, int push) => Do(sid, op =>
         {
             var c = S.ActiveChat(chatID);
+            if (push == 2)   // ChatSS.TypeID.Data: a queue transfer
+                return S.VisitorTransfers(c, url, op);
             var seg = S.Segment(c, push > 0 ? ChatSegmentType.Push : ChatSegmentType.Link, url, op);
             if (push > 0)
                 S.AddPage(c.Session, url, c.Session.Pages.LastOrDefault()?.Data.Target);

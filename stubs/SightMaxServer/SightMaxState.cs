@@ -112,7 +112,7 @@ namespace SightMaxServer
                 var site = new WebsiteSharedData(Account.DataBaseID, I(w, "id")) { Name = (string)w.Attribute("name") };
                 Sites.Add(site);
                 foreach (var q in w.Elements("CallQueue"))
-                    Queues[I(q, "id")] = new CallQueueSharedData(site.DataBaseID, I(q, "id")) { Name = (string)q.Attribute("name") };
+                    Queues[I(q, "id")] = new CallQueueSharedData(site.DataBaseID, I(q, "id")) { Name = (string)q.Attribute("name"), ChatThrottle = (int?)q.Attribute("chatLimit") ?? -1 };
             }
             foreach (var c in doc.Elements("CannedResponse"))
                 AccountCanned.Add(Canned(c, false, AccountCanned.Count));
@@ -467,7 +467,7 @@ namespace SightMaxServer
             AddPage(s, page, s.Pages.LastOrDefault()?.Data.Target);
         }
 
-        internal int VisitorRequestsChat(int visitor, int queue, string name)
+        internal int VisitorRequestsChat(int visitor, int queue, string name, bool skipSurvey = false)
         {
             var v = FindVisitor(visitor);
             var s = v.Current;
@@ -486,7 +486,7 @@ namespace SightMaxServer
             s.Data.QueueID = queue;
             SpoolSession(s);
             Survey survey = null;
-            if (Surveys.TryGetValue(SurveyKey(s.Site, queue, SurveyType.PreChat), out var pre))
+            if (!skipSurvey && Surveys.TryGetValue(SurveyKey(s.Site, queue, SurveyType.PreChat), out var pre))
             {
                 survey = pre.CreateCopyOfSurvey();
                 foreach (var item in survey.SurveyItems.OfType<SurveyItemVisitorName>())
@@ -512,6 +512,20 @@ namespace SightMaxServer
             c.Data.IsVisitorTyping = false;
             Segment(c, ChatSegmentType.FromVisitor, text, null);
             FireRules(s, RuleTrigger.VisitorChatSegmentContains, text);
+        }
+
+        // What the visitor's chat window does with a queue transfer (accountID=…&siteID=…&queueID=…[&skipSurvey=yes&ChatName=…]):
+        // the chat with the operator ends and the visitor requests a chat in that queue.
+        internal ChatSegmentSharedData VisitorTransfers(Chat c, string query, Op op)
+        {
+            var p = query.Split('&').Select(x => x.Split(new[] { '=' }, 2)).ToDictionary(x => x[0], x => x.Length > 1 ? x[1] : "");
+            int visitor = c.Session.Visitor.Number, queue = int.Parse(p["queueID"]);
+            if (!Queues.TryGetValue(queue, out var q) || q.WebsiteDataBaseID != c.Site)
+                throw new InvalidOperationException($"Queue {queue} is not a queue of {SiteName(c.Site)}.");
+            var seg = Segment(c, ChatSegmentType.QueueTransfer, query, op);
+            VisitorEndsChat(visitor);
+            VisitorRequestsChat(visitor, queue, p.TryGetValue("ChatName", out var name) ? name : c.Name, p.ContainsKey("skipSurvey"));
+            return seg;
         }
 
         internal void VisitorEndsChat(int visitor)

@@ -315,5 +315,26 @@ namespace SightMax.GuiTests
                 Assert.False(w.Data.AmLoggedIn);
             }
         }
+
+        static BarItem Sub(object menu, string caption)
+        {
+            return ((BarSubItem)menu).ItemLinks.Cast<BarItemLink>().Single(l => l.Item.Caption == caption).Item;
+        }
+
+        [Fact]
+        public void AQueueTransferPutsTheVisitorsNewRequestInTheOtherQueue()
+        {
+            using (MainWindow w = new MainWindow(server.Url, "admin"))
+            {
+                int v = Request(w, "10.0.12.1", "Ivy");
+                w.Click("m_btnAcceptNextChatTB");
+                GuiChat sales = ChatControl(w).Chat;
+                object transfer = w.Get<PopupMenu>("m_DDMTransfer").ItemLinks[0].Item;
+                MainWindow.Click(Sub(Sub(Sub(transfer, "www.demo-shop.example"), "Support"), "Skip Pre-Chat Survey"));
+                w.Until(() => Links(w, "m_SpecificChatbtnCTX").Contains("Ivy (Support)"));
+                Assert.Equal(ChatState.Ended, sales.SharedData.State);
+                Assert.True(Printed("visitor " + v + " requests chat"));
+            }
+        }
     }
 }
