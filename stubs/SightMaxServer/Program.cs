@@ -1,5 +1,6 @@
 // Stands in for the SightMax chat server (not in this repository): the console program. Usage:
 //   mono SightMaxServer.exe [port (8731)] [data file (SightMaxServer.xml beside the program)] [--remoting]
+// It also answers, as the HTTP proxy on port + 2, the translation page the GUI fetches (see TranslationProxy.cs).
 // --remoting also offers the operator service over .NET Remoting to the IIS bridge (ServerChannel, tcp port 5).
 // Website visitors are simulated by the commands typed on its console; what operators send them is printed there.
 using System;
@@ -28,6 +29,7 @@ namespace SightMaxServer
             int port = args.Length > 0 ? int.Parse(args[0]) : ServerHost.DefaultPort;
             var host = ServerHost.Start(port, args.Length > 1 ? args[1] : null);
             Console.WriteLine($"SightMax stand-in server: {host.BaseAddress} + Operator, AcctAdmin, SiteAdmin");
+            Console.WriteLine($"translation page for http_proxy={host.ProxyAddress} (with no_proxy=127.0.0.1)");
             if (remoting)
             {
                 host.OfferRemoting();

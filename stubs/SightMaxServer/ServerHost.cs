@@ -1,5 +1,6 @@
 // Stands in for the SightMax chat server (not in this repository): hosts its WCF services on 127.0.0.1 and serves
-// Cookie.xml and CustomLang.xml beside them; the visitor simulation is public so that tests can drive it in-process.
+// Cookie.xml and CustomLang.xml beside them, with the translation stand-in on port + 2; the visitor simulation is
+// public so that tests can drive it in-process.
 using System;
 using System.Collections;
 using System.IO;
@@ -28,9 +29,11 @@ namespace SightMaxServer
         public SightMaxService Service { get; }
         public int Port { get; }
         public string BaseAddress { get; }
+        public string ProxyAddress => $"http://127.0.0.1:{Port + 2}/";   // the translation stand-in, for http_proxy
         readonly ServiceHost host;
         readonly Timer expiry;
         HttpListener files;
+        TranslationProxy translation;
 
         public static ServerHost Start(int port = DefaultPort, string dataFile = null, TextWriter output = null)
         {
@@ -71,6 +74,14 @@ namespace SightMaxServer
             host.AddServiceEndpoint(typeof(IRemotedWebsiteAdministrator), Binding(), "SiteAdmin").Name = "SiteAdmin";
             host.Open();
             ServeFiles();
+            try
+            {
+                translation = new TranslationProxy(Port + 2);
+            }
+            catch (SocketException e)
+            {
+                State.Print("The translation page is not served: " + e.Message);
+            }
             expiry = new Timer(_ => state.ExpireLogins(TimeSpan.FromSeconds(SightMaxService.TimeoutSeconds)), null, 10000, 10000);
         }
 
@@ -129,6 +140,7 @@ namespace SightMaxServer
             try
             {
                 files?.Close();
+                translation?.Stop();
                 host.Close();
             }
             catch (Exception)

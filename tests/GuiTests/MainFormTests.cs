@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Web.Util;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using FenvaLio.SightMax.Agent.Operator;
@@ -9,6 +11,7 @@ using FenvaLio.SightMax.Agent.Operator.IM;
 using FenvaLio.SightMax.OperatorGUIv3;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Operator.IM;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Visitor;
+using FenvaLio.SightMax.OperatorGUIv3.Beta;
 using FenvaLio.SightMax.OperatorGUIv3.Chat;
 using FenvaLio.SightMax.OperatorGUIv3.Data;
 using FenvaLio.SightMax.OperatorGUIv3.Options;
@@ -334,6 +337,28 @@ namespace SightMax.GuiTests
                 w.Until(() => Links(w, "m_SpecificChatbtnCTX").Contains("Ivy (Support)"));
                 Assert.Equal(ChatState.Ended, sales.SharedData.State);
                 Assert.True(Printed("visitor " + v + " requests chat"));
+            }
+        }
+
+        [Fact]
+        public void TranslatedTextReachesTheVisitorWithItsTranslation()
+        {
+            WebRequest.DefaultWebProxy = new WebProxy(server.Host.ProxyAddress, true);   // the README's http_proxy and no_proxy
+            HttpEncoder.Current = new HttpEncoder();   // else the translation's UrlEncode hands this domain's configuration to System.Web
+            using (MainWindow w = new MainWindow(server.Url, "admin"))
+            using (Timer beta = new Timer { Interval = 100, Enabled = true })
+            {
+                int v = Request(w, "10.0.12.2", "Jan");
+                w.Click("m_btnAcceptNextChatTB");
+                GuiChatControl chat = ChatControl(w);
+                beta.Tick += delegate { foreach (BetaFeatureDlg d in Application.OpenForms.OfType<BetaFeatureDlg>().ToList()) d.AcceptButton.PerformClick(); };
+                ((CheckBox)chat.Controls.Find("m_translateCE", true)[0]).Checked = true;   // Translate Chat, the beta notice confirmed
+                ((ComboBox)chat.Controls.Find("m_languageControl", true)[0].Controls[0]).SelectedItem = SegmentTranslatedType.de;
+                chat.ChatTxtBox.Text = "Good morning";
+                w.ShowTab("m_ChatDockItemContainerItem");
+                ((Button)chat.Controls.Find("m_btnSend", true)[0]).PerformClick();
+                Assert.True(Printed("[visitor " + v + "] admin: [de] Good morning"));
+                Assert.Contains(chat.Chat.Segments.Cast<ChatSegmentSharedData>(), s => s.Text == "Good morning" && s.TranslatedText == "[de] Good morning");
             }
         }
     }
