@@ -28,9 +28,8 @@ namespace SightMax.Tests.Remoting
         {
             Server.OfferRemoting();
             ChannelServices.RegisterChannel(new ClientChannel(), false);
-            // Debian 12's xsp4 (mono-xsp4 4.2) does not start under its Mono 6.8 (Mono.Security lacks its TLS types), so
             // ASP.NET's ApplicationHost hosts a copy of 001_Common/web here at /SightMaxWebServices, as the README's
-            // xsp4 command would, with this assembly in bin/ for WebHost.
+            // fastcgi-mono-server4 behind nginx does, with this assembly in bin/ for WebHost.
             string source = Path.Combine(Path.GetDirectoryName(typeof(RemotingFixture).Assembly.Location), "../../../../001_Common/web");
             Directory.CreateDirectory(Path.Combine(web, "bin"));
             foreach (string file in new[] { "web.config", "Global.asax", "bin/FenvaLio.SightMax.Common.dll" })
