@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
+using System.Net;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid.Menu;
@@ -12,6 +13,7 @@ using FenvaLio.SightMax.OperatorGUIv3;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Operator.IM;
 using FenvaLio.SightMax.OperatorGUIv3.Agent.Visitor;
 using FenvaLio.SightMax.OperatorGUIv3.AV.TaskBarNotifier;
+using FenvaLio.SightMax.OperatorGUIv3.Beta;
 using FenvaLio.SightMax.OperatorGUIv3.Chat;
 using FenvaLio.SightMax.OperatorGUIv3.Data;
 using FenvaLio.SightMax.OperatorGUIv3.Options;
@@ -375,6 +377,45 @@ namespace SightMax.GuiTests
                 w.Click("barButtonItem2");   // Exit
                 Assert.True(w.Form.IsDisposed);
                 Assert.False(w.Data.AmLoggedIn);
+            }
+        }
+
+        static BarItem Sub(object menu, string caption)
+        {
+            return ((BarSubItem)menu).ItemLinks.Cast<BarItemLink>().Single(l => l.Item.Caption == caption).Item;
+        }
+
+        [Fact]
+        public void AQueueTransferPutsTheVisitorsNewRequestInTheOtherQueue()
+        {
+            using (MainWindow w = new MainWindow(server.Url, "admin"))
+            {
+                int v = Accepted(w, "10.0.12.1", "Ivy");
+                GuiChat sales = ChatControl(w).Chat;
+                object transfer = w.Get<PopupMenu>("m_DDMTransfer").ItemLinks[0].Item;
+                MainWindow.Click(Sub(Sub(Sub(transfer, "www.demo-shop.example"), "Support"), "Skip Pre-Chat Survey"));
+                w.Until(() => Links(w, "m_SpecificChatbtnCTX").Contains("Ivy (Support)"));
+                Assert.Equal(ChatState.Ended, sales.SharedData.State);
+                Assert.True(Printed("visitor " + v + " requests chat"));
+            }
+        }
+
+        [Fact]
+        public void TranslatedTextReachesTheVisitorWithItsTranslation()
+        {
+            WebRequest.DefaultWebProxy = new WebProxy(server.Host.ProxyAddress, true);   // the README's http_proxy and no_proxy
+            using (MainWindow w = new MainWindow(server.Url, "admin"))
+            using (Timer beta = new Timer { Interval = 100, Enabled = true })
+            {
+                int v = Accepted(w, "10.0.12.2", "Jan");
+                GuiChatControl chat = ChatControl(w);
+                beta.Tick += delegate { foreach (BetaFeatureDlg d in Application.OpenForms.OfType<BetaFeatureDlg>().ToList()) d.AcceptButton.PerformClick(); };
+                ((CheckBox)chat.Controls.Find("m_translateCE", true)[0]).Checked = true;   // Translate Chat, the beta notice confirmed
+                ((ComboBox)chat.Controls.Find("m_languageControl", true)[0].Controls[0]).SelectedItem = SegmentTranslatedType.de;
+                chat.ChatTxtBox.Text = "Good morning";
+                Click(chat, "m_btnSend");
+                Assert.True(Printed("[visitor " + v + "] admin: [de] Good morning"));
+                Assert.Contains(chat.Chat.Segments.Cast<ChatSegmentSharedData>(), s => s.Text == "Good morning" && s.TranslatedText == "[de] Good morning");
             }
         }
     }
