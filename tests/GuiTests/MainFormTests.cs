@@ -17,6 +17,7 @@ using FenvaLio.SightMax.OperatorGUIv3.Beta;
 using FenvaLio.SightMax.OperatorGUIv3.Chat;
 using FenvaLio.SightMax.OperatorGUIv3.Data;
 using FenvaLio.SightMax.OperatorGUIv3.Options;
+using FenvaLio.SightMax.OperatorGUIv3.Website;
 using Telerik.WinControls.UI;
 using Xunit;
 
@@ -261,6 +262,25 @@ namespace SightMax.GuiTests
                 options.AwayTimeout = TimeSpan.FromDays(1);   // active again within the timeout: back
                 w.Until(() => OperatorAgentAvailability.Available == w.Me.SharedData.Availability);
                 Assert.True(w.Get<BarCheckItem>("m_OpStatusOnlineBC").Checked);
+            }
+        }
+
+        [Fact]
+        public void AQueueIsSignedOutOfAndIntoFromTheChatsTreeMenu()
+        {
+            using (MainWindow w = new MainWindow(server.Url, "admin"))
+            {
+                w.ShowTab("m_ChatDockPanel");
+                Func<bool, string> signIn = into =>
+                {
+                    w.RightClick("m_tvChats", "OnMouseUpChatsTV", n => n.Tag is GuiCallQueue && "Support" == ((GuiCallQueue)n.Tag).SharedData.Name);
+                    MainWindow.Click(w.Get<PopupMenu>("m_ChatOptionsCTX").ItemLinks.Cast<BarItemLink>().Single(l => l.Item.Caption == (into ? "Sign into" : "Sign out of") + " Support queue").Item);
+                    return "operator admin signs " + (into ? "in to" : "out of") + " Support";
+                };
+                Assert.True(Printed(signIn(false)));
+                Assert.False(w.Me.IsSignedIntoCallQueue(2));
+                Assert.True(Printed(signIn(true)));
+                Assert.True(w.Me.IsSignedIntoCallQueue(2));
             }
         }
 
