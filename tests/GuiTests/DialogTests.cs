@@ -36,15 +36,6 @@ namespace SightMax.GuiTests
 
         public DialogTests(ServerFixture server) : base(server) { }
 
-        /// <summary>A chat that the window accepts and the visitor ends after saying something.</summary>
-        void EndedChat(MainWindow w, string ip, string name, string said)
-        {
-            int v = Accepted(w, ip, name);
-            server.Host.VisitorSays(v, said);
-            server.Host.VisitorEndsChat(v);
-            w.Until(() => ("Ended Chat: " + name + " (Ended)") == (string)w.Row(ip)[3]);
-        }
-
         /// <summary>The window's open form of this type (modeless dialogs).</summary>
         static T Open<T>(MainWindow w) where T : Form
         {

@@ -65,6 +65,15 @@ namespace SightMax.GuiTests
             return v;
         }
 
+        /// <summary>A chat that the window accepts and the visitor ends after saying something.</summary>
+        internal void EndedChat(MainWindow w, string ip, string name, string said)
+        {
+            int v = Accepted(w, ip, name);
+            server.Host.VisitorSays(v, said);
+            server.Host.VisitorEndsChat(v);
+            w.Until(() => ("Ended Chat: " + name + " (Ended)") == (string)w.Row(ip)[3]);
+        }
+
         internal static List<string> Links(MainWindow w, string popup)
         {
             return w.Get<PopupMenu>(popup).ItemLinks.Cast<BarItemLink>().Select(l => l.Item.Caption).ToList();

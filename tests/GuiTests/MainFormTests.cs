@@ -99,14 +99,12 @@ namespace SightMax.GuiTests
         {
             using (MainWindow w = new MainWindow(server.Url, "admin"))
             {
-                int ann = Request(w, "10.0.4.1", "Ann");
-                w.Click("m_btnAcceptNextChatTB");
+                int ann = Accepted(w, "10.0.4.1", "Ann");
                 GuiChat annChat = ChatControl(w).Chat;
                 server.Host.VisitorSays(ann, "Hello?");
                 w.Until(() => annChat.Segments.Any(s => s.Text == "Hello?"));
                 Assert.Empty(Links(w, "m_RespondCTX"));   // shown in the chat control
-                Request(w, "10.0.4.2", "Ben");
-                w.Click("m_btnAcceptNextChatTB");
+                Accepted(w, "10.0.4.2", "Ben");
                 Assert.Equal("Ben", ChatControl(w).Chat.SharedData.Name);
                 server.Host.VisitorSays(ann, "Still there?");
                 w.Until(() => 1 == Links(w, "m_RespondCTX").Count);
@@ -169,14 +167,12 @@ namespace SightMax.GuiTests
         {
             using (MainWindow w = new MainWindow(server.Url, "admin"))
             {
-                int eve = Request(w, "10.0.6.1", "Eve");
-                w.Click("m_btnAcceptNextChatTB");
+                int eve = Accepted(w, "10.0.6.1", "Eve");
                 server.Host.VisitorEndsChat(eve);
                 w.Until(() => "Ended Chat: Eve (Ended)" == (string)w.Row("10.0.6.1")[3]);
                 Assert.Equal("1", w.Row("10.0.6.1")[6]);
                 Assert.False(Enabled(w, "m_btnEndChatTB"));
-                int fay = Request(w, "10.0.6.2", "Fay");
-                w.Click("m_btnAcceptNextChatTB");
+                int fay = Accepted(w, "10.0.6.2", "Fay");
                 GuiChat chat = ChatControl(w).Chat;
                 w.Click("m_btnEndChatTB");
                 Assert.Equal(ChatState.Ended, chat.SharedData.State);
@@ -361,13 +357,9 @@ namespace SightMax.GuiTests
         [Fact]
         public void TheChatHistoryPanelGetsTheSelectedVisitorsEarlierChats()
         {
-            int v;
             using (MainWindow w = new MainWindow(server.Url, "admin"))
             {
-                v = Accepted(w, "10.0.8.4", "Dora");
-                server.Host.VisitorSays(v, "See you");
-                server.Host.VisitorEndsChat(v);
-                w.Until(() => "Ended Chat: Dora (Ended)" == (string)w.Row("10.0.8.4")[3]);
+                EndedChat(w, "10.0.8.4", "Dora", "See you");
             }
             using (MainWindow later = new MainWindow(server.Url, "siteadmin"))
             {
