@@ -373,6 +373,7 @@ namespace SightMaxServer
                 c.Data.State = ChatState.Ended;
                 c.Data.EndTime = DateTime.UtcNow;
                 c.Data.IsVisitorTyping = false;
+                c.Data.ParticipatingOperatorAgents.Clear();   // its operators become former participants
                 SpoolChat(c, by);
                 if (by != null)
                     Print($"[visitor {c.Session.Visitor.Number}] * {LangOf(c).NoopEndedChat}");

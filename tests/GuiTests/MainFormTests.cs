@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -153,6 +154,7 @@ namespace SightMax.GuiTests
         {
             using (MainWindow w = new MainWindow(server.Url, "operator"))
             {
+                Assert.Equal("Support", F<string>(Assert.Single(w.Get<ArrayList>("m_arNotifications")), "m_sContent"));   // the login notice: signed into Sales only
                 Accepted(w, "10.0.5.2", "Dan");
                 TextBox box = ChatControl(w).ChatTxtBox;
                 w.Press(Keys.Control | Keys.D1);   // the account's first shortcut response
@@ -277,6 +279,22 @@ namespace SightMax.GuiTests
                 Assert.False(w.Me.IsSignedIntoCallQueue(2));
                 Assert.True(Printed(signIn(true)));
                 Assert.True(w.Me.IsSignedIntoCallQueue(2));
+            }
+        }
+
+        [Fact]
+        public void TheChatLimitSignsOutOfAQueueUntilOneOfTheChatsEnds()
+        {
+            using (MainWindow w = new MainWindow(server.Url, "siteadmin"))
+            {
+                int jo = Request(w, "10.0.10.1", "Jo", 2);
+                w.Click("m_btnAcceptNextChatTB");
+                Request(w, "10.0.10.2", "Kim", 2);
+                w.Click("m_btnAcceptNextChatTB");   // Support's limit is 2
+                Assert.True(Printed("operator siteadmin signs out of Support"));
+                server.Host.VisitorEndsChat(jo);
+                w.Until(() => w.Me.IsSignedIntoCallQueue(2));
+                Assert.True(Printed("operator siteadmin signs in to Support"));
             }
         }
 

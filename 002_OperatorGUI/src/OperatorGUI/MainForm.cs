@@ -520,6 +520,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
 			{
 				SetChatOrRequestOnChatControl( chat, false );
 			}
+			ProcessChatThrottle( chat );
 		}
 
 		// the request became a chat of mine: it leaves the Next menu, its row and list entry show the chat (bShow: in the chat control too)

@@ -115,6 +115,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
                     m_spoolTimer.Enabled = true;
 
                     {
+                        m_GuiData.LoginFinished(mySettings.UpdateFrequency);
                         ArrayList queuesNotSignedInto = m_GuiData.QueuesNotSignedInto(m_GuiData.LoggedInOperator);
                         if (queuesNotSignedInto.Count > 0)
                         {
@@ -135,8 +136,6 @@ namespace FenvaLio.SightMax.OperatorGUIv3
                             Invoke(notifyOperator, SightMaxNotifications.NotSignedIntoQueues,
                                 "You are NOT signed into these queues:", reducedSet, true, 300000, new object[0]);
                         }
-
-                        m_GuiData.LoginFinished(mySettings.UpdateFrequency);
 
                         LoadCannedResponseShortcutsMenu(m_miAccountCannedResponses, true);
                         LoadCannedResponseShortcutsMenu(m_miOperatorCannedResponses, false);

@@ -117,6 +117,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Data
       if (IsThreadRunning)
         StopServerSyncDataThread();
 
+      trucking = true;
       ThreadPool.QueueUserWorkItem(new WaitCallback(ServerSyncDataThreadProc), updatFrequency);
     }
 
@@ -145,7 +146,6 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Data
       int serverTimeoutCounter = 0;
       int timeoutExceptionCounter = 0;
       int communicationExceptionCounter = 0;
-      trucking = true;
       try
       {
         while (trucking)
@@ -436,7 +436,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Data
       ArrayList list = new ArrayList();
       foreach (CallQueuePermission cqp in op.SharedData.Permissions.CallQueuePermissions.Values)
       {
-        if (cqp.IsSignedIn)
+        if (!cqp.IsSignedIn)
         {
           foreach (GuiWebsite website in m_AccountData.Websites.Values)
           {
