@@ -58,9 +58,9 @@ namespace SightMax.GuiTests
         }
 
         /// <summary>A visitor whose chat request the window accepts with Next; the chat is then shown in its Chat panel.</summary>
-        internal int Accepted(MainWindow w, string ip, string name)
+        internal int Accepted(MainWindow w, string ip, string name, int queue = 1)
         {
-            int v = Request(w, ip, name);
+            int v = Request(w, ip, name, queue);
             w.Click("m_btnAcceptNextChatTB");
             return v;
         }

@@ -287,10 +287,8 @@ namespace SightMax.GuiTests
         {
             using (MainWindow w = new MainWindow(server.Url, "siteadmin"))
             {
-                int jo = Request(w, "10.0.10.1", "Jo", 2);
-                w.Click("m_btnAcceptNextChatTB");
-                Request(w, "10.0.10.2", "Kim", 2);
-                w.Click("m_btnAcceptNextChatTB");   // Support's limit is 2
+                int jo = Accepted(w, "10.0.10.1", "Jo", 2);
+                Accepted(w, "10.0.10.2", "Kim", 2);   // Support's limit is 2
                 Assert.True(Printed("operator siteadmin signs out of Support"));
                 server.Host.VisitorEndsChat(jo);
                 w.Until(() => w.Me.IsSignedIntoCallQueue(2));
