@@ -181,7 +181,7 @@ namespace FenvaLio.SightMax.Agent.Operator
         public ExtensionDataObject ExtensionData { get; set; }
     }
 
-    [DataContract(Namespace = "FenvaLio.SightMax.Agent.Operator")]
+    [Serializable]
     public class LoginException : ApplicationException
     {
         [DataContract(Namespace = "FenvaLio.SightMax.Agent.Operator")]
@@ -209,6 +209,16 @@ namespace FenvaLio.SightMax.Agent.Operator
             : base(message)
         {
             _type = type;
+        }
+        protected LoginException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            _type = (LoginExceptionType)info.GetValue("ExceptionType", typeof(LoginExceptionType));
+        }
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("ExceptionType", _type);
         }
         [DataMember(IsRequired=true)]
         public LoginExceptionType ExceptionType
