@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 
 using FenvaLio.SightMax.Chat;
 using FenvaLio.SightMax.Chat.Visitor;
@@ -59,13 +60,13 @@ namespace FenvaLio.SightMax.Utility
 			DateTime startTime = historicChat.StartTime;
 
 			sRenderedHtml = string.Format (CHAT_SUMMARY,
-										   historicChat.ChatName,
+										   WebUtility.HtmlEncode (historicChat.ChatName),
 										   sChatTime,
 										   startTime.ToLocalTime ().ToLongDateString () + " at " + startTime.ToLocalTime ().ToLongTimeString (),
 										   startTime.ToLongTimeString (),
 										   sChatType,
-										   historicChat.HostName,
-										   historicChat.IPAddress,
+										   WebUtility.HtmlEncode (historicChat.HostName),
+										   WebUtility.HtmlEncode (historicChat.IPAddress),
 										   siteName,
 										   callQueueName,
 										   operatorName);
