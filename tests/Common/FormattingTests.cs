@@ -29,6 +29,7 @@ namespace SightMax.Tests
                 FormatChatSegment.Segment("Ann", "a\r\nb\nc", SegmentFormat.Operator, Start, "tr"));
             Assert.Contains("<a href=\"http://x/\"  target=\"_blank\">http://x/</a>", FormatChatSegment.Segment("Ann", "http://x/", SegmentFormat.Push, Start, ""));
             Assert.Equal("<DIV class='systemMsg'>Bye</DIV>", FormatChatSegment.System("Bye"));
+            Assert.Contains("<DIV class='text'>1 &lt; 2<BR>ok<div", FormatChatSegment.Segment("Bob", "1 < 2\nok", SegmentFormat.Visitor, Start, ""));   // what a visitor types is shown as text
         }
 
         [Fact]

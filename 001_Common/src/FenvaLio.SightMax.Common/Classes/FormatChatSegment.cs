@@ -1,4 +1,5 @@
 using System;
+using System.Net;
 
 using FenvaLio.SightMax.Chat;
 
@@ -27,7 +28,7 @@ namespace FenvaLio.SightMax.Utility
 					return "<DIV class='operator'><DIV class='header'>" + sHeader + "<span class='time'> " + timestamp.ToLocalTime ().ToLongTimeString () + "</span></DIV><DIV class='privateText'>" + sText + "</DIV></DIV>";
 
 				case SegmentFormat.Visitor:
-					return "<DIV class='visitor'><DIV class='header'>" + sHeader + "<span class='time'> " + timestamp.ToLocalTime ().ToLongTimeString () + "</span></DIV><DIV class='text'>" + sText + "<div class='translated'>" + translatedSegment + "</div></DIV></DIV>";
+					return "<DIV class='visitor'><DIV class='header'>" + WebUtility.HtmlEncode (sHeader) + "<span class='time'> " + timestamp.ToLocalTime ().ToLongTimeString () + "</span></DIV><DIV class='text'>" + WebUtility.HtmlEncode (sText).Replace ("&lt;BR&gt;", "<BR>") + "<div class='translated'>" + translatedSegment + "</div></DIV></DIV>";
 
 				case SegmentFormat.SystemMessage:
 					return "<DIV class='systemMsg'>" + sText + "</DIV>";
