@@ -89,14 +89,14 @@ namespace FenvaLio.SightMax.Utility
 						SurveyItemTextArea tba = (SurveyItemTextArea)si;
 						sSurvey += string.Format (SURVEY_LABEL_AND_DATA,
 												  tba.Label,
-												  tba.Value);
+												  System.Net.WebUtility.HtmlEncode (tba.Value));
 						break;
 
 					case SurveyItemType.TextBox:
 						SurveyItemTextBox tbx = (SurveyItemTextBox)si;
 						sSurvey += string.Format (SURVEY_LABEL_AND_DATA,
 												  tbx.Label,
-												  tbx.Value);
+												  System.Net.WebUtility.HtmlEncode (tbx.Value));
 						break;
 
 					case SurveyItemType.VisitorEmailAddress:
@@ -110,14 +110,14 @@ namespace FenvaLio.SightMax.Utility
 
 						sSurvey += string.Format (SURVEY_LABEL_AND_DATA,
 												  sLabel,
-												  vea.Value);
+												  System.Net.WebUtility.HtmlEncode (vea.Value));
 						break;
 
 					case SurveyItemType.VisitorName:
 						SurveyItemVisitorName vn = (SurveyItemVisitorName)si;
 						sSurvey += string.Format (SURVEY_LABEL_AND_DATA,
 												  vn.Label,
-												  vn.Value);
+												  System.Net.WebUtility.HtmlEncode (vn.Value));
 						break;
 				}
 			}
