@@ -54,7 +54,8 @@ namespace FenvaLio.SightMax.Utility
 				string mac = networkInterface.GetPhysicalAddress ().ToString ();
 
 				if ((networkInterface.GetPhysicalAddress ().ToString () != null) &&
-					(networkInterface.GetPhysicalAddress ().ToString ().Length > 0))
+					(networkInterface.GetPhysicalAddress ().ToString ().Length > 0) &&
+					(6 == networkInterface.GetPhysicalAddress ().GetAddressBytes ().Length))
 				{
 					for (int i = 2; i < 15; i += 3)
 					{
