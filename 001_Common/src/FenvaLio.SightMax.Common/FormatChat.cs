@@ -97,12 +97,12 @@ namespace FenvaLio.SightMax
 										   + "Local Time" + " &nbsp; &nbsp; (" + dtGMTTime.ToString() + " &nbsp;GMT)";
 						}
 
-						String sChatName				= (DBNull.Value == dbChatName			) ? "" : (String) dbChatName;
-						String sHostName				= (DBNull.Value == dbHostName			) ? "" : (String) dbHostName;
-						String sIP						= (DBNull.Value == dbIP					) ? "" : (String) dbIP;
-						String sSite					= (DBNull.Value == dbSiteName			) ? "" : (String) dbSiteName;
-						String sQueue					= (DBNull.Value == dbQueueName			) ? "" : (String) dbQueueName;
-						String sAccepting				= (DBNull.Value == dbAcceptingOperator	) ? "" : (String) dbAcceptingOperator;
+						String sChatName				= (DBNull.Value == dbChatName			) ? "" : System.Net.WebUtility.HtmlEncode((String) dbChatName);
+						String sHostName				= (DBNull.Value == dbHostName			) ? "" : System.Net.WebUtility.HtmlEncode((String) dbHostName);
+						String sIP						= (DBNull.Value == dbIP					) ? "" : System.Net.WebUtility.HtmlEncode((String) dbIP);
+						String sSite					= (DBNull.Value == dbSiteName			) ? "" : System.Net.WebUtility.HtmlEncode((String) dbSiteName);
+						String sQueue					= (DBNull.Value == dbQueueName			) ? "" : System.Net.WebUtility.HtmlEncode((String) dbQueueName);
+						String sAccepting				= (DBNull.Value == dbAcceptingOperator	) ? "" : System.Net.WebUtility.HtmlEncode((String) dbAcceptingOperator);
 						String sChatDuration;
 
 						if(DBNull.Value == dbStartTime || DBNull.Value == dbEndTime )
