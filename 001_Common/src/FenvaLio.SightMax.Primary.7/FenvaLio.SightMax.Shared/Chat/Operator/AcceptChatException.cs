@@ -6,7 +6,7 @@ namespace FenvaLio.SightMax.Chat.Operator
     /// <summary>
     /// Error occured acceppting chat
     /// </summary>
-    [DataContract(Namespace = "FenvaLio.SightMax.Chat.Operator")]
+    [Serializable]
     public class AcceptChatException : ApplicationException
     {
         /// <summary>
@@ -14,6 +14,13 @@ namespace FenvaLio.SightMax.Chat.Operator
         /// </summary>
         /// <param name="message">A useful human as to what went wrong</param>
         public AcceptChatException(string message):base(message)
+        {
+        }
+
+        /// <summary>
+        /// Serialization constructor
+        /// </summary>
+        protected AcceptChatException(SerializationInfo info, StreamingContext context):base(info, context)
         {
         }
     }
