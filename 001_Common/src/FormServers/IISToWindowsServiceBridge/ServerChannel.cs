@@ -78,7 +78,7 @@ namespace FenvaLio.SightMax.Remoting
 			{
 				
 				_serverSinkProvider = new BinaryServerFormatterSinkProvider();
-                ((BinaryServerFormatterSinkProvider)_serverSinkProvider).TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full;
+                ((BinaryServerFormatterSinkProvider)_serverSinkProvider).TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Low;
 			}
 			
 			// for full support of relative 'ObjectUri' in urls there must be
@@ -119,7 +119,7 @@ namespace FenvaLio.SightMax.Remoting
                 properties.Add("port", _port);
                 
                 BinaryServerFormatterSinkProvider _serverSinkProvider = new BinaryServerFormatterSinkProvider();
-                _serverSinkProvider.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Full;
+                _serverSinkProvider.TypeFilterLevel = System.Runtime.Serialization.Formatters.TypeFilterLevel.Low;
 
                 _internalTcpChannel = new TcpChannel(properties, null, _serverSinkProvider);
                 ChannelServices.RegisterChannel(_internalTcpChannel, false);
