@@ -22,7 +22,7 @@ namespace FenvaLio.SightMax.Remoting
 		public byte[] ProcessRequest(byte[] remotedData)
 		{
 			BinaryFormatter formatter = new BinaryFormatter();
-			formatter.FilterLevel = TypeFilterLevel.Full;
+			formatter.FilterLevel = TypeFilterLevel.Low;
 			ChannelMessageData request = (ChannelMessageData)formatter.Deserialize(new MemoryStream(remotedData));
 
 			ITransportHeaders requestHeaders = request.TransportHeaders;
