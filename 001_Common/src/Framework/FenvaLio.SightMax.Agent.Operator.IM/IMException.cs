@@ -5,7 +5,7 @@ namespace FenvaLio.SightMax.Agent.Operator.IM
     /// <summary>
     /// Exponse this type over the add in service
     /// </summary>
-    [DataContract(Namespace = "FenvaLio.SightMax.Agent.Operator.IM")]
+    [Serializable]
     public class IMException : ApplicationException
     {
         /// <summary>
@@ -22,6 +22,23 @@ namespace FenvaLio.SightMax.Agent.Operator.IM
         public IMException(string message, IMExceptionType type) : base(message)
         {
             ExceptionType = type;
+        }
+
+        /// <summary>
+        /// Serialization constructor
+        /// </summary>
+        protected IMException(SerializationInfo info, StreamingContext context) : base(info, context)
+        {
+            ExceptionType = (IMExceptionType)info.GetValue("ExceptionType", typeof(IMExceptionType));
+        }
+
+        /// <summary>
+        /// Adds the exception type to the serialized data
+        /// </summary>
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("ExceptionType", ExceptionType);
         }
 
         /// <summary>
