@@ -55,7 +55,7 @@ namespace FenvaLio.SightMax.Utility
 
 							try
 							{
-								UInt32.Parse( isolatedNumber );
+								UInt32.Parse( isolatedNumber, System.Globalization.NumberStyles.None );
 								isolatedNumericFound = true;
 							}
 							catch( Exception )
