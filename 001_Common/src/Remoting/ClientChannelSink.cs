@@ -34,7 +34,7 @@ namespace FenvaLio.SightMax.Remoting
                     uri, requestHeaders, requestStream);
                 BinaryFormatter formatter = new BinaryFormatter();
                 formatter.FilterLevel =
-                System.Runtime.Serialization.Formatters.TypeFilterLevel.Full;
+                System.Runtime.Serialization.Formatters.TypeFilterLevel.Low;
 
                 //serialze it to a memory stream 
                 Stream memStream = new MemoryStream();
