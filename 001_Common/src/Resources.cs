@@ -49,7 +49,7 @@ namespace FenvaLio.SightMax
                 { 
                     Color sourceColor = source.GetPixel(x, y); 
                     int grayValue = (int)(sourceColor.R * .3 + sourceColor.G * .59 + sourceColor.B * .11); 
-                    Color newColor = Color.FromArgb(grayValue, grayValue, grayValue); 
+                    Color newColor = Color.FromArgb(sourceColor.A, grayValue, grayValue, grayValue); 
                     grey.SetPixel(x, y, newColor); 
                 } 
             } 
