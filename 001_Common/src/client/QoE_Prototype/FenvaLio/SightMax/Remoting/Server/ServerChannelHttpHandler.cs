@@ -94,12 +94,17 @@ namespace FenvaLio.SightMax.Remoting
 		        httpAsyncResult.Context.Response.ContentType = "application/octet-stream";
                 httpAsyncResult.Context.Response.Buffer = false;
 		        httpAsyncResult.Context.Response.BinaryWrite(clientResult);
-                // Signal to ASP.NET that the request has completed
-                httpAsyncResult.IsCompleted = true;
 	        }
 	        catch (Exception e)
 	        {
                 Trace.WriteLine(e.ToString());
+                try { httpAsyncResult.Context.Response.StatusCode = 500; }
+                catch (HttpException) { }
+	        }
+	        finally
+	        {
+                // Signal to ASP.NET that the request has completed
+                httpAsyncResult.IsCompleted = true;
 	        }
         }
     }
