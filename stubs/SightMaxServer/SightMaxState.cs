@@ -519,7 +519,7 @@ namespace SightMaxServer
         // the chat with the operator ends and the visitor requests a chat in that queue.
         internal ChatSegmentSharedData VisitorTransfers(Chat c, string query, Op op)
         {
-            var p = query.Split('&').Select(x => x.Split(new[] { '=' }, 2)).ToDictionary(x => x[0], x => x.Length > 1 ? x[1] : "");
+            var p = query.Split('&').Select(x => x.Split(new[] { '=' }, 2)).ToDictionary(x => x[0], x => x.Length > 1 ? Uri.UnescapeDataString(x[1]) : "");
             int visitor = c.Session.Visitor.Number, queue = int.Parse(p["queueID"]);
             if (!Queues.TryGetValue(queue, out var q) || q.WebsiteDataBaseID != c.Site)
                 throw new InvalidOperationException($"Queue {queue} is not a queue of {SiteName(c.Site)}.");

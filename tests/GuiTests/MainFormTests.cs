@@ -418,11 +418,11 @@ namespace SightMax.GuiTests
         {
             using (MainWindow w = new MainWindow(server.Url, "admin"))
             {
-                int v = Accepted(w, "10.0.12.1", "Ivy");
+                int v = Accepted(w, "10.0.12.1", "Ivy & Al");
                 GuiChat sales = ChatControl(w).Chat;
                 object transfer = w.Get<PopupMenu>("m_DDMTransfer").ItemLinks[0].Item;
                 MainWindow.Click(Sub(Sub(Sub(transfer, "www.demo-shop.example"), "Support"), "Skip Pre-Chat Survey"));
-                w.Until(() => Links(w, "m_SpecificChatbtnCTX").Contains("Ivy (Support)"));
+                w.Until(() => Links(w, "m_SpecificChatbtnCTX").Contains("Ivy & Al (Support)"));
                 Assert.Equal(ChatState.Ended, sales.SharedData.State);
                 Assert.True(Printed("visitor " + v + " requests chat"));
             }

@@ -520,7 +520,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
 
                 if (ownerParticipant == null || nOldOwnerID != ownerParticipant.OperatorAgentID)
                 {
-                    bool bSelected = ((GuiVisitorAgentSession)SelectedXDataRow.Tag).Chat == chat;
+                    bool bSelected = SelectedXDataRow != null && ((GuiVisitorAgentSession)SelectedXDataRow.Tag).Chat == chat;
 
                     // check selected on chat view
                     if (bSelected && m_ChatCtrl.Chat != chat)

@@ -814,7 +814,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
 				else if ( node.Tag as Chat.Visitor.GuiChatRequest != null )
 				{
 					Chat.Visitor.GuiChatRequest cr = node.Tag as Chat.Visitor.GuiChatRequest;
-					if ( cr != ( ( Agent.Visitor.GuiVisitorAgentSession )SelectedXDataRow.Tag ).ChatRequest )
+					if ( SelectedXDataRow == null || cr != ( ( Agent.Visitor.GuiVisitorAgentSession )SelectedXDataRow.Tag ).ChatRequest )
 					{
 						foreach ( Utility.XDataRow dr in m_SessionsDT.Rows )
 						{
