@@ -288,7 +288,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
         /// </summary>
         private void m_CannedRespGrid_DoubleClick(object sender, EventArgs e)
         {
-            if (this.m_ChatCtrl.Chat != null)
+            if (this.m_ChatCtrl.Chat != null && this.m_CannedRespView.GetDataRow(this.m_CannedRespView.FocusedRowHandle) != null)
             {
                 bool isUrl = bool.Parse(this.m_CannedRespView.GetDataRow(this.m_CannedRespView.FocusedRowHandle)[5].ToString());
                 if (isUrl)
