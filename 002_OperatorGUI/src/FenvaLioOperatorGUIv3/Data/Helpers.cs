@@ -165,7 +165,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Data
 					}
 					else if( tnCurrent.Tag is Operator.GuiOperatorAgent && tnNew.Tag is Chat.GuiChat )
 					{
-						nInsertPoint = inext;
+						nInsertPoint = tnCurrent.Nodes.Count;
 						nodes = tnCurrent.Nodes;
 						break;
 					}
