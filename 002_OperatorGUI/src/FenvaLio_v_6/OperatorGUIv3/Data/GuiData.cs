@@ -821,10 +821,11 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Data
         gcr = m_AccountData.ChatRequests[dataNew.ChatRequestID] as GuiChatRequest;
         lock (m_AccountData.ChatRequests)
         {
-          m_AccountData.ChatRequests.Remove(gcr.SharedData.ChatRequestID);  // never going to be shown again, signed in or not!
+          m_AccountData.ChatRequests.Remove(dataNew.ChatRequestID);  // never going to be shown again, signed in or not!
         }
         gvas.ChatRequest = null;
-        gcr.SharedData.Ended = true;
+        if (null != gcr)
+          gcr.SharedData.Ended = true;
       }
       else
       {
@@ -1921,7 +1922,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Data
       {
 
         if (m_AccountData.Me.SharedData.Availability == avail)
-          throw new InvalidOperationException("Can not set an operator's new availability to the same value as its current availability");
+          return;
         if (OperatorAgentAvailability.Offline == m_AccountData.Me.SharedData.Availability)
           throw new InvalidOperationException("Operator current availability is invalid  \"offline\"");
         if (OperatorAgentAvailability.Offline == avail)
@@ -2156,8 +2157,19 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Data
       LoadingChatHistory delegateMethod = (LoadingChatHistory)data[3];
       GuiVisitorAgentSession session = (GuiVisitorAgentSession)data[4];
       ClientOperator client = (ClientOperator)data[5];
-      delegateMethod(sid, historyIDs, persistedIDs, out visitorsPersistedChats, out sessionsRuntimeEndedChatsBeforeILoggedIn);
-      client.Dispose();
+      try
+      {
+        delegateMethod(sid, historyIDs, persistedIDs, out visitorsPersistedChats, out sessionsRuntimeEndedChatsBeforeILoggedIn);
+      }
+      catch (Exception ex)
+      {
+        TraceGD(ex.ToString());
+        return;
+      }
+      finally
+      {
+        client.Dispose();
+      }
       LoadingChathistoryFinished f = new LoadingChathistoryFinished(LoadingChathistoryFinishedDelMeth);
       f.BeginInvoke(session, visitorsPersistedChats, sessionsRuntimeEndedChatsBeforeILoggedIn,null,null );
     }
@@ -2792,7 +2804,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Data
           break;  // we removed the visitor, it's done!
         }
 
-        if (visitor.SharedData.BrowserID == id)
+        if (visitor.Sessions[id] != null)
         {
           foreach (GuiVisitorAgentSession session in visitor.Sessions.Values)
           {
