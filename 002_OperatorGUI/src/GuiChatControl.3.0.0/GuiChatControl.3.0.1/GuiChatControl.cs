@@ -122,7 +122,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Chat
 				bool isChatTranslated = false;
 				foreach(ChatSegmentSharedData segmentData in m_Chat.Segments)
 				{
-					isChatTranslated = (segmentData.TranslatedText != "");
+					isChatTranslated = isChatTranslated || (segmentData.TranslatedText != "");
 				}
 				return isChatTranslated;
 			}
