@@ -225,7 +225,7 @@ using System.Net.Security;
                     guiChat.CallQueue.Website.AccountData.SharedData.DataBaseID,
                     siteID,
                     queueID,
-                    ((skipPreChat) ? "&skipSurvey=yes&ChatName=" + guiChat.SharedData.Name : ""));
+                    ((skipPreChat) ? "&skipSurvey=yes&ChatName=" + Uri.EscapeDataString(guiChat.SharedData.Name ?? "") : ""));
 
             ChatSegmentSharedData csSharedData = 
                 m_GuiData.SendUrlSegment(guiChat, null, strFinalUrl, (int) ChatSS.TypeID.Data);
