@@ -111,7 +111,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Agent.Operator
         {
             CallQueuePermission cqp = m_SharedData.Permissions.CallQueuePermissions[nCallQueueID];
 
-            return cqp.IsSignedIn;
+            return cqp != null && cqp.IsSignedIn;
         }
 
         internal ArrayList WebsiteIDsGained(WebsitePermissionCollection oldWebsites)
