@@ -283,7 +283,14 @@ namespace FenvaLio.SightMax.OperatorGUIv3.About
 
 				// Can't find the host.
 				DisplayServerDelegate callDisplay = new DisplayServerDelegate(this.DisplayServer);
-				this.BeginInvoke(callDisplay, new object[]{null});
+				try
+				{
+					this.BeginInvoke(callDisplay, new object[]{null});
+				}
+				catch(InvalidOperationException)
+				{
+					// Form already closed; nothing to display.
+				}
 			}
 		}
 
@@ -308,7 +315,14 @@ namespace FenvaLio.SightMax.OperatorGUIv3.About
 				System.Diagnostics.Trace.WriteLine(error.ToString());
 
 				DisplayServerDelegate callDisplay = new DisplayServerDelegate(this.DisplayServer);
-				this.BeginInvoke(callDisplay, new object[]{null});
+				try
+				{
+					this.BeginInvoke(callDisplay, new object[]{null});
+				}
+				catch(InvalidOperationException)
+				{
+					// Form already closed; nothing to display.
+				}
 			}
 		}
 
