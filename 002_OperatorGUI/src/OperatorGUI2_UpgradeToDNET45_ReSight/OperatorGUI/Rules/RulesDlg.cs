@@ -273,6 +273,16 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Rules {
                 return;
             }
 
+            if (SelectedRuleLevel() == RuleLevel.QUEUE && !(m_QeueuIDGV.GetRow(m_QeueuIDGV.FocusedRowHandle) is CallQueueSharedData)) {
+                ChangeStatusCaption("Please Select a Queue to Apply the Rule");
+                return;
+            }
+
+            if (SelectedRuleLevel() == RuleLevel.WEBSITE && !(m_SiteLevelIDGV.GetRow(m_SiteLevelIDGV.FocusedRowHandle) is WebsiteSharedData)) {
+                ChangeStatusCaption("Please Select a Website to Apply the Rule");
+                return;
+            }
+
             if (SelectedAction == (int)RuleAction.SendEmail) {
                 if (m_MailFrom.Text.Trim().Length < 1
                     || m_RcptTo.Text.Trim().Length < 1
@@ -596,6 +606,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Rules {
         private void PopulateQueueGrid() {
             List<CallQueueSharedData> queues = new List<CallQueueSharedData>();
             WebsiteSharedData siteSD = m_SiteLevelIDGV.GetRow(m_SiteLevelIDGV.FocusedRowHandle) as WebsiteSharedData;
+            if (siteSD != null)
             foreach (GuiCallQueue queue in m_GuiData.Websites[siteSD.DataBaseID].CallQueues.Values) {
                 if (queue.SharedData.WebsiteDataBaseID == siteSD.DataBaseID) {
                     queues.Add(queue.SharedData);
