@@ -112,10 +112,10 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Agent.Operator.IM {
 		}
 
 		internal void MessageFromSystem(string sMsg) {
-			if (null == m_sInitialSegments)
-				return;
-
-			m_ChatCtrl.AddStringToIMWnd(FormatChatSegment.System(sMsg));
+			if (null != m_sInitialSegments)
+				m_sInitialSegments += FormatChatSegment.System(sMsg);
+			else
+				m_ChatCtrl.AddStringToIMWnd(FormatChatSegment.System(sMsg));
 			m_ChatCtrl.AnOperatorIsTyping(false);
 		}
 
