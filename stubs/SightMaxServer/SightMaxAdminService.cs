@@ -60,7 +60,7 @@ namespace SightMaxServer
             return op == "=" ? cmp == 0 : op == "<>" ? cmp != 0 : op == ">=" ? cmp >= 0 : op == "<=" ? cmp <= 0 : op == ">" ? cmp > 0 : cmp < 0;
         }
 
-        // The console writes the UTC times as "MM/dd/yyyy hh:mm:ss tt" in its own culture.
+        // The console writes the UTC times as "yyyy-MM-ddTHH:mm:ss".
         static DateTime ParseUtc(string value)
         {
             var styles = DateTimeStyles.AssumeUniversal | DateTimeStyles.AdjustToUniversal;

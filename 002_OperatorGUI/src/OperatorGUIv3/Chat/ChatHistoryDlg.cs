@@ -1440,8 +1440,8 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Chat
                 dtMin = dtMin.ToUniversalTime();
                 dtMax = dtMax.ToUniversalTime();
                 
-				sbWhere.Append(FormatWhereClauseItem("StartTime >= '" + dtMin.ToString("MM/dd/yyyy hh:mm:ss tt") + "'"));
-				sbWhere.Append(FormatWhereClauseItem("EndTime <= '" + dtMax.ToString("MM/dd/yyyy hh:mm:ss tt") + "'"));
+				sbWhere.Append(FormatWhereClauseItem("StartTime >= '" + dtMin.ToString("yyyy-MM-ddTHH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'"));
+				sbWhere.Append(FormatWhereClauseItem("EndTime <= '" + dtMax.ToString("yyyy-MM-ddTHH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'"));
 			}
 
 			if(m_chkSearchChatName.Checked)
