@@ -403,6 +403,11 @@ namespace FenvaLio.SightMax.OperatorGUIv3
         /// <param name="e"></param>
         private void OnVisitorOrSessionMissing(object sender, GuiData.VisitorOrSessionMissingEventArgs e)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new GuiData.VisitorOrSessionMissingEventHandler(OnVisitorOrSessionMissing), sender, e);
+                return;
+            }
             try
             {
                 ArrayList rowsToRemove = new ArrayList();
@@ -456,7 +461,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
                         GuiVisitorAgentSession gSession = (GuiVisitorAgentSession)row.Tag;
                         if (gSession.SharedData.SessionID == chat.Session.SharedData.SessionID)
                         {
-                            chat.Node.Remove(); //removed from the list, note this event is called in a thread separate from the GUI
+                            chat.Node.Remove(); //removed from the list, note this handler runs on the GUI thread
                                                 //so we wont cause any problems leaving a dirty Node somewhere
                                                 //the GUI doesnt REALLY hold any chats besides the active chat...
                                                 //but it can probably live without removing from the list, or we can delete it here
