@@ -350,6 +350,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Reports
             catch (Exception e)
             {
                 Trace.WriteLine(e.ToString());
+                throw;
             }            
         }
 
@@ -453,7 +454,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Reports
                     h = report[i].TargetPage.Substring(7);
 
                 string display = null;
-                if (h.Length == h.IndexOf("/") + 1)
+                if (h.IndexOf("/") < 0 || h.Length == h.IndexOf("/") + 1)
                     display = report[i].TargetPage;
                 else
                 {
@@ -872,7 +873,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Reports
             header.Visible = true;
 
             fldReport = header.Fields.Add("FldFtrLeft", string.Format("Date Range: From {0} To {1}", datetimeStartDate.DateTime, dateTimeEndDate.DateTime), 0, 0, 4000, 300);
-            fldReport.Calculated = true;
+            fldReport.Calculated = false;
             fldReport.CanGrow = true;
 
             fldReport = header.Fields.Add("FldFtrRight", "\"Page \" & Page & \" of \" & Pages", 4000, 0, 4000, 300);
@@ -1192,7 +1193,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Reports
             fld.CanGrow = true;
             fld.WordWrap = true;
             fld.Calculated = true;
-            fld.RunningSum = RunningSumEnum.Overall;
+            fld.RunningSum = RunningSumEnum.None;
             fld.LinkTarget = fld.Text;
             fld.Text = hdr.Fields["TargetPageWithEllipsis"].Text;
             fld.Align = FieldAlignEnum.LeftBottom;
