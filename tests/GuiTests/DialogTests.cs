@@ -201,18 +201,24 @@ namespace SightMax.GuiTests
         {
             using (MainWindow w = new MainWindow(server.Url, "admin"))
             {
-                BarSubItem site = (BarSubItem)w.Get<PopupMenu>("m_DDMSurveys").ItemLinks.Cast<BarItemLink>().Single(l => l.Item.Caption == "www.demo-shop.example").Item;
-                BarSubItem queue = (BarSubItem)site.ItemLinks.Cast<BarItemLink>().Single(l => l.Item.Caption == "Sales").Item;
-                MainWindow.Click(queue.ItemLinks.Cast<BarItemLink>().Single(l => l.Item.Caption == "Pre-Chat").Item);
-                AdministerSurveyDlg dlg = Open<AdministerSurveyDlg>(w);
-                F<TabControl>(dlg, "tabControl1").SelectedIndex = 1;   // the new survey's tab
-                Answering(() => Click(dlg, "buttonNewItem"), f =>
+                AdministerSurveyDlg dlg = null;
+                Action<string, string, string> open = (siteName, queueName, type) =>
+                {
+                    BarSubItem site = (BarSubItem)w.Get<PopupMenu>("m_DDMSurveys").ItemLinks.Cast<BarItemLink>().Single(l => l.Item.Caption == siteName).Item;
+                    BarSubItem queue = (BarSubItem)site.ItemLinks.Cast<BarItemLink>().Single(l => l.Item.Caption == queueName).Item;
+                    MainWindow.Click(queue.ItemLinks.Cast<BarItemLink>().Single(l => l.Item.Caption == type).Item);
+                    dlg = Open<AdministerSurveyDlg>(w);
+                    F<TabControl>(dlg, "tabControl1").SelectedIndex = 1;   // the new survey's tab
+                };
+                Action<string> add = label => Answering(() => Click(dlg, "buttonNewItem"), f =>
                 {
                     F<CheckBox>(f, "radioButtonNewLocationBottom").Checked = F<CheckBox>(f, "radioButtonItemTypeStandard").Checked = true;
                     F<ComboBox>(f, "comboBoxStandardItemType").SelectedItem = SurveyItemType.Label;
-                    Type(f, "textBoxStandardItemLabel", "Tell us more");
+                    Type(f, "textBoxStandardItemLabel", label);
                     Click(f, "buttonSave");
                 });
+                open("www.demo-shop.example", "Sales", "Pre-Chat");
+                add("Tell us more");
                 ListView items = F<ListView>(dlg, "m_lvTempSurvey");
                 items.Items[2].Selected = true;
                 Click(dlg, "buttonUp");
@@ -224,6 +230,12 @@ namespace SightMax.GuiTests
                 Answering(() => Click(dlg, "buttonReplace"), Reply(DialogResult.Yes), Reply(DialogResult.OK));
                 Survey saved = w.Data.GetSurvey(w.Data.GetCallQueue(1), SurveyType.PreChat);
                 Assert.Equal(new[] { "Your name", "Tell us more" }, saved.SurveyItems.Cast<SurveyItemBase>().Select(i => i.Label));
+                dlg.Close();
+
+                open("blog.demo-shop.example", "General", "Offline");   // no items yet: a row says so
+                add("Hello");   // takes that row's place
+                add("World");   // goes below it
+                Assert.Equal(new[] { "Hello", "World" }, F<ListView>(dlg, "m_lvTempSurvey").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
                 dlg.Close();
             }
         }

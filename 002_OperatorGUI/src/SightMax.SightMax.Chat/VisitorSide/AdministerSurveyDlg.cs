@@ -282,7 +282,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Chat.Visitor
 			SurveyItemInfo lvSelectedItemInfo = null;
 			bool isSubCategory = false;
 
-			if (0 < lv.SelectedItems.Count)
+			if (0 < lv.SelectedItems.Count && null != ((SurveyItemInfo)lv.SelectedItems[0].Tag).ItemBase)
 			{
 				ListViewItem selectedLVItem = lv.SelectedItems[0];
 				lvSelectedItemInfo = (SurveyItemInfo)selectedLVItem.Tag;
@@ -538,21 +538,21 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Chat.Visitor
 			switch (insertType)
 			{
 				case NewItemInsertType.Top:
-					if (1 == lv.Items.Count)
+					if (1 == lv.Items.Count && null == ((SurveyItemInfo)lv.Items[0].Tag).ItemBase)
 					{
 						lv.Items.RemoveAt(0);
 					}
 					lv.Items.Insert(0, newItem);
 					break;
 				case NewItemInsertType.Bottom:
-					if (1 == lv.Items.Count)
+					if (1 == lv.Items.Count && null == ((SurveyItemInfo)lv.Items[0].Tag).ItemBase)
 					{
 						lv.Items.RemoveAt(0);
 					}		
 					lv.Items.Add(newItem);
 					break;
 				case NewItemInsertType.AboveSelected:
-					if (1 == lv.Items.Count)
+					if (1 == lv.Items.Count && null == ((SurveyItemInfo)lv.Items[0].Tag).ItemBase)
 					{
 						lv.Items.RemoveAt(0);
 						lv.Items.Add(newItem);
@@ -664,7 +664,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Chat.Visitor
 		private void buttonDelete_Click(object sender, System.EventArgs e)
 		{
 			ListView lv = m_lvTempSurvey;
-			if (lv.SelectedItems.Count < 1)
+			if (lv.SelectedItems.Count < 1 || null == ((SurveyItemInfo)lv.SelectedItems[0].Tag).ItemBase)
 			{
 				return;
 			}
@@ -729,6 +729,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Chat.Visitor
 			ListViewItem selectedItem = lv.SelectedItems[0];
 			SurveyItemInfo itemInfo = (SurveyItemInfo)selectedItem.Tag;
 
+            if (null == itemInfo.ItemBase) return;
             bool isSubCategory = itemInfo.IsSubItem;
             SurveyItemBase surveyItem = itemInfo.ItemBase;
             SurveyItemType itemType = surveyItem.Type;
