@@ -573,7 +573,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
 					if (dataOld == null) {
 						if (this.m_tvSites.SelectedNode != null) {
 							if ((this.m_tvSites.SelectedNode.Tag == null && this.m_tvSites.SelectedNode.Text == SITES_TV_TOP_NODE) 
-								|| ((GuiWebsite)this.m_tvSites.SelectedNode.Tag).SharedData.DataBaseID == guiSession.Website.SharedData.DataBaseID) {
+								|| (this.m_tvSites.SelectedNode.Tag is GuiWebsite && ((GuiWebsite)this.m_tvSites.SelectedNode.Tag).SharedData.DataBaseID == guiSession.Website.SharedData.DataBaseID)) {
 
 								XDataRow xdr = this.CreateSessionForLV(guiSession);
 								m_VisitorGridView.BeginDataUpdate();
@@ -593,7 +593,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
 					else {
 						this.TraceGui("Session " + guiSession.ToString() + " data changed");
 
-						if (this.m_tvSites.SelectedNode.Tag == null || ((GuiWebsite)this.m_tvSites.SelectedNode.Tag).SharedData.DataBaseID == guiSession.Website.SharedData.DataBaseID) {
+						if (this.m_tvSites.SelectedNode == null || !(this.m_tvSites.SelectedNode.Tag is GuiWebsite) || ((GuiWebsite)this.m_tvSites.SelectedNode.Tag).SharedData.DataBaseID == guiSession.Website.SharedData.DataBaseID) {
 							foreach (XDataRow xdr in m_SessionsDT.Rows) {
 								GuiVisitorAgentSession guiSessTest = (GuiVisitorAgentSession)xdr.Tag;
 
