@@ -464,7 +464,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Chat.Visitor
             ArrayList alErrors = new ArrayList();
             if (this.groupBoxStandardItem.Enabled)
             {
-                if (this.comboBoxStandardItemType.Text.Length == 0)
+                if (!(this.comboBoxStandardItemType.SelectedItem is SurveyItemType))
                 {
                     alErrors.Add("A valid top level survey item type must be selected");
                 }
@@ -527,6 +527,9 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Chat.Visitor
 
         private void AdministerSurveyInsertNewItem_Load(object sender, EventArgs e)
         {
+            this.groupBoxStandardItem.Enabled = false;
+            this.groupBoxRadioButtonItem.Enabled = false;
+            this.groupBoxCheckBoxItem.Enabled = false;
             InitializeRadioButtons();
             if (_isEdit == true)
             {
