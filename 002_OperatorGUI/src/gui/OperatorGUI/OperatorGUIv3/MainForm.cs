@@ -774,7 +774,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
 					Chat.GuiChat chat = node.Tag as Chat.GuiChat;
 
 					bool foundSession = false;
-					if ( chat != ( ( Agent.Visitor.GuiVisitorAgentSession )SelectedXDataRow.Tag ).Chat )
+					if ( SelectedXDataRow == null || chat != ( ( Agent.Visitor.GuiVisitorAgentSession )SelectedXDataRow.Tag ).Chat )
 					{
 						foreach ( Utility.XDataRow dr in m_SessionsDT.Rows )
 						{
@@ -784,6 +784,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
 								//a matching session that still carries a request ends the search
 								if ( session.ChatRequest != null )
 								{
+									foundSession = true;
 									break;
 								}
 
