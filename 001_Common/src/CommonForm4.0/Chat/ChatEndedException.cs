@@ -5,7 +5,7 @@ namespace FenvaLio.SightMax.Chat
 	/// <summary>
 	/// The exception that is thrown when the chat ends.
 	/// </summary>
-	[DataContract(Namespace = "FenvaLio.SightMax.Chat")]
+	[Serializable]
 	public class ChatEndedException : ApplicationException
 	{
 		/// <summary>
@@ -15,6 +15,13 @@ namespace FenvaLio.SightMax.Chat
 		public ChatEndedException(string message) : base(message)
 		{
 	
+		}
+
+		/// <summary>
+		/// Serialization constructor
+		/// </summary>
+		protected ChatEndedException(SerializationInfo info, StreamingContext context) : base(info, context)
+		{
 		}
 	}
 }

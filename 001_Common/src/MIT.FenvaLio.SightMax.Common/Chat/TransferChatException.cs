@@ -3,7 +3,7 @@ using System.Runtime.Serialization;
 
 namespace FenvaLio.SightMax.Chat
 {
-    [DataContract(Namespace = "FenvaLio.SightMax.Chat")]
+    [Serializable]
     public class TransferChatException : ApplicationException
     {
         #region Enumerations
@@ -46,6 +46,18 @@ namespace FenvaLio.SightMax.Chat
             : base(message)
         {
             _type = type;
+        }
+
+        protected TransferChatException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            _type = (TransferExceptionType)info.GetValue("ExceptionType", typeof(TransferExceptionType));
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("ExceptionType", _type);
         }
         #endregion
 

@@ -3,7 +3,7 @@ using System.Runtime.Serialization;
 
 namespace FenvaLio.SightMax.Agent.Visitor
 {
-    [DataContract(Namespace = "FenvaLio.SightMax.Agent.Visitor")]
+    [Serializable]
     public class VisitorAgentSessionNotFoundException : ApplicationException
     {
         #region Private Declarations
@@ -18,6 +18,18 @@ namespace FenvaLio.SightMax.Agent.Visitor
             : base(sMessage)
         {
             _sessionID = sessionID;
+        }
+
+        protected VisitorAgentSessionNotFoundException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            _sessionID = (Guid)info.GetValue("SessionID", typeof(Guid));
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("SessionID", _sessionID);
         }
         #endregion
 

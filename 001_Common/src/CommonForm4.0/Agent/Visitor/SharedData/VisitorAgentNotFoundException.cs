@@ -5,7 +5,7 @@ namespace FenvaLio.SightMax.Agent.Visitor
 	/// <summary>
 	/// The exception that is thrown when the visitor agent is not found.
 	/// </summary>
-	[DataContract(Namespace = "FenvaLio.SightMax.Agent.Visitor")]
+	[Serializable]
 	public class VisitorAgentNotFoundException : ApplicationException
 	{
         private Guid _browserID;
@@ -20,6 +20,24 @@ namespace FenvaLio.SightMax.Agent.Visitor
 		{
 			_browserID = browserID;
 		}
+
+        /// <summary>
+        /// Serialization constructor
+        /// </summary>
+        protected VisitorAgentNotFoundException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+            _browserID = (Guid)info.GetValue("BrowserID", typeof(Guid));
+        }
+
+        /// <summary>
+        /// Adds the BrowserID to the serialized data
+        /// </summary>
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("BrowserID", _browserID);
+        }
 
         /// <summary>
         /// BrowserID corresponding to the VisitorAgent.
