@@ -362,7 +362,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
             {
                 if (e.Item == m_changeOpStatusBI)
                 {
-                    if ((byte)((FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability)e.Item.Tag) == (byte)FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Available)
+                    if ((FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability)e.Item.Tag == FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Available)
                         m_changeOpStatusBI.Tag = FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Offline;
                     else
                         m_changeOpStatusBI.Tag = FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Available;
@@ -371,7 +371,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3
                 FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability newAvailability = (FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability)e.Item.Tag;
                 if (m_GuiData.LoggedInOperator.SharedData.Availability != newAvailability)
                     ChangeOperatorAvailability(newAvailability, false);
-                if ((byte)(newAvailability) == (byte)FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Available)
+                if (newAvailability == FenvaLio.SightMax.Agent.Operator.OperatorAgentAvailability.Available)
                 {
                     m_OpStatusAwayBC.Checked = false;
                     m_OpStatusBack5BC.Checked = false;

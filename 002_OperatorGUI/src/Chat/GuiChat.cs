@@ -120,7 +120,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Chat
             ArrayList list = new ArrayList();
             foreach (GuiOperatorAgent gop in m_Session.Website.AccountData.Operators.Values)
             {
-                if (op != gop && ((byte)OperatorAgentAvailability.Online == (byte)gop.SharedData.Availability))
+                if (op != gop && (OperatorAgentAvailability.Online == gop.SharedData.Availability))
                 {
                     CallQueuePermission perm = gop.SharedData.Permissions.CallQueuePermissions[m_sharedData.CallQueueID];
                     if (perm != null && perm.IsSignedIn)

@@ -267,7 +267,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Data
         {
             int nImage = GetTreeViewImageIndex(TreeViewType.Operators, op);
             RadTreeNode tn = new RadTreeNode(op.NameAndAvailability, nImage, nImage);
-            tn.Tag = op as Object;
+            tn.Tag = op;
 
             return tn;
         }
@@ -276,7 +276,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Data
         {
             int nImage = GetTreeViewImageIndex(type, op, ws.SharedData.DataBaseID);
             RadTreeNode tn = new RadTreeNode(op.NameAndAvailability, nImage, nImage);
-            tn.Tag = op as Object;
+            tn.Tag = op;
 
             return tn;
         }
@@ -285,7 +285,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.Data
         {
             int nImage = GetTreeViewImageIndex(TreeViewType.CallQueues, op, cq.Website.SharedData.DataBaseID, cq.SharedData.DataBaseID);
             RadTreeNode tn = new RadTreeNode(op.NameAndAvailability, nImage, nImage);
-            tn.Tag = op as Object;
+            tn.Tag = op;
 
             return tn;
         }
