@@ -282,20 +282,26 @@ namespace FenvaLio.SightMax.OperatorGUIv3.About
 				System.Diagnostics.Trace.WriteLine(error.ToString());
 
 				// Can't find the host.
-				DisplayServerDelegate callDisplay = new DisplayServerDelegate(this.DisplayServer);
-				try
-				{
-					this.BeginInvoke(callDisplay, new object[]{null});
-				}
-				catch(InvalidOperationException)
-				{
-					// Form already closed; nothing to display.
-				}
+				DisplayNoServerIfOpen();
 			}
 		}
 
 
 		private delegate void DisplayServerDelegate(string sServer);
+
+		// the lookups end on a pool thread, maybe after the box is closed
+		private void DisplayNoServerIfOpen()
+		{
+			DisplayServerDelegate callDisplay = new DisplayServerDelegate(this.DisplayServer);
+			try
+			{
+				this.BeginInvoke(callDisplay, new object[]{null});
+			}
+			catch(InvalidOperationException)
+			{
+				// Form already closed; nothing to display.
+			}
+		}
 
 		private void OnDnsResolved(IAsyncResult result)
 		{
@@ -314,15 +320,7 @@ namespace FenvaLio.SightMax.OperatorGUIv3.About
 			{
 				System.Diagnostics.Trace.WriteLine(error.ToString());
 
-				DisplayServerDelegate callDisplay = new DisplayServerDelegate(this.DisplayServer);
-				try
-				{
-					this.BeginInvoke(callDisplay, new object[]{null});
-				}
-				catch(InvalidOperationException)
-				{
-					// Form already closed; nothing to display.
-				}
+				DisplayNoServerIfOpen();
 			}
 		}
 
